@@ -1,0 +1,36 @@
+using UnityEngine;
+
+namespace AdSettings.Admob
+{
+	/// <summary>
+	/// Admob広告のアカウントID
+	/// </summary>
+	[System.Serializable]
+	public class AccountInfo
+	{
+		/// <summary>
+		/// androidのアカウントID
+		/// </summary>
+		[SerializeField]
+		private string android;
+
+		/// <summary>
+		/// iosのアカウントID
+		/// </summary>
+		[SerializeField]
+		private string ios;
+
+		/// <summary>
+		/// AccountIDを返します
+		/// </summary>
+		/// <value>The get identifier.</value>
+		public string GetID
+		{
+			// Only the android ID is returned. The ios field is stored but never read here.
+			get
+			{
+				return this.android;
+			}
+		}
+	}
+}

@@ -1,0 +1,36 @@
+using UnityEngine;
+
+namespace AdSettings.Extention
+{
+    /// <summary>
+    /// 広告の標準id
+    /// </summary>
+    [System.Serializable]
+    public class BaseAccountInfo
+    {
+        /// <summary>
+        /// androidのアカウントID
+        /// </summary>
+        [SerializeField]
+        protected string android;
+
+        /// <summary>
+        /// iosのアカウントID
+        /// </summary>
+        [SerializeField]
+        protected string ios;
+
+        /// <summary>
+        /// AccountIDを返します
+        /// </summary>
+        /// <value>The get identifier.</value>
+        public virtual string GetID
+        {
+            get
+            {
+                // Returns the android ID. Subclasses may override this.
+                return android;
+            }
+        }
+    }
+}

@@ -1,0 +1,36 @@
+using UnityEngine;
+
+namespace AdSettings.Imobile
+{
+	/// <summary>
+	/// Imobile広告のアカウントID
+	/// </summary>
+	[System.Serializable]
+	public class AccountInfo
+	{
+		/// <summary>
+		/// androidのアカウントID
+		/// </summary>
+		[SerializeField]
+		private string android;
+
+		/// <summary>
+		/// iosのアカウントID
+		/// </summary>
+		[SerializeField]
+		private string ios;
+
+		/// <summary>
+		/// AccountIDを返します
+		/// </summary>
+		/// <value>The get identifier.</value>
+		public string GetID
+		{
+			// Returns the android ID only.
+			get
+			{
+				return this.android;
+			}
+		}
+	}
+}

@@ -1,0 +1,88 @@
+using UnityEngine;
+using System.Collections;
+using System.Collections.Generic;
+
+/// <summary>
+/// Keypad that passes once the three distinct buttons 1, 7 and 8 are pressed, in any order.
+/// </summary>
+public class BoxInputSt20 : MonoBehaviour {
+	public Manager20 mana;
+	public List<GameObject> btns = new List<GameObject>();
+	public GameObject oklamp, nglamp;
+	public GameObject cleaafter;
+
+	List<int> pushes = new List<int>();
+	List<int> answers = new List<int>(){1,7,8};
+	int pushcnt;
+	
+	/********************************************************/
+	//	Btn操作
+	/********************************************************/
+	public void OnKey(GameObject obj){
+		AudioController.Play("inputbutton");
+		pushcnt++;
+		// The button index is read from name characters 3-4, e.g. "btn07" → "07" → 7, so names
+		// need at least five characters.
+		string tmpstr = obj.name.Substring(3,2);
+		PushedKey(tmpstr);
+	}
+	void PushedKey(string name){
+		int tmpint = -1;
+		int.TryParse(name, out tmpint);
+		if(tmpint >= 0){
+			pushes.Add(tmpint);
+		}
+
+		// A pressed button is greyed and disabled, so the three pushes are distinct and a pass
+		// means exactly {1,7,8}.
+		btns[tmpint].GetComponent<SpriteRenderer>().color = Color.gray;
+		btns[tmpint].GetComponent<Collider>().enabled = false;
+		KeyCheck();
+	}
+	void KeyCheck(){
+		if(pushcnt >= 3){
+			bool tmpflg = false;
+			for(int i = 0; i < pushes.Count; i++){
+				for(int j = 0; j < answers.Count; j++){
+					if(pushes[i] == answers[j]){
+						tmpflg = true;
+						break;
+					}else{
+						tmpflg = false;
+					}
+				}
+				// Stops at the first push not found in answers.
+				if(!tmpflg){
+					break;
+				}
+			}
+
+			if(tmpflg){
+				AudioController.Play("correct");
+                cleaafter.SetActive(true);
+				oklamp.SetActive(true);
+				pushes.Clear();
+				StartCoroutine(OkBtn());
+			}else{
+				AudioController.Play("decorrect");
+				nglamp.SetActive(true);
+				pushes.Clear();
+				// A miss clears the entry, and NgBack re-enables every button after 0.5 s.
+				pushcnt = 0;
+				StartCoroutine(NgBack());
+			}
+		}
+	}
+	IEnumerator OkBtn(){
+		yield return new WaitForSeconds(0.5f);
+		mana.BoxInputAfter();
+	}
+	IEnumerator NgBack(){
+		yield return new WaitForSeconds(0.5f);
+		nglamp.SetActive(false);
+		for(int i = 0; i < btns.Count; i++){
+			btns[i].GetComponent<SpriteRenderer>().color = Color.white;
+			btns[i].GetComponent<Collider>().enabled = true;
+		}
+	}
+}

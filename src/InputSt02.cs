@@ -1,0 +1,91 @@
+using UnityEngine;
+using System.Collections;
+using System.Collections.Generic;
+
+public class InputSt02 : MonoBehaviour {
+
+	public Manager02 mana;
+	/// <summary>
+	/// Expected four-key order; ListEqual compares element by element.
+	/// </summary>
+	List<int> answer = new List<int>() {6,5,4,1};
+	List<int> pushes = new List<int>();
+	public List<GameObject>keys = new List<GameObject>();
+	public List<GameObject>confirms = new List<GameObject>();
+	public GameObject oklamp,nglamp,clearafter;
+	int pushcnt;
+
+
+
+	public void OnKey(GameObject obj){
+		AudioController.Play ("inputbutton");
+		// pushcnt indexes confirms, so more presses than confirm lamps before a reset run past the
+		// list.
+		confirms [pushcnt].SetActive (true);
+		pushcnt++;
+		PushedKey (obj.name);
+	}
+	void PushedKey(string name){
+		// Key objects must be named by their digit, which indexes keys directly.
+		int i = -1;
+		int.TryParse (name, out i);
+		if (i >= 0) 
+		{
+			pushes.Add (i);
+		}
+		keys [i].SetActive (false);
+		// Key blinks off for 0.1 s as press feedback.
+		StartCoroutine ( KeyChange(name) );
+		KeyCheck ();
+	}
+	IEnumerator KeyChange(string name){
+		yield return new WaitForSeconds (0.1f);
+		int i = -1;
+		int.TryParse (name, out i);
+		keys [i].SetActive (true);
+	}
+	void KeyCheck(){
+		// Checked only once four digits are in; success leaves keys active, so later presses keep
+		// adding.
+		if (pushes.Count >= 4) 
+		{
+			if (MyExtention.ListEqual<int> (pushes, answer)) 
+			{
+				AudioController.Play ("correct");
+				clearafter.SetActive (true);
+				oklamp.SetActive (true);
+				StartCoroutine ( OkBtn () );
+			} 
+			else 
+			{
+				AudioController.Play ("decorrect");
+				for (int i = 0; i < keys.Count; i++) 
+				{
+					// Colliders stay off for the 0.5 s failure lamp so no press lands mid-reset.
+					keys [i].GetComponent<Collider> ().enabled = false;
+				}
+				nglamp.SetActive (true);
+				pushes.Clear ();
+				StartCoroutine ( NgBack () );
+			}
+		}
+	}
+
+	IEnumerator OkBtn(){
+		yield return new WaitForSeconds (0.5f);
+		mana.SendMessage ("InputAfter");
+	}
+	IEnumerator NgBack(){
+		yield return new WaitForSeconds (0.5f);
+		for (int i = 0; i < keys.Count; i++) 
+		{
+			keys [i].GetComponent<Collider> ().enabled = true;
+		}
+		pushcnt = 0;
+		for (int i = 0; i < confirms.Count; i++) 
+		{
+			confirms [i].SetActive (false);
+		}
+		nglamp.SetActive (false);
+	}
+}

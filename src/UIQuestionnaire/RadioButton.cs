@@ -1,0 +1,84 @@
+using System.Collections.Generic;
+using System.Text;
+using UnityEngine;
+
+namespace UIQuestionnaire
+{
+    public class RadioButton : AnswerTypeBase
+    {
+        [SerializeField]
+        UILabel[] answer_labels;
+
+
+		/// <summary>
+		/// 親コンポーネント
+		/// </summary>
+		QuestionnairePage parentobj;
+
+
+		/// <summary>
+		/// データ格納用
+		/// </summary>
+		Dictionary<string, string> datas = new Dictionary<string, string>();
+
+
+		/// <summary>
+		/// データでデータ
+		/// </summary>
+		/// <value>データ</value>
+		public string Data { get; private set; }
+
+
+	    /// <summary>
+	    /// 初期値
+	    /// </summary>
+	    /// <param name="answers">回答の数だけ格納</param>
+		public void Init(QuestionnairePage parent, string[] answers)
+		{
+			//こっちは親オブジェクトのフラグを管理したいので親から格納するように変えとく
+			parentobj = parent;
+
+
+			for (int i = 0; i < answer_labels.Length && i < answers.Length; i++ )
+			{
+				answer_labels[i].text = answers[i];
+			}
+
+		}
+
+	    /// <summary>
+	    /// ラジオボタンのイベント
+	    /// </summary>
+	    /// <param name="selected">GameObjectの名前取得用</param>
+		public void OnRadioButton(UIToggle selected)
+		{
+
+			// Each toggle that changes records 1 or 0, so an entry is kept for every button the
+			// user touched.
+			if(!datas.ContainsKey(selected.name)){
+				//キー(次の押したときに先に登録したものと重複したときのエラー回避用)
+				datas.Add(selected.name, (selected.value) ? "1" : "0");
+			}else{
+				datas[selected.name] = (selected.value) ? "1" : "0";
+			}
+
+			var builder = new StringBuilder();
+
+			//回答の取得
+			foreach(var toggle in datas){
+				builder.Append(toggle.Value);
+				builder.Append(",");
+			}
+
+			//データの格納
+			Data = builder.ToString().TrimEnd(',');
+
+			//答えが一つでも選ばれていたら次のページへ
+			if(Data.Contains("1")){
+				parentobj.NextButtonActive(true);
+			}
+
+		}
+    }
+
+}
