@@ -146,11 +146,9 @@ public class AdManager : Singleton<AdManager>
 		{
 			// トップバナー広告フォーマット選択
 			string bannermode = string.Empty;
-			// Both branches read the same key and default, so IsJapan has no effect on the slot
-			// choice here.
 			if (!IsJapan)
 			{
-				bannermode = PlayerPrefs.GetString("top_bannermode", "nend");
+				bannermode = PlayerPrefs.GetString("world_top_bannermode", "nend");
 			}
 			else
 			{
@@ -164,7 +162,7 @@ public class AdManager : Singleton<AdManager>
 			string bannermode = string.Empty;
 			if (!IsJapan)
 			{
-				bannermode = PlayerPrefs.GetString("bottom_bannermode", "nend");
+				bannermode = PlayerPrefs.GetString("world_bottom_bannermode", "nend");
 			}
 			else
 			{
@@ -178,7 +176,7 @@ public class AdManager : Singleton<AdManager>
 			string rectanglemode = string.Empty;
 			if (!IsJapan)
 			{
-				rectanglemode = PlayerPrefs.GetString("rectanglemode", "nend");
+				rectanglemode = PlayerPrefs.GetString("world_rectanglemode", "nend");
 			}
 			else
 			{

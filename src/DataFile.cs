@@ -39,14 +39,12 @@ public class DataFile : MonoBehaviour
                     if (!string.IsNullOrEmpty(www.text))
                     {
                         // アプリのデータフォルダ上に、ファイルを出力
-                        var path = Application.persistentDataPath + "/StageData.txt";
+                        var path = Application.persistentDataPath + "/StageData/StageData.txt";
                         var dir = Path.GetDirectoryName(path);
                         if (!Directory.Exists(dir))
                         {
                             Directory.CreateDirectory(dir);
                         }
-                        // Writes to persistentDataPath/StageData.txt, while DataLoad and Create
-                        // use the StageData subfolder, so a download is not what DataLoad reads.
                         File.WriteAllText(path, www.text.TrimEnd('&', ' '), encoding);
                     }
                 }

@@ -138,15 +138,13 @@ public class Flag<T> where T : IConvertible
 	/// <returns>フラグ達</returns>
 	public bool[] GetFlags()
 	{
-        // The array length is the integer value of arg_flag_max, and the last slot is never
-        // filled. For example, with 4 the array has length 4 and slots 0 to 2 are read.
         bool[] flaglist = new bool[temp.ToInt32(null)];
 
 		//Tの要素数を配列の長さにする
         Array valuesArray = Enum.GetValues(temp.GetType());
 
 		//フラグを全て取得して、返す
-		for(int i = 0; i < (flaglist.Length - 1); i++)
+		for(int i = 0; i < flaglist.Length; i++)
 		{
 			flaglist[i] = GetFlag((T)valuesArray.GetValue(i));
 		}

@@ -59,8 +59,8 @@ public class UI_Toolbar : MonoBehaviour
         // The offsets come from PlayerPrefs and default to 100. With 100 the top bar spans -100 to
         // -250, keeping its 150 height. The bottom bar and both button panels span 100 to 180,
         // keeping their 80 height.
-        int tool_top = PlayerPrefs.GetInt("tool_top", 100);
-        int tool_bottom = PlayerPrefs.GetInt("tool_bottom", 100);
+        int tool_top = (int)PlayerPrefs.GetFloat("tool_top", 100);
+        int tool_bottom = (int)PlayerPrefs.GetFloat("tool_bottom", 100);
         
         var top_sprite = top.obj.GetComponent<UI2DSprite>();
         var bottom_sprite = bottom.obj.GetComponent<UI2DSprite>();

@@ -39,11 +39,11 @@ public class LoadXml : MonoBehaviour
             PlayerPrefs.SetString("getSettingXmlTime", now.ToString());
         }
 
-        XML.LoadXmlUtility.OnSetAppliSettings     += SetAppliSettings;
-        XML.LoadXmlUtility.OnSetGameSettings      += SetGameSettings;
-        XML.LoadXmlUtility.OnLoadFaild            += LoadFaild;
-        XML.LoadXmlUtility.OnSetAppliSettingsFaild += SetAppliSettingsFaild;
-        XML.LoadXmlUtility.OnSetGameSettingsFaild  += SetGameSettingsFaild;
+        LoadXmlUtility.OnSetAppliSettings     += SetAppliSettings;
+        LoadXmlUtility.OnSetGameSettings      += SetGameSettings;
+        LoadXmlUtility.OnLoadFaild            += LoadFaild;
+        LoadXmlUtility.OnSetAppliSettingsFaild += SetAppliSettingsFaild;
+        LoadXmlUtility.OnSetGameSettingsFaild  += SetGameSettingsFaild;
 
         return true;
     }

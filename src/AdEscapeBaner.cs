@@ -1,0 +1,18 @@
+using UnityEngine;
+using Ad.WebView;
+using AdSettings.WebView;
+
+/// <summary>
+/// タイトルの脱出ゲームバナー: IconTrapモードのAdWebViewIcon。Startで読み込み、自動表示なら表示する
+/// </summary>
+public class AdEscapeBaner : AdWebViewIcon
+{
+	[SerializeField]
+	private AdWebViewSettings.IconInfo info = new AdWebViewSettings.IconInfo { mode = AdWebViewSettings.Mode.IconTrap, automaticDisplay = true };
+
+	private void Start()
+	{
+		Init(info);
+		if (info.automaticDisplay) Show();
+	}
+}

@@ -1,0 +1,35 @@
+using UnityEngine;
+using System.Collections;
+
+/// <summary>
+/// Stage04のマネージャー。入力が正解するとドアが開き、DoorAnimaEndでクリアへ。
+/// </summary>
+public class Manager04 : GameManager
+{
+	public Animator door;
+
+	protected override IEnumerator Start()
+	{
+		yield return StartCoroutine(base.Start());
+		ui.tool.action.obj.SetActive(true);
+		ui.tool.move.obj.SetActive(true);
+		yield return new WaitForSeconds(0.01f);
+		ui.ui_blocker.SetActive(false);
+	}
+
+	// InputSt04が正解の後にSendMessageで呼ぶ
+	public void InputAfter()
+	{
+		events.UpscreenClose();
+		ui.tool.top.obj.SetActive(false);
+		ui.tool.move.obj.SetActive(false);
+		door.Play("move");
+		AudioController.Play("door");
+	}
+
+	// ドアのAnimationEventで呼ばれる
+	public void DoorAnimaEnd()
+	{
+		StartCoroutine(events.PreStageClear());
+	}
+}

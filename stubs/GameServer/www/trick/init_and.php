@@ -1,0 +1,19 @@
+<?xml version="1.0" encoding="UTF-8"?>
+<settings>
+	<adenable>adon</adenable>
+	<top_bannermode>nend</top_bannermode>
+	<bottom_bannermode>admob</bottom_bannermode>
+	<rectanglemode>nend</rectanglemode>
+	<interstitialmode>nend</interstitialmode>
+	<stageselectfullmode>nend</stageselectfullmode>
+	<worldisad>on</worldisad>
+	<world_top_bannermode>admob</world_top_bannermode>
+	<world_bottom_bannermode>admob</world_bottom_bannermode>
+	<world_rectanglemode>admob</world_rectanglemode>
+	<world_interstitialmode>admob</world_interstitialmode>
+	<actadrate>100</actadrate>
+	<actadpackage>com.example.escape</actadpackage>
+	<tool_top>100</tool_top>
+	<tool_bottom>100</tool_bottom>
+	<reviewurl>https://review.example/app</reviewurl>
+</settings>

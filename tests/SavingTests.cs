@@ -1,0 +1,87 @@
+using System.Collections;
+using System.IO;
+using UnityEngine;
+using Xunit;
+
+public class SavingTests : Play
+{
+	[Fact]
+	public void CryptStoresKeyAndValueEncryptedAndReadsThemBack()
+	{
+		Crypt.SetString("クッキー", "abc123");
+		Crypt.SetInt("count", 7);
+		PlayerPrefs.Save();
+		PlayerLoop.Reset();
+		Assert.False(PlayerPrefs.HasKey("クッキー"));
+		Assert.NotEqual("abc123", Crypt.GetRaw("クッキー"));
+		Assert.Equal("abc123", Crypt.GetString("クッキー", "none"));
+		Assert.Equal(7, Crypt.GetInt("count", 0));
+		Assert.Equal("none", Crypt.GetString("missing", "none"));
+	}
+
+	[Fact]
+	public void MyPlayerPrefsValuesComeBackFromTheSavedFile()
+	{
+		MyPlayerPrefs.SetInt("score", 12);
+		MyPlayerPrefs.SetFloat("volume", 0.5f);
+		MyPlayerPrefs.SetBoolean("sound", true);
+		MyPlayerPrefs.SetString("name", "player");
+		MyPlayerPrefs.Flush();
+		PlayerLoop.Reset();
+		typeof(MyPlayerPrefs).TypeInitializer.Invoke(null, null);
+		Assert.Equal(12, MyPlayerPrefs.GetInt("score"));
+		Assert.Equal(0.5f, MyPlayerPrefs.GetFloat("volume"));
+		Assert.True(MyPlayerPrefs.GetBoolean("sound"));
+		Assert.Equal("player", MyPlayerPrefs.GetString("name"));
+	}
+
+	[Fact]
+	public void PlayerPrefsGivesTheDefaultForAKeyOfAnotherType()
+	{
+		PlayerPrefs.SetFloat("tool_top", 100f);
+		Assert.Equal(-1, PlayerPrefs.GetInt("tool_top", -1));
+		Assert.Equal(100f, PlayerPrefs.GetFloat("tool_top"));
+	}
+
+	enum Door { Open, Locked, Broken, Max }
+
+	[Fact]
+	public void FlagReportsEveryMemberTheLastOneToo()
+	{
+		var flags = new Flag<Door>(Door.Max);
+		flags.OnFlag(Door.Broken);
+		flags.OnFlag(Door.Open);
+		flags.OffFlag(Door.Open);
+		Assert.Equal(new[] { false, false, true }, flags.GetFlags());
+	}
+
+	[Fact]
+	public void DataFileWritesAndReadsStageData()
+	{
+		var path = Path.Combine(data, "StageData", "StageData.txt");
+		DataFile.DataLoad();
+		Assert.True(File.Exists(path));
+		File.WriteAllText(path, "stage=3&score=40");
+		DataFile.DataLoad();
+		DataFile.Create();
+		Assert.Equal("score=40&stage=3", File.ReadAllText(path));
+	}
+
+	class Waiter : MonoBehaviour
+	{
+		public float resumed = -1f;
+		public IEnumerator Outer() { yield return Inner(); resumed = Time.time; }
+		IEnumerator Inner() { yield return new WaitForSeconds(1f); yield return null; }
+	}
+
+	[Fact]
+	public void CoroutineResumesAfterItsNestedWait()
+	{
+		var waiter = new GameObject("w").AddComponent<Waiter>();
+		waiter.StartCoroutine(waiter.Outer());
+		PlayerLoop.Run(0.9f);
+		Assert.Equal(-1f, waiter.resumed);
+		PlayerLoop.Run(0.2f);
+		Assert.InRange(waiter.resumed, 1f, 1.05f);
+	}
+}
