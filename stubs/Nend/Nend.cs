@@ -65,3 +65,29 @@ namespace NendUnityPlugin.AD
 		protected override string Kind { get { return "icon"; } }
 	}
 }
+
+namespace NendUnityPlugin.AD
+{
+	// The interstitial: Load keeps the api key and spot; every Show after a load prints "ad: nend interstitial <spot> shown".
+	public class NendAdInterstitial
+	{
+		private static NendAdInterstitial instance;
+		public static NendAdInterstitial Instance { get { if (instance == null) instance = new NendAdInterstitial(); return instance; } }
+		public string ApiKey { get; private set; }
+		public string SpotId { get; private set; }
+		public bool IsLoaded { get; private set; }
+		public int ShowCount { get; private set; }
+
+		public void Load(string apiKey, string spotId)
+		{
+			ApiKey = apiKey; SpotId = spotId; IsLoaded = true;
+		}
+
+		public void Show()
+		{
+			if (!IsLoaded) return;
+			ShowCount++;
+			Console.WriteLine("ad: nend interstitial " + SpotId + " shown");
+		}
+	}
+}
