@@ -21,6 +21,7 @@ public class ClockInputSt15 : MonoBehaviour{
     int yellowcnt;
     int redcnt;
     int bluecnt;
+    bool clockafter;
 
     public void OnYellowBtn(){
         AudioController.Play("inputbutton");
@@ -98,9 +99,9 @@ public class ClockInputSt15 : MonoBehaviour{
     void NeedleCheck(){
         // After wrapping, each count is in the range 0 to 11. The target 7, 10, 5 means yellow at
         // -210°, red at -300° and blue at -150°.
-        if(yellowcnt==7&&redcnt==10&&bluecnt==5){
-            // The check runs on every press. A match sends ClockAfter to Manager15 0.5 s later,
-            // and that name must match.
+        if(yellowcnt==7&&redcnt==10&&bluecnt==5&&!clockafter){
+            // 合ったら0.5秒後に一度だけManager15へClockAfterを送る
+            clockafter = true;
             StartCoroutine(IClockAfter());
         }
     }

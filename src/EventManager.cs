@@ -179,8 +179,10 @@ public class EventManager : MonoBehaviour
 	}
 
 	//テキストイベント
+	private TextEvent shown_text;
 	public void TextShow(TextEvent text_event, int text_num = 0)
 	{
+		shown_text = text_event;
 		if(text_num == 0)
 		{
 			game.text_pointer = 0;
@@ -200,9 +202,8 @@ public class EventManager : MonoBehaviour
 	}
 	public void TextChange()
 	{
-		// Needs at least one up_text entry. The text comes from the newest one.
-		List<GameManager.UpscreenText> up_text = game.up_text;
-		TextEvent text_event = up_text[up_text.Count - 1].text_event;
+		// 表示中のセリフを進める
+		TextEvent text_event = shown_text;
 		//スクロールが終了している場合は、次のセリフへ
 		if(ui.text.text_completed)
 		{
@@ -479,6 +480,7 @@ public class EventManager : MonoBehaviour
 	//ツールイベント(directでの使用が不可能だった為)
 	public void TapBtnAction()
 	{
+		game.TapBtnAction(ui.text.text_gimmic);
 	}
 	public void BackBtnAction()
 	{

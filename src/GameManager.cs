@@ -204,8 +204,7 @@ public partial class GameManager : MonoBehaviour
 	{
 		//常に00に移動してから処理していく
 		events.LocationWarp("Screen_00");
-		// The stage number is passed in as screen_num.
-		LocationEvent(screen_num);
+		LocationEvent(0);
 	}
 	//仮想ロケーションメソッド
 	public virtual void LocationEvent(int screen_num)

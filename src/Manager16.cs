@@ -279,7 +279,7 @@ public class Manager16 : GameManager
 		{
 			up_screen.blocker.SetActive(true);
 			yield return new WaitForSeconds(2.0f);
-			up_screen.blocker.SetActive(true);
+			up_screen.blocker.SetActive(false);
 			AudioController.Stop("water");
 			events.ItemGet((int)ItemIndex.祈りのロザリオ_丸);
 			up_waterplate.SetActive(false);

@@ -398,7 +398,7 @@ public class Manager18 : GameManager {
   //  stand_boxの設置
   /********************************************************/
   public void SetStandBox(){
-    if(item.item_state.Contains("Item35") || item.item_state.Contains("Item39") && item.item_state.Contains("_u") && !stand_screw.activeSelf && input_pin.Length == 4){
+    if((item.item_state.Contains("Item35") || item.item_state.Contains("Item39")) && item.item_state.Contains("_u") && !stand_screw.activeSelf && input_pin.Length == 4){
       // The correct pin plays the key sound and starts the clear sequence. Any other four digits
       // show the lock overlay.
       if(input_pin == "2130"){
@@ -409,9 +409,9 @@ public class Manager18 : GameManager {
         stand_box_lock.SetActive(true);
         events.TextShow(serifu[1],4);
       }
-    }else if(item.item_state.Contains("Item35") || item.item_state.Contains("Item39") && item.item_state.Contains("_u") && !stand_screw.activeSelf){
+    }else if((item.item_state.Contains("Item35") || item.item_state.Contains("Item39")) && item.item_state.Contains("_u") && !stand_screw.activeSelf){
       events.TextShow(serifu[1],6);
-    }else if(item.item_state.Contains("Item35") || item.item_state.Contains("Item39") && item.item_state.Contains("_u") && stand_screw.activeSelf){
+    }else if((item.item_state.Contains("Item35") || item.item_state.Contains("Item39")) && item.item_state.Contains("_u") && stand_screw.activeSelf){
       events.TextShow(serifu[1],8);
     }
   }
