@@ -1,0 +1,50 @@
+using System.Collections.Generic;
+using UnityEngine;
+using Xunit;
+
+public class UiTests : Play
+{
+	[Fact]
+	public void UiTextScrollsColourTagsWholeAndWaitsOnWaitTags()
+	{
+		var go = new GameObject("text");
+		var label = go.AddComponent<UILabel>();
+		var text = go.AddComponent<UI_Text>();
+		var line = new TextParameter { text = "open the door now" };
+		line.tags.Add(new TextParameter.TextTag { target = "door/the door", tag_code = "[ff0000]" });
+		line.tags.Add(new TextParameter.TextTag { target = "now", tag_code = "[w0.5]" });
+		var ev = new TextEvent { parameters = new List<TextParameter> { line } };
+
+		text.StartCoroutine(text.TextScrollShow(label, ev, 0));
+		PlayerLoop.Run(0.5f);
+		Assert.StartsWith("open the [ff0000]door[-] ", label.text);
+		Assert.False(text.text_completed);
+		PlayerLoop.Run(2f);
+		Assert.Equal("open the [ff0000]door[-] now", label.text);
+		Assert.True(text.text_completed);
+
+		text.TextSkipShow(label, ev, 0);
+		Assert.Equal("open the [ff0000]door[-] now", label.text);
+	}
+
+	[Fact]
+	public void UiFadeReachesItsEndColourAfterItsTime()
+	{
+		var curtain = new GameObject("curtain");
+		var sprite = curtain.AddComponent<UISprite>();
+		var image = curtain.AddComponent<ImageFade>();
+		image.start_color = Color.black;
+		image.end_color = new Color(0f, 0f, 0f, 0f);
+		var fade = new GameObject("fade").AddComponent<UI_Fade>();
+		fade.image = image;
+
+		fade.StartCoroutine(fade.FadeIn(1f));
+		PlayerLoop.Run(0.5f);
+		Assert.InRange(sprite.color.a, 0.4f, 0.6f);
+		PlayerLoop.Run(0.6f);
+		Assert.Equal(0f, sprite.color.a);
+		fade.StartCoroutine(fade.FadeOut(1f));
+		PlayerLoop.Run(1.1f);
+		Assert.Equal(1f, sprite.color.a);
+	}
+}
