@@ -85,6 +85,11 @@ public partial class GameManager : MonoBehaviour
 			//タッチブロック
 			events.ScreenActive(false);
 		}
+		else
+		{
+			// Select and the endings fade and move scenes through EventManager too, so its references are set there as well.
+			events.InitEvent();
+		}
 	}
 	private void OnDestroy()
 	{

@@ -158,13 +158,20 @@ namespace UnityEngine
 		{
 			var comp = (Component)Activator.CreateInstance(type, true);
 			comp.gameObject = this;
+			// Unity's serializer gives a new component its serialized UnityEvents (never null)
+			for (var t = type; t != null && t != typeof(MonoBehaviour); t = t.BaseType)
+				foreach (var f in t.GetFields(BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.DeclaredOnly))
+					if (typeof(Events.UnityEvent).IsAssignableFrom(f.FieldType) && f.GetValue(comp) == null && (f.IsPublic || f.IsDefined(typeof(SerializeField), false)))
+						f.SetValue(comp, Activator.CreateInstance(f.FieldType));
 			components.Add(comp);
 			return comp;
 		}
 
 		public T GetComponent<T>() { return (T)(object)GetComponent(typeof(T)); }
 		public Component GetComponent(Type type) { return components.FirstOrDefault(c => type.IsInstanceOfType(c) && !c.destroyed); }
-		public Component GetComponent(string type) { return components.FirstOrDefault(c => c.GetType().Name == type && !c.destroyed); }
+		// By type name, base types too (as in Unity: "Renderer" finds a SpriteRenderer)
+		public Component GetComponent(string type) { return components.FirstOrDefault(c => !c.destroyed && NamedAs(c.GetType(), type)); }
+		static bool NamedAs(Type t, string name) { for (; t != null; t = t.BaseType) if (t.Name == name) return true; return false; }
 		public T[] GetComponents<T>() { return components.Where(c => c is T && !c.destroyed).Cast<T>().ToArray(); }
 		public Component[] GetComponents(Type type) { return components.Where(c => type.IsInstanceOfType(c) && !c.destroyed).ToArray(); }
 		public T GetComponentInChildren<T>() { return GetComponentInChildren<T>(false); }
@@ -369,7 +376,9 @@ namespace UnityEngine
 		public Coroutine StartCoroutine(string methodName, object value)
 		{
 			var method = PlayerLoop.FindMethod(GetType(), methodName, value != null ? 1 : 0);
-			return StartCoroutine((IEnumerator)method.Invoke(this, value != null ? new[] { value } : null));
+			var co = StartCoroutine((IEnumerator)method.Invoke(this, value != null ? new[] { value } : null));
+			if (co != null) co.method_name = methodName;
+			return co;
 		}
 		public void StopCoroutine(Coroutine routine) { if (routine != null) routine.Stop(); }
 		public void StopCoroutine(IEnumerator routine) { foreach (var co in coroutines.ToArray()) if (co.root == routine) co.Stop(); }

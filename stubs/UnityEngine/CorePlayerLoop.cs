@@ -65,7 +65,11 @@ namespace UnityEngine
 		// 全て消して最初の状態へ (テスト用)。PlayerPrefs は次に読むときファイルから読み直す
 		public static void Reset()
 		{
-			foreach (var go in GameObject.all.ToArray()) go.destroyed = true;
+			foreach (var go in GameObject.all.ToArray())
+			{
+				go.destroyed = true;
+				foreach (var c in go.components) c.destroyed = true;
+			}
 			GameObject.all.Clear();
 			behaviours.Clear();
 			destroys.Clear();
