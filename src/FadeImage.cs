@@ -14,6 +14,7 @@ public class FadeImage : Graphic, IFade
     /// </summary>
     public void UpdateMaskCutout(float range)
     {
+        Range = range;
         enabled = true;
 
         material.SetFloat("_Range", 1f - range);

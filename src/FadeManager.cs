@@ -104,11 +104,12 @@ public class FadeManager : Singleton<FadeManager>
     }
 
     /// <summary>
-    /// Fade-in runs only after Darkly has called LoadLevel. It continues only if this object
-    /// survives the scene load, because Unity stops a destroyed object's coroutines.
+    /// Fade-in runs after Darkly has called LoadLevel. This object is kept through the scene load,
+    /// because Unity stops a destroyed object's coroutines.
     /// </summary>
     private IEnumerator TransScene(string scene, float intime, float outtime)
     {
+        DontDestroyOnLoad(gameObject);
         yield return StartCoroutine(Darkly(scene, intime, null));
         yield return StartCoroutine(Brightly(outtime));
     }

@@ -15,6 +15,7 @@ public class FadeUI : MonoBehaviour, IFade
     /// </summary>
     public void UpdateMaskCutout(float range)
     {
+        Range = range;
         mat.SetFloat("_Range", range);
         Graphics.Blit(texture, rt, mat);
 

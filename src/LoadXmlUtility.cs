@@ -81,13 +81,13 @@ public class LoadXmlUtility
                 else
                 {
                     //読み込みエラー
-                    XMLDebug.LogError(www.error);
+                    if (OnLoadFaild != null) OnLoadFaild(www.error);
                 }
             }
             else
             {
                 //読み込めなかった
-                XMLDebug.LogError("File Not Found");
+                if (OnLoadFaild != null) OnLoadFaild("File Not Found");
             }
         }
         // The extra frame means a caller that yields on ILoad resumes one frame after the result

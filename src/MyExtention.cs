@@ -19,14 +19,14 @@ public static class MyExtention {
 	/// <summary>
 	/// Vector3 拡張メソッド:XPosの変更のみ
 	/// </summary>
-	public static void SetX(this Vector3 _this, float x) {
+	public static void SetX(this ref Vector3 _this, float x) {
 		_this = new Vector3(x, _this.y, _this.z);
 	}
 
 	/// <summary>
 	/// Vector3 拡張メソッド:YPosの変更のみ
 	/// </summary>
-	public static void SetY(this Vector3 _this, float y) {
+	public static void SetY(this ref Vector3 _this, float y) {
 		_this = new Vector3(_this.x, y, _this.z);
 	}
 	
@@ -133,11 +133,11 @@ public static class MyExtention {
 		_this.color = new Color(_this.color.r, _this.color.g, _this.color.b, arg_alpha);
 	}
 
-	public static void SetColor(this Color _this, Color arg_color) {
+	public static void SetColor(this ref Color _this, Color arg_color) {
 		_this = arg_color;
 	}
 
-	public static void SetColor(this Color _this, float arg_alpha) {
+	public static void SetColor(this ref Color _this, float arg_alpha) {
 		_this = new Color(_this.r, _this.g, _this.b, arg_alpha);
 	}
 

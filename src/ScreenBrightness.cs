@@ -17,7 +17,7 @@ public class ScreenBrightness
   {
     if (androidJavaObject != null) 
 	{
-      androidJavaObject.CallStatic("setBrightness");
+      androidJavaObject.CallStatic("setBrightness", val);
     }
   }
 

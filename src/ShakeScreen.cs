@@ -48,12 +48,13 @@ public class ShakeScreen : MonoBehaviour {
 		}
 
 		// With Once, the running cycle finishes and then the tween disables itself, which ends the
-		// wait below.
+		// wait below; the object is then put back where it started.
 		tween.style = UITweener.Style.Once;
 		while(tween.enabled)
 		{
 			yield return null;
 		}
+		transform.localPosition = init_position;
 	}
 
 	private void SetShakeTween(float set_speed)

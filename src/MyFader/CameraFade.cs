@@ -329,7 +329,7 @@ public class CameraFade : Singleton<CameraFade>
 
 			// 透明度更新
 			min = Alpha;
-            MyExtention.SetColor(loading_label.color, Alpha);
+            loading_label.color = new Color(loading_label.color.r, loading_label.color.g, loading_label.color.b, Alpha);
 
             yield return null;
 		}

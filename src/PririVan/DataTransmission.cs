@@ -123,7 +123,7 @@ namespace PririVan
 
             adddata.Append(string.Format("?hash={0}", PlayerPrefs.GetString("hash","000000000000")));
 
-            if (!ostype)
+            if (ostype)
                 adddata.Append(string.Format("&os={0}", 1));
             else
                 adddata.Append(string.Format("&os={0}", "android"));

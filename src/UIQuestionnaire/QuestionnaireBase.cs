@@ -556,9 +556,8 @@ namespace UIQuestionnaire
 		public void NextButtonActive(bool active)
 		{
 
-			// The first call for a page always shows the button, even when active is false,
-			// because recording the page comes first.
-			if(!answer_page.Contains(page_number.ToString("d2"))){
+			// A page stays recorded as answered only while its answer stands.
+			if(active && !answer_page.Contains(page_number.ToString("d2"))){
 				answer_page.Add(page_number.ToString("d2"));
 				if(page_number < max_page){
 					IsNextButtonActive = true;
@@ -568,6 +567,7 @@ namespace UIQuestionnaire
             }
             else
             {
+				if (!active) answer_page.Remove(page_number.ToString("d2"));
 				if (page_number < max_page)
 				{
 					IsNextButtonActive = active;

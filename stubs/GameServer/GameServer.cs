@@ -1,4 +1,4 @@
-// Stand-in for the game's server: serves the files under www/ on 127.0.0.1 (GET, by path, query ignored)
+// Stand-in for the game's server: serves the files under www/ on 127.0.0.1 (GET, by path; the query is printed, not used)
 // and answers POSTs with 200, printing their form fields (the body is the file at that path if there is one, else "OK").
 using System;
 using System.Collections.Generic;
@@ -94,7 +94,7 @@ namespace GameServerStub
 			}
 			else
 			{
-				Print("get " + path + (found ? " 200" : " 404"));
+				Print("get " + path + (found ? " 200" : " 404") + Fields(ctx.Request.Url.Query.TrimStart('?')));
 				ctx.Response.StatusCode = found ? 200 : 404;
 				body = found ? File.ReadAllBytes(file) : Encoding.UTF8.GetBytes("Not Found");
 			}

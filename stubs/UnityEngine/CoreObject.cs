@@ -249,9 +249,12 @@ namespace UnityEngine
 		internal static GameObject Clone(GameObject original)
 		{
 			var map = new Dictionary<Object, Object>();
-			var copy = CloneHierarchy(original, original.transform.parent, map);
-			foreach (var pair in map)
-				if (pair.Value is Component && !(pair.Value is Transform)) Remap(pair.Value, map);
+			var copy = CloneHierarchy(original, null, map);
+			foreach (var pair in map.ToArray())
+			{
+				if (pair.Value is Component && !(pair.Value is Transform)) CopyFields(pair.Key, pair.Value, map);
+				if (pair.Value is Behaviour) ((Behaviour)pair.Value).enabled_value = ((Behaviour)pair.Key).enabled_value;
+			}
 			copy.name = original.name + "(Clone)";
 			PlayerLoop.HierarchyCreated(copy);
 			return copy;
@@ -267,39 +270,49 @@ namespace UnityEngine
 			go.transform.parent_transform = parent;
 			if (parent != null) parent.children.Add(go.transform);
 			map[original.transform] = go.transform;
-			var clone_method = typeof(object).GetMethod("MemberwiseClone", BindingFlags.Instance | BindingFlags.NonPublic);
 			foreach (var comp in original.components.Skip(1))
 			{
-				var c = (Component)clone_method.Invoke(comp, null);
+				var c = (Component)Activator.CreateInstance(comp.GetType(), true);
 				c.gameObject = go;
-				var mb = c as MonoBehaviour;
-				if (mb != null) mb.ResetLifecycle();
 				go.components.Add(c);
 				map[comp] = c;
 			}
 			foreach (var child in original.transform.children.ToArray()) CloneHierarchy(child.gameObject, go.transform, map);
 			return go;
 		}
-		static void Remap(object target, Dictionary<Object, Object> map)
+		// Unity の複製は保存される値だけを写す (game の型は public か [SerializeField] のフィールド、代役の型は全て)。
+		// 階層内を指す参照は複製側へ付け替え、リストや [Serializable] のクラスは作り直す
+		static void CopyFields(object from, object to, Dictionary<Object, Object> map)
 		{
-			for (var type = target.GetType(); type != typeof(Component) && type != null; type = type.BaseType)
+			bool stand_in = from.GetType().Assembly == typeof(Object).Assembly;
+			for (var type = from.GetType(); type != null && type != typeof(MonoBehaviour) && type != typeof(Behaviour) && type != typeof(Component) && type != typeof(object); type = type.BaseType)
 				foreach (var f in type.GetFields(BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.DeclaredOnly))
-				{
-					var value = f.GetValue(target);
-					var obj = value as Object;
-					if (obj != null && map.ContainsKey(obj)) f.SetValue(target, map[obj]);
-					var array = value as Array;
-					if (array != null && typeof(Object).IsAssignableFrom(array.GetType().GetElementType()))
-					{
-						var fresh = (Array)array.Clone();
-						for (int i = 0; i < fresh.Length; i++)
-						{
-							var item = fresh.GetValue(i) as Object;
-							if (item != null && map.ContainsKey(item)) fresh.SetValue(map[item], i);
-						}
-						f.SetValue(target, fresh);
-					}
-				}
+					if (stand_in || (!f.IsNotSerialized && (f.IsPublic || f.IsDefined(typeof(SerializeField), false))))
+						f.SetValue(to, CopyValue(f.GetValue(from), map, stand_in));
+		}
+		static object CopyValue(object value, Dictionary<Object, Object> map, bool shallow)
+		{
+			var obj = value as Object;
+			if (obj != null) return map.ContainsKey(obj) ? map[obj] : obj;
+			if (value == null || value is string || value.GetType().IsValueType) return value;
+			var array = value as Array;
+			if (array != null)
+			{
+				var fresh = (Array)array.Clone();
+				for (int i = 0; i < fresh.Length; i++) fresh.SetValue(CopyValue(array.GetValue(i), map, shallow), i);
+				return fresh;
+			}
+			var type = value.GetType();
+			if (type.IsGenericType && type.GetGenericTypeDefinition() == typeof(List<>))
+			{
+				var list = (IList)Activator.CreateInstance(type);
+				foreach (var item in (IList)value) list.Add(CopyValue(item, map, shallow));
+				return list;
+			}
+			if (shallow || !type.IsSerializable || value is Delegate) return value;
+			var copy = Activator.CreateInstance(type, true);
+			CopyFields(value, copy, map);
+			return copy;
 		}
 	}
 
@@ -333,7 +346,7 @@ namespace UnityEngine
 
 	public class Behaviour : Component
 	{
-		bool enabled_value = true;
+		internal bool enabled_value = true;
 		public bool enabled
 		{
 			get { return enabled_value; }
@@ -352,13 +365,6 @@ namespace UnityEngine
 		internal bool awoken, started, on_enabled;
 		internal List<Coroutine> coroutines = new List<Coroutine>();
 		internal List<PlayerLoop.Invocation> invocations = new List<PlayerLoop.Invocation>();
-
-		internal void ResetLifecycle()
-		{
-			awoken = started = on_enabled = false;
-			coroutines = new List<Coroutine>();
-			invocations = new List<PlayerLoop.Invocation>();
-		}
 
 		public Coroutine StartCoroutine(IEnumerator routine)
 		{
