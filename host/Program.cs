@@ -49,9 +49,39 @@ public static class Commands
 			return "";
 		}
 		if (head == "pause" || head == "resume") PlayerLoop.ApplicationPause(head == "pause");
+		else if (head == "touch") output = Touch(arg ?? "");
+		else if (head == "tilt") output = Tilt(arg ?? "");
 		else output = Send(head, arg);
 		PlayerLoop.Run(1f);
+		Input.touchList.Clear();	// the fingers are lifted after the second
 		return output;
+	}
+
+	// `touch A B ...`: one finger on each named object, at its point on the screen of the main camera.
+	static string Touch(string arg)
+	{
+		foreach (var name in arg.Split(new[] { ' ' }, StringSplitOptions.RemoveEmptyEntries))
+		{
+			var go = GameObject.Find(name);
+			if (go == null || Camera.main == null) return "no active object named " + name;
+			Input.touchList.Add(new Touch { fingerId = Input.touchList.Count, phase = TouchPhase.Began, position = Camera.main.WorldToScreenPoint(go.transform.position) });
+		}
+		return "";
+	}
+
+	// `tilt X [Y [Z]]`: the device's tilt in g, as Input.acceleration reads it (lying flat: 0 0 -1); it stays.
+	static string Tilt(string arg)
+	{
+		var a = Input.acceleration;
+		var parts = arg.Split(new[] { ' ' }, StringSplitOptions.RemoveEmptyEntries);
+		for (int i = 0; i < parts.Length && i < 3; i++)
+		{
+			float v;
+			if (!float.TryParse(parts[i], NumberStyles.Float, CultureInfo.InvariantCulture, out v)) return "cannot read \"" + parts[i] + "\" as a tilt";
+			a[i] = v;
+		}
+		Input.acceleration = a;
+		return "";
 	}
 
 	static string Send(string head, string arg)

@@ -236,25 +236,12 @@ public class ServiceTests : Play
 		Assert.Equal("None", hints.GetData("hint", 3));
 	}
 
-	// The survey of the Title scene, its answer controls joined to their handlers as the inspector joins them,
-	// shown by its button (Test).
+	// The survey of the Title scene, shown by its button (Test).
 	static AppliQuestionnaire Survey()
 	{
 		Load("Title", 1f);
-		var survey = UnityEngine.Object.FindObjectOfType<AppliQuestionnaire>();
-		foreach (var toggle in survey.GetComponentsInChildren<UIToggle>(true))
-			EventDelegate.Set(toggle.onChange, () =>
-			{
-				var box = UIToggle.current.GetComponentInParent<CheckBox>();
-				if (box != null) box.OnCheckBox(UIToggle.current);
-				else UIToggle.current.GetComponentInParent<RadioButton>().OnRadioButton(UIToggle.current);
-			});
-		foreach (var input in survey.GetComponentsInChildren<UIInput>(true))
-			EventDelegate.Set(input.onChange, () => UIInput.current.GetComponent<InputSpace>().OnChenged(UIInput.current));
-		var button = new GameObject("Test").AddComponent<Test>();
-		button.answer = survey;
-		button.OnAnswer();
-		return survey;
+		Commands.Execute("Test.OnAnswer");
+		return UnityEngine.Object.FindObjectOfType<AppliQuestionnaire>();
 	}
 
 	static string Question(AppliQuestionnaire survey)

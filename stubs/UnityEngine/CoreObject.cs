@@ -288,9 +288,9 @@ namespace UnityEngine
 			for (var type = from.GetType(); type != null && type != typeof(MonoBehaviour) && type != typeof(Behaviour) && type != typeof(Component) && type != typeof(object); type = type.BaseType)
 				foreach (var f in type.GetFields(BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.DeclaredOnly))
 					if (stand_in || (!f.IsNotSerialized && (f.IsPublic || f.IsDefined(typeof(SerializeField), false))))
-						f.SetValue(to, CopyValue(f.GetValue(from), map, stand_in));
+						f.SetValue(to, CopyValue(f.GetValue(from), map));
 		}
-		static object CopyValue(object value, Dictionary<Object, Object> map, bool shallow)
+		static object CopyValue(object value, Dictionary<Object, Object> map)
 		{
 			var obj = value as Object;
 			if (obj != null) return map.ContainsKey(obj) ? map[obj] : obj;
@@ -299,18 +299,19 @@ namespace UnityEngine
 			if (array != null)
 			{
 				var fresh = (Array)array.Clone();
-				for (int i = 0; i < fresh.Length; i++) fresh.SetValue(CopyValue(array.GetValue(i), map, shallow), i);
+				for (int i = 0; i < fresh.Length; i++) fresh.SetValue(CopyValue(array.GetValue(i), map), i);
 				return fresh;
 			}
 			var type = value.GetType();
 			if (type.IsGenericType && type.GetGenericTypeDefinition() == typeof(List<>))
 			{
 				var list = (IList)Activator.CreateInstance(type);
-				foreach (var item in (IList)value) list.Add(CopyValue(item, map, shallow));
+				foreach (var item in (IList)value) list.Add(CopyValue(item, map));
 				return list;
 			}
-			if (shallow || !type.IsSerializable || value is Delegate) return value;
-			var copy = Activator.CreateInstance(type, true);
+			if (!type.IsSerializable || value is Delegate) return value;
+			var copy = type.GetConstructor(BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic, null, Type.EmptyTypes, null) != null
+				? Activator.CreateInstance(type, true) : System.Runtime.Serialization.FormatterServices.GetUninitializedObject(type);
 			CopyFields(value, copy, map);
 			return copy;
 		}

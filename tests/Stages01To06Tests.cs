@@ -1,0 +1,157 @@
+using System.Linq;
+using UnityEngine;
+using UnityEngine.SceneManagement;
+using Xunit;
+
+public class Stages01To06Tests : Play
+{
+	// Loads the stage through host/'s scene building and types the taps, one a line ("OnBtn00 x8" taps eight times).
+	static GameManager PlayStage(string stage, string taps)
+	{
+		Scenes.Register();
+		SceneManager.LoadScene(stage);
+		PlayerLoop.Run(6f);
+		foreach (var line in taps.Split('\n').Select(l => l.Trim()).Where(l => l.Length > 0))
+		{
+			int times, x = line.LastIndexOf(" x");
+			if (x > 0 && int.TryParse(line.Substring(x + 2), out times)) for (int i = 0; i < times; i++) Commands.Execute(line.Substring(0, x));
+			else Commands.Execute(line);
+		}
+		return Object.FindObjectOfType<GameManager>();
+	}
+
+	static bool ClearShown(GameManager game) { return game.ui.clear.obj.activeInHierarchy && game.ui.clear.btn_clear.activeInHierarchy; }
+
+	// The stage's door has started its clip; its end event (typed, as the clip sends it) shows the clear panel.
+	static void DoorOpensToTheClear(GameManager game)
+	{
+		var door = (Animator)game.GetType().GetField("door").GetValue(game);
+		Assert.True(door.GetCurrentAnimatorStateInfo(0).IsName("move"));
+		Assert.False(ClearShown(game));
+		Commands.Execute("DoorAnimaEnd");
+		PlayerLoop.Run(1f);
+		Assert.True(ClearShown(game));
+	}
+
+	[Fact]
+	public void Stage01MovesBetweenItsScreensAndOpensAndClosesACloseUp()
+	{
+		var game = PlayStage("Stage01", "BtnMoveRight");
+		Assert.Equal(1, game.screen.now_staget);
+		Commands.Execute("BtnMoveLeft");
+		Commands.Execute("BtnMoveLeft");
+		Assert.Equal(2, game.screen.now_staget);
+		Commands.Execute("EventManager.UpscreenShow Up_01");
+		Assert.True(game.up_screen.isUp);
+		Commands.Execute("BtnClose");
+		Assert.False(game.up_screen.isUp);
+		Assert.Empty(PlayerLoop.Exceptions);
+	}
+
+	[Fact]
+	public void Stage02OpensTheDoorOnCode6541()
+	{
+		var game = PlayStage("Stage02", "OnKey 6\nOnKey 5\nOnKey 4\nOnKey 1\nwait 1");
+		DoorOpensToTheClear(game);
+		Assert.Empty(PlayerLoop.Exceptions);
+	}
+
+	[Fact]
+	public void Stage03OpensTheLeftDoorOnTheCodeAndTheForkOnThePedestalClearsItThenSavesAndGoesOn()
+	{
+		var game = PlayStage("Stage03", @"OnTable
+			OnFork
+			BtnClose
+			OnInput
+			OnPush01
+			OnPush02 x3
+			OnPush01
+			KeyOk
+			wait 1
+			BtnMoveLeft
+			OnPedestal
+			OnUpPedestal
+			wait 1");
+		Assert.Equal(2, game.screen.now_staget);
+		DoorOpensToTheClear(game);
+		Commands.Execute("BtnClear");
+		Assert.Equal(3, PlayerPrefs.GetInt("StageNo"));
+		Assert.Equal("Clear", PlayerPrefs.GetString("ClearStage3"));
+		Commands.Execute("BtnNext");
+		PlayerLoop.Run(3f);
+		Assert.Equal("Stage04", SceneManager.GetActiveScene().name);
+		Assert.Empty(PlayerLoop.Exceptions);
+	}
+
+	[Fact]
+	public void Stage04ShowsTheNgLampOnAWrongCodeAndOpensTheDoorOn1581()
+	{
+		var game = PlayStage("Stage04", "OnKey 1\nOnKey 2\nOnKey 3");
+		var input = Object.FindObjectOfType<InputSt04>();
+		input.OnKey(input.keys[4].gameObject);
+		PlayerLoop.Run(0.3f);
+		Assert.True(input.nglamp.activeSelf);
+		PlayerLoop.Run(1f);
+		Assert.False(input.nglamp.activeSelf);
+		Assert.False(((Manager04)game).door.GetCurrentAnimatorStateInfo(0).IsName("move"));
+		foreach (var tap in new[] { "OnKey 1", "OnKey 5", "OnKey 8", "OnKey 1", "wait 1" }) Commands.Execute(tap);
+		DoorOpensToTheClear(game);
+		Assert.Empty(PlayerLoop.Exceptions);
+	}
+
+	[Fact]
+	public void Stage05LevelsTheBalanceWithTheVesselFilledTwiceAfterTheSafeCode8699()
+	{
+		var game = PlayStage("Stage05", @"OnSafe
+			OnSafeLid
+			OnBtn00 x8
+			OnBtn01 x6
+			OnBtn02 x9
+			OnBtn03 x9
+			wait 1
+			OnItemVessel
+			BtnClose
+			OnWater
+			OnUpFauset
+			OnUpWater
+			wait 2
+			BtnClose
+			OnWater
+			OnUpFauset
+			wait 2
+			BtnClose
+			OnBalance
+			OnUpBalance
+			wait 2");
+		Assert.True(((Manager05)game).balance02.activeSelf);
+		DoorOpensToTheClear(game);
+		Assert.Empty(PlayerLoop.Exceptions);
+	}
+
+	[Fact]
+	public void Stage06GetsTheBallFromThePinballAndTheFlagFromTheDrawerThenTheArmorCode2020021OpensTheDoor()
+	{
+		var game = PlayStage("Stage06", @"OnPinball
+			OnPinballBtn
+			wait 1
+			ReleasePinballBtn
+			PinballMoveFinished
+			BtnClose
+			OnDrawer
+			OnUpDrawerBall
+			wait 1
+			OnItemFlag
+			BtnClose
+			OnArmor 2
+			OnArmor 0
+			OnArmor 2
+			OnArmor 0
+			OnArmor 0
+			OnArmor 2
+			OnArmor 1
+			wait 1");
+		Assert.Equal(15, game.item.box_state[0]);
+		DoorOpensToTheClear(game);
+		Assert.Empty(PlayerLoop.Exceptions);
+	}
+}
