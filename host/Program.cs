@@ -30,7 +30,8 @@ public static class Program
 // A player's typed taps. `Method [arg]` or `Component.Method [arg]` sends the message to the first active component
 // that has the method (of that type, or on the object of that name, when named); the argument is an object of the
 // scene when the method takes one (a key "5", "Btn_Select03"), else an int, float or string. `wait N` runs N
-// seconds, `look` shows the active objects, `pause`/`resume` pause the application. A tap is followed by one second.
+// seconds, `look` shows the active objects, `pause`/`resume` pause the application, `touch A B` holds a finger on
+// each named object and `tilt X Y Z` tilts the device. A tap is followed by one second.
 public static class Commands
 {
 	public static string Execute(string line)

@@ -10,6 +10,8 @@ public class Manager02 : GameManager
 
 	protected override IEnumerator Start()
 	{
+		// HandGlassMoveの虫眼鏡(Item1)を持って始まる
+		events.ItemGet(1, "on");
 		yield return StartCoroutine(base.Start());
 		ui.tool.action.obj.SetActive(true);
 		ui.tool.move.obj.SetActive(true);

@@ -9,8 +9,8 @@ public class Stages01To06Tests : Play
 	static GameManager PlayStage(string stage, string taps)
 	{
 		Scenes.Register();
-		SceneManager.LoadScene(stage);
-		PlayerLoop.Run(6f);
+		if (stage != null) SceneManager.LoadScene(stage);
+		PlayerLoop.Run(stage != null ? 6f : 0f);
 		foreach (var line in taps.Split('\n').Select(l => l.Trim()).Where(l => l.Length > 0))
 		{
 			int times, x = line.LastIndexOf(" x");
@@ -49,9 +49,11 @@ public class Stages01To06Tests : Play
 	}
 
 	[Fact]
-	public void Stage02OpensTheDoorOnCode6541()
+	public void Stage02ShowsTheMagnifierWithItsItemAndOpensTheDoorOnCode6541()
 	{
-		var game = PlayStage("Stage02", "OnKey 6\nOnKey 5\nOnKey 4\nOnKey 1\nwait 1");
+		var game = PlayStage("Stage02", "BtnItemSelect ItemBox0\nHandGlassMove.OnTap");
+		Assert.True(GameObject.Find("glass") != null);
+		PlayStage(null, "HandGlassMove.OnRelease\nOnKey 6\nOnKey 5\nOnKey 4\nOnKey 1\nwait 1");
 		DoorOpensToTheClear(game);
 		Assert.Empty(PlayerLoop.Exceptions);
 	}

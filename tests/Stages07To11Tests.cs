@@ -36,6 +36,7 @@ public class Stages07To11Tests : Play
 			"UpInput_02", "BtnSt08Tenkey Tenkey_01", "BtnSt08Tenkey Tenkey_02", "BtnSt08Tenkey Tenkey_03", "BtnSt08Tenkey Tenkey_04", "wait 4",
 			"DoorAnimaEnd", "wait 2");
 		Assert.True(game.rightdoor.activeSelf && !game.perch_right[0].activeSelf);
+		Assert.True(game.door.GetCurrentAnimatorStateInfo(0).IsName("move"));
 		Assert.True(ClearShown(game));
 		Assert.Empty(PlayerLoop.Exceptions);
 	}
@@ -68,6 +69,7 @@ public class Stages07To11Tests : Play
 	{
 		var game = Play<Manager10>("Stage10", "OnItemHandle", "BtnClose", "OnWall", "OnWallHandle", "wait 2", "OnBox", "OnItemMagnet", "BtnClose",
 			"OnChain", "OnCarpet", "OnWallHandle", "wait 1", "OnWallHandle", "wait 1", "BtnClose", "OnClearDoor", "wait 1", "DoorAnimaEnd", "wait 2");
+		Assert.True(game.door.GetCurrentAnimatorStateInfo(0).IsName("move"));
 		Assert.True(ClearShown(game));
 		Commands.Execute("BtnClear");
 		Assert.Equal(10, PlayerPrefs.GetInt("StageNo"));
