@@ -77,6 +77,8 @@ namespace UnityEngine
 			Time.time = Time.deltaTime = Time.realtimeSinceStartup = Time.level_load_time = 0f;
 			Time.frameCount = 0;
 			Time.timeScale = 1f;
+			SceneBuilder = null;
+			SceneNames.Clear();
 			SceneManager.ResetScenes();
 			PlayerPrefs.Reload();
 		}

@@ -111,9 +111,10 @@ namespace UnityEngine.SceneManagement
 				var load = loads[0];
 				if (load.op != null && !load.op.allowSceneActivation) return;
 				loads.RemoveAt(0);
-				if (PlayerLoop.SceneBuilder == null)
+				if (PlayerLoop.SceneBuilder == null || (PlayerLoop.SceneNames.Count > 0 && !PlayerLoop.SceneNames.Contains(load.name)))
 				{
-					Debug.LogError("Scene '" + load.name + "' couldn't be loaded: no scene builder");
+					Debug.LogError("Scene '" + load.name + "' couldn't be loaded because it has not been added to the build settings");
+					if (load.op != null) load.op.SetDone();
 					continue;
 				}
 				if (load.mode == LoadSceneMode.Single)
