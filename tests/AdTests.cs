@@ -5,13 +5,6 @@ using Xunit;
 
 public class AdTests : Play
 {
-	static void LoadSelect()
-	{
-		Scenes.Register();
-		SceneManager.LoadScene("Select");
-		PlayerLoop.Run(6f);
-	}
-
 	static bool Shown(string name) { return GameObject.Find(name).GetComponent<NendAdBanner>().IsShown; }
 
 	[Fact]
@@ -20,7 +13,7 @@ public class AdTests : Play
 		PlayerPrefs.SetString("top_bannermode", "webview");
 		PlayerPrefs.SetString("bottom_bannermode", "nend");
 		PlayerPrefs.SetString("rectanglemode", "nend");
-		LoadSelect();
+		Load("Select");
 		var ads = Singleton<AdManager>.Instance;
 		Assert.NotNull(GameObject.Find("WebTopBanner00"));
 		Assert.True(Shown("NendBottomBanner00"));
@@ -44,7 +37,7 @@ public class AdTests : Play
 	{
 		PlayerPrefs.SetString("adenable", "adoff");
 		PlayerPrefs.SetString("top_bannermode", "webview");
-		LoadSelect();
+		Load("Select");
 		Assert.Equal(AdType.AdBannerType.Nend, Singleton<AdManager>.Instance.TopBannerType);
 		Assert.NotNull(GameObject.Find("NendTopBanner00"));
 		Assert.Null(GameObject.Find("WebTopBanner00"));
@@ -53,7 +46,7 @@ public class AdTests : Play
 	[Fact]
 	public void AnOutboundLinkSuppressesTheResumeInterstitialOnce()
 	{
-		LoadSelect();
+		Load("Select");
 		int shown = NendAdInterstitial.Instance.ShowCount;
 		AdInterstitial.IsExclusion = true;
 		PlayerLoop.ApplicationPause(true);

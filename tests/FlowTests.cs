@@ -4,15 +4,6 @@ using Xunit;
 
 public class FlowTests : Play
 {
-	static string Active { get { return SceneManager.GetActiveScene().name; } }
-
-	static void Load(string scene)
-	{
-		Scenes.Register();
-		SceneManager.LoadScene(scene);
-		PlayerLoop.Run(6f);
-	}
-
 	[Fact]
 	public void TitleOpensTheOpeningOnceThenTheTapsAndSelectLeadIntoTheStages()
 	{

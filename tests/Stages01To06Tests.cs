@@ -5,32 +5,11 @@ using Xunit;
 
 public class Stages01To06Tests : Play
 {
-	// Loads the stage through host/'s scene building and types the taps, one a line ("OnBtn00 x8" taps eight times).
 	static GameManager PlayStage(string stage, string taps)
 	{
-		Scenes.Register();
-		if (stage != null) SceneManager.LoadScene(stage);
-		PlayerLoop.Run(stage != null ? 6f : 0f);
-		foreach (var line in taps.Split('\n').Select(l => l.Trim()).Where(l => l.Length > 0))
-		{
-			int times, x = line.LastIndexOf(" x");
-			if (x > 0 && int.TryParse(line.Substring(x + 2), out times)) for (int i = 0; i < times; i++) Commands.Execute(line.Substring(0, x));
-			else Commands.Execute(line);
-		}
+		if (stage != null) Load(stage);
+		Tap(taps);
 		return Object.FindObjectOfType<GameManager>();
-	}
-
-	static bool ClearShown(GameManager game) { return game.ui.clear.obj.activeInHierarchy && game.ui.clear.btn_clear.activeInHierarchy; }
-
-	// The stage's door has started its clip; its end event (typed, as the clip sends it) shows the clear panel.
-	static void DoorOpensToTheClear(GameManager game)
-	{
-		var door = (Animator)game.GetType().GetField("door").GetValue(game);
-		Assert.True(door.GetCurrentAnimatorStateInfo(0).IsName("move"));
-		Assert.False(ClearShown(game));
-		Commands.Execute("DoorAnimaEnd");
-		PlayerLoop.Run(1f);
-		Assert.True(ClearShown(game));
 	}
 
 	[Fact]
@@ -54,7 +33,7 @@ public class Stages01To06Tests : Play
 		var game = PlayStage("Stage02", "BtnItemSelect ItemBox0\nHandGlassMove.OnTap");
 		Assert.True(GameObject.Find("glass") != null);
 		PlayStage(null, "HandGlassMove.OnRelease\nOnKey 6\nOnKey 5\nOnKey 4\nOnKey 1\nwait 1");
-		DoorOpensToTheClear(game);
+		ClipEndsInClear((Animator)game.GetType().GetField("door").GetValue(game));
 		Assert.Empty(PlayerLoop.Exceptions);
 	}
 
@@ -75,7 +54,7 @@ public class Stages01To06Tests : Play
 			OnUpPedestal
 			wait 1");
 		Assert.Equal(2, game.screen.now_staget);
-		DoorOpensToTheClear(game);
+		ClipEndsInClear((Animator)game.GetType().GetField("door").GetValue(game));
 		Commands.Execute("BtnClear");
 		Assert.Equal(3, PlayerPrefs.GetInt("StageNo"));
 		Assert.Equal("Clear", PlayerPrefs.GetString("ClearStage3"));
@@ -97,7 +76,7 @@ public class Stages01To06Tests : Play
 		Assert.False(input.nglamp.activeSelf);
 		Assert.False(((Manager04)game).door.GetCurrentAnimatorStateInfo(0).IsName("move"));
 		foreach (var tap in new[] { "OnKey 1", "OnKey 5", "OnKey 8", "OnKey 1", "wait 1" }) Commands.Execute(tap);
-		DoorOpensToTheClear(game);
+		ClipEndsInClear((Animator)game.GetType().GetField("door").GetValue(game));
 		Assert.Empty(PlayerLoop.Exceptions);
 	}
 
@@ -126,7 +105,7 @@ public class Stages01To06Tests : Play
 			OnUpBalance
 			wait 2");
 		Assert.True(((Manager05)game).balance02.activeSelf);
-		DoorOpensToTheClear(game);
+		ClipEndsInClear((Animator)game.GetType().GetField("door").GetValue(game));
 		Assert.Empty(PlayerLoop.Exceptions);
 	}
 
@@ -153,7 +132,7 @@ public class Stages01To06Tests : Play
 			OnArmor 1
 			wait 1");
 		Assert.Equal(15, game.item.box_state[0]);
-		DoorOpensToTheClear(game);
+		ClipEndsInClear((Animator)game.GetType().GetField("door").GetValue(game));
 		Assert.Empty(PlayerLoop.Exceptions);
 	}
 }

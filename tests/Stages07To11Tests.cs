@@ -4,17 +4,12 @@ using Xunit;
 
 public class Stages07To11Tests : Play
 {
-	// Loads the stage through host/'s scene building and types the taps, as a player would.
 	static T Play<T>(string stage, params string[] taps) where T : GameManager
 	{
-		Scenes.Register();
-		SceneManager.LoadScene(stage);
-		PlayerLoop.Run(6f);
-		foreach (var tap in taps) Commands.Execute(tap);
+		Load(stage);
+		Tap(taps);
 		return Object.FindObjectOfType<T>();
 	}
-
-	static bool ClearShown(GameManager game) { return game.ui.clear.obj.activeInHierarchy && game.ui.clear.btn_clear.activeInHierarchy; }
 
 	[Fact]
 	public void Stage07LightsTheFireOn415AndTheLitRodOnBothWoodsOpensTheDoor()
@@ -23,7 +18,7 @@ public class Stages07To11Tests : Play
 			"OnKey01", "OnKey01", "OnKey01", "OnKey01", "OnKey02", "OnKey03", "OnKey03", "OnKey03", "OnKey03", "OnKey03", "wait 2",
 			"OnUpFirePlace", "BtnClose", "OnFire_Left", "OnFire_Right", "wait 1", "DoorAnimaEnd", "wait 2");
 		Assert.True(game.up_fireplacefire.activeSelf && game.leftfire.activeSelf && game.rightfire.activeSelf);
-		Assert.True(ClearShown(game));
+		Assert.True(ClearShown);
 		Assert.Empty(PlayerLoop.Exceptions);
 	}
 
@@ -37,7 +32,7 @@ public class Stages07To11Tests : Play
 			"DoorAnimaEnd", "wait 2");
 		Assert.True(game.rightdoor.activeSelf && !game.perch_right[0].activeSelf);
 		Assert.True(game.door.GetCurrentAnimatorStateInfo(0).IsName("move"));
-		Assert.True(ClearShown(game));
+		Assert.True(ClearShown);
 		Assert.Empty(PlayerLoop.Exceptions);
 	}
 
@@ -60,7 +55,7 @@ public class Stages07To11Tests : Play
 		foreach (var tap in new[] { "Collision00", "Collision01", "BtnMoveRight", "tilt 0.5", "ColCenter00", "ColCenter01", "tilt 0 0 -1",
 			"OnInput", "touch 01 03", "touch 03 05", "wait 2", "OnDoorBack", "wait 2" }) Commands.Execute(tap);
 		Assert.True(game.artafter.activeSelf && game.doorbackafter.activeSelf);
-		Assert.True(ClearShown(game));
+		Assert.True(ClearShown);
 		Assert.Empty(PlayerLoop.Exceptions);
 	}
 
@@ -70,7 +65,7 @@ public class Stages07To11Tests : Play
 		var game = Play<Manager10>("Stage10", "OnItemHandle", "BtnClose", "OnWall", "OnWallHandle", "wait 2", "OnBox", "OnItemMagnet", "BtnClose",
 			"OnChain", "OnCarpet", "OnWallHandle", "wait 1", "OnWallHandle", "wait 1", "BtnClose", "OnClearDoor", "wait 1", "DoorAnimaEnd", "wait 2");
 		Assert.True(game.door.GetCurrentAnimatorStateInfo(0).IsName("move"));
-		Assert.True(ClearShown(game));
+		Assert.True(ClearShown);
 		Commands.Execute("BtnClear");
 		Assert.Equal(10, PlayerPrefs.GetInt("StageNo"));
 		Assert.Equal(10, PlayerPrefs.GetInt("StageNo10"));
@@ -88,7 +83,7 @@ public class Stages07To11Tests : Play
 			"OnItemWhiteBall", "BtnClose", "OnHollow", "OnLeft", "BtnItemSelect ItemBox0", "OnRight", "wait 1",
 			"OnLeft", "BtnItemSelect ItemBox0", "OnRight", "wait 1", "DoorAnimaEnd", "wait 2");
 		Assert.True(game.hollowafter.activeSelf && !game.box_plate.activeSelf);
-		Assert.True(ClearShown(game));
+		Assert.True(ClearShown);
 		Assert.Empty(PlayerLoop.Exceptions);
 	}
 }

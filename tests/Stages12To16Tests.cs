@@ -5,41 +5,10 @@ using Xunit;
 
 public class Stages12To16Tests : Play
 {
-	// Loads the stage through host/'s scene building and types the taps.
-	static void PlayStage(string stage, string taps)
-	{
-		Scenes.Register();
-		SceneManager.LoadScene(stage);
-		PlayerLoop.Run(6f);
-		Taps(taps);
-	}
-
-	// One tap a line; "Tap x7" taps seven times.
-	static void Taps(string taps)
-	{
-		foreach (var line in taps.Split('\n').Select(l => l.Trim()).Where(l => l.Length > 0))
-		{
-			int times = 1, x = line.LastIndexOf(" x");
-			if (x > 0 && int.TryParse(line.Substring(x + 2), out times)) for (int i = 0; i < times; i++) Commands.Execute(line.Substring(0, x));
-			else Commands.Execute(line);
-		}
-	}
-
-	static bool ClearShown { get { return Object.FindObjectOfType<GameManager>().ui.clear.btn_clear.activeInHierarchy; } }
-
-	// The door's clip was started; its end event, typed as the clip would send it, shows the clear panel.
-	static void ClipEndsInClear(Animator door, string end_event)
-	{
-		Assert.True(door.GetCurrentAnimatorStateInfo(0).IsName("move"));
-		Commands.Execute(end_event);
-		PlayerLoop.Run(1f);	// the clear panel's button shows after its fade
-		Assert.True(ClearShown);
-	}
-
 	[Fact]
 	public void Stage12SwordBreaksTheWallAfterTheCodeAndTheClearIsSavedBeforeStage13()
 	{
-		PlayStage("Stage12", @"BtnItemSelect ItemBox1
+		Load("Stage12"); Tap(@"BtnItemSelect ItemBox1
 			BtnItemSelect ItemBox1
 			CaneDisassembly
 			BtnClose
@@ -70,7 +39,7 @@ public class Stages12To16Tests : Play
 	[Fact]
 	public void Stage13WrongCodeShowsTheNgLampThenTheCodeOpensTheBoxAndTheOwlGivesTheKey()
 	{
-		PlayStage("Stage13", @"BtnItemSelect ItemBox1
+		Load("Stage13"); Tap(@"BtnItemSelect ItemBox1
 			BtnItemSelect ItemBox1
 			OnUpCane
 			BtnClose
@@ -82,7 +51,7 @@ public class Stages12To16Tests : Play
 		var input = Object.FindObjectOfType<InputSt13>();
 		input.OnOkKey();
 		Assert.True(input.nglamp.activeSelf);
-		Taps(@"OnKey 4
+		Tap(@"OnKey 4
 			OnKey 0
 			OnKey 2
 			OnKey 5
@@ -101,14 +70,14 @@ public class Stages12To16Tests : Play
 			OnBait
 			BtnClose
 			OnClearDoor");
-		ClipEndsInClear(Object.FindObjectOfType<Manager13>().door, "DoorAnimaEnd");
+		ClipEndsInClear(Object.FindObjectOfType<Manager13>().door);
 		Assert.Empty(PlayerLoop.Exceptions);
 	}
 
 	[Fact]
 	public void Stage14ScrewsFreeTheGlobeAndTheSequenceWithItsLastPressHeldOpensTheFireplace()
 	{
-		PlayStage("Stage14", @"OnDesk
+		Load("Stage14"); Tap(@"OnDesk
 			BtnItemSelect ItemBox0
 			OnScrewLeft
 			OnScrewRight
@@ -134,7 +103,7 @@ public class Stages12To16Tests : Play
 	[Fact]
 	public void Stage15ShieldOnTheArmorGivesTheClockWhoseHandsSetTo7_10_5OpenTheDoorOnce()
 	{
-		PlayStage("Stage15", @"BtnItemSelect ItemBox1
+		Load("Stage15"); Tap(@"BtnItemSelect ItemBox1
 			OnShield
 			BtnClose
 			OnArmor
@@ -151,14 +120,14 @@ public class Stages12To16Tests : Play
 			ClearDoor");
 		// the hands passed the answer twice, yet only one clock was handed out and the door took it
 		Assert.DoesNotContain((int)ItemIndex.懐中時計_針なし５時３５分_開発要１, Object.FindObjectOfType<ItemManager>().box_state);
-		ClipEndsInClear(Object.FindObjectOfType<Manager15>().door, "DoorAnimaEnd");
+		ClipEndsInClear(Object.FindObjectOfType<Manager15>().door);
 		Assert.Empty(PlayerLoop.Exceptions);
 	}
 
 	[Fact]
 	public void Stage16PlateFilledAtTheTapFreezesInTheFridgeAndTheIceOpensTheDoor()
 	{
-		PlayStage("Stage16", @"OnWater
+		Load("Stage16"); Tap(@"OnWater
 			OnUpWater
 			BtnItemSelect ItemBox2
 			OnUpWaterPlate
@@ -177,7 +146,7 @@ public class Stages12To16Tests : Play
 			BtnClose
 			OnHollow
 			OnUpHollow");
-		ClipEndsInClear(Object.FindObjectOfType<Manager16>().door, "DoorAnimaEnd");
+		ClipEndsInClear(Object.FindObjectOfType<Manager16>().door);
 		Assert.Empty(PlayerLoop.Exceptions);
 	}
 }

@@ -19,43 +19,22 @@ public class Stages17To20Tests : Play
 		base.Dispose();
 	}
 
-	static void Start(string scene)
-	{
-		Scenes.Register();
-		SceneManager.LoadScene(scene);
-		PlayerLoop.Run(6);
-	}
-
-	static void Run(params string[] lines) { foreach (var line in lines) Commands.Execute(line); }
-
-	// PreStageClear reached: the clear panel and its button shown.
-	static bool Cleared
-	{
-		get
-		{
-			var clear = UnityEngine.Object.FindObjectOfType<UIManager>().clear;
-			return clear.obj.activeSelf && clear.btn_clear.activeSelf;
-		}
-	}
-
-	static string Active { get { return SceneManager.GetActiveScene().name; } }
-
 	[Fact]
 	public void Stage17BricksPlateAndCode1581NotAWrongOneOpenTheDoorAndNextLoadsStage18()
 	{
-		Start("Stage17");
-		Run("OnTableWall", "OnUpLengaLeft", "OnUpLengaRight", "BtnItemSelect ItemBox2", "OnUpTableWall", "wait 4",
+		Load("Stage17");
+		Tap("OnTableWall", "OnUpLengaLeft", "OnUpLengaRight", "BtnItemSelect ItemBox2", "OnUpTableWall", "wait 4",
 			"InputSt17.OnKey 1", "InputSt17.OnKey 5", "InputSt17.OnKey 8");
 		var input = UnityEngine.Object.FindObjectOfType<InputSt17>();
 		input.OnKey(input.keys[2].gameObject);
 		PlayerLoop.Run(0.2f);
 		Assert.True(input.nglamp.activeSelf);
-		Run("InputSt17.OnKey 1", "InputSt17.OnKey 5", "InputSt17.OnKey 8", "InputSt17.OnKey 1", "DoorAnimaEnd", "wait 2");
-		Assert.True(Cleared);
-		Run("BtnClear", "wait 2");
+		Tap("InputSt17.OnKey 1", "InputSt17.OnKey 5", "InputSt17.OnKey 8", "InputSt17.OnKey 1", "DoorAnimaEnd", "wait 2");
+		Assert.True(ClearShown);
+		Tap("BtnClear", "wait 2");
 		Assert.Equal(new[] { 17, 17, 17 }, new[] { "StageNo", "StageNo17", "MyScore" }.Select(k => PlayerPrefs.GetInt(k)));
 		Assert.Equal("Clear", PlayerPrefs.GetString("ClearStage17"));
-		Run("BtnNext", "wait 3");
+		Tap("BtnNext", "wait 3");
 		Assert.Equal("Stage18", Active);
 		Assert.NotNull(UnityEngine.Object.FindObjectOfType<Manager18>());
 		Assert.Empty(PlayerLoop.Exceptions);
@@ -64,46 +43,46 @@ public class Stages17To20Tests : Play
 	[Fact]
 	public void Stage18DriverTipsShelfPin2130AndStandBoxOpenTheDoor()
 	{
-		Start("Stage18");
+		Load("Stage18");
 		// Items: 0 driver (plus tip), 1 cane, 2 box, 3 jigsaw; then 4 minus tip, 5 stand box; taking the driver apart
 		// gives the plus tip (0) and the handle (6); the minus driver goes to 4 and the opened box (39) to 5.
-		Run("OnPedestal", "OnItemDriver_Minus", "BtnClose", "BtnItemSelect ItemBox0", "OnShelf", "OnUpShelfScrew", "OnUpShelf true",
+		Tap("OnPedestal", "OnItemDriver_Minus", "BtnClose", "BtnItemSelect ItemBox0", "OnShelf", "OnUpShelfScrew", "OnUpShelf true",
 			"OnBox", "BtnClose", "BtnItemSelect ItemBox0", "BtnItemSelect ItemBox0", "OnPlus_Driver", "BtnClose",
 			"BtnItemSelect ItemBox4", "OnDriver_Handle", "BtnClose", "BtnItemSelect ItemBox4", "OnPedestal", "OnUpStandScrew", "BtnClose",
 			"OnShelf", "BtnItemSelect ItemBox5", "SetShelfBox", "KeySet 2", "KeySet 1", "KeySet 3", "KeySet 0", "BtnClose",
 			"BtnItemSelect ItemBox5", "OnPedestal", "SetStandBox", "wait 2", "DoorAnimaEnd", "wait 2");
 		Assert.False(UnityEngine.Object.FindObjectOfType<Manager18>().shelfdriver.activeSelf);	// the shelf's screw took the plus tip
-		Assert.True(Cleared);
+		Assert.True(ClearShown);
 		Assert.Empty(PlayerLoop.Exceptions);
 	}
 
 	[Fact]
 	public void Stage19TilesBellBallAndGearOpenTheWallDoor()
 	{
-		Start("Stage19");
-		Run("OnLeftBook01", "OnLeftBook02", "OnLeftBookShelf", "OnRightBook01", "OnRightBook02", "OnRightBookShelf", "OnGlass", "BtnClose",
+		Load("Stage19");
+		Tap("OnLeftBook01", "OnLeftBook02", "OnLeftBookShelf", "OnRightBook01", "OnRightBook02", "OnRightBookShelf", "OnGlass", "BtnClose",
 			"OnUpCane", "BtnClose", "BtnItemSelect ItemBox1", "OnArtBreak", "BtnClose", "OnPuzzleUp");
 		// Tiles to the turns 210321032103.
 		for (int tile = 0; tile < 12; tile++)
-			for (int turn = 0; turn < "210321032103"[tile] - '0'; turn++) Run("TogglePuzzle " + tile);
-		Run("wait 4", "OnBellChain", "wait 5", "OnBallGet", "BtnClose", "BtnItemSelect ItemBox6", "OnBallUse", "wait 5",
+			for (int turn = 0; turn < "210321032103"[tile] - '0'; turn++) Tap("TogglePuzzle " + tile);
+		Tap("wait 4", "OnBellChain", "wait 5", "OnBallGet", "BtnClose", "BtnItemSelect ItemBox6", "OnBallUse", "wait 5",
 			"OnGearGet", "BtnClose", "BtnItemSelect ItemBox6", "OnGearUse", "wait 4");
-		Assert.True(Cleared);
+		Assert.True(ClearShown);
 		Assert.Empty(PlayerLoop.Exceptions);
 	}
 
 	[Fact]
 	public void Stage20OpensOn178NotOnAWrongTripleAndAfterItNextAsksForStage21WhileTheEndingsLoadThroughSceneMove()
 	{
-		Start("Stage20");
+		Load("Stage20");
 		var box = UnityEngine.Object.FindObjectOfType<BoxInputSt20>();
-		Run("BoxInputSt20.OnKey Btn02", "BoxInputSt20.OnKey Btn07");
+		Tap("BoxInputSt20.OnKey Btn02", "BoxInputSt20.OnKey Btn07");
 		box.OnKey(box.btns[8]);
 		Assert.True(box.nglamp.activeSelf && !box.oklamp.activeSelf);
-		Run("BoxInputSt20.OnKey Btn08", "BoxInputSt20.OnKey Btn01", "BoxInputSt20.OnKey Btn07", "DoorAnimaEnd", "wait 2");
-		Assert.True(Cleared);
+		Tap("BoxInputSt20.OnKey Btn08", "BoxInputSt20.OnKey Btn01", "BoxInputSt20.OnKey Btn07", "DoorAnimaEnd", "wait 2");
+		Assert.True(ClearShown);
 		// The code's Next after stage 20 asks for "Stage21", which the game has not.
-		Run("BtnClear", "wait 2", "BtnNext", "wait 3");
+		Tap("BtnClear", "wait 2", "BtnNext", "wait 3");
 		Assert.Contains("Scene 'Stage21' couldn't be loaded", printed.ToString());
 
 		// The endings, each reached through EventManager.SceneMove; their buttons lead to the stage select and title.
@@ -116,7 +95,7 @@ public class Stages17To20Tests : Play
 			events.StartCoroutine(events.SceneMove(step[0]));
 			PlayerLoop.Run(3);
 			Assert.Equal(step[1], Active);
-			Run(step[2], "wait 2");
+			Tap(step[2], "wait 2");
 			Assert.Equal(step[3], Active);
 		}
 		Assert.Empty(PlayerLoop.Exceptions);
