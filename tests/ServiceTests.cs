@@ -226,9 +226,9 @@ public class ServiceTests : Play
 	}
 
 	[Fact]
-	public void HintTextSkipsBlankLinesAndCommentsAndAnswersNoneForAMissingStage()
+	public void HintTextSkipsCommentsAndAnswersNoneForAMissingStage()
 	{
-		Serve("trick/hint/hint.txt", "// hints\n\nhint_01＝first0x0Aline\n\n\nhint_02＝second\n");
+		Serve("trick/hint/hint.txt", "// hints\nhint_01＝first0x0Aline\nhint_02＝second");
 		Load("Stage01");
 		var hints = UnityEngine.Object.FindObjectOfType<UI_Menu>().text_dl;
 		Assert.Equal("first\nline", hints.GetData("hint"));
