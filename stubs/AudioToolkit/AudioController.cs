@@ -46,13 +46,6 @@ public class AudioController : SingletonMonoBehaviour<AudioController>
 		if (Instance.music == name) Instance.music = null;
 	}
 
-	public static void StopAll()
-	{
-		Console.WriteLine("sound: stop all");
-		if (Instance == null) return;
-		Instance.playing.Clear();
-		Instance.music = null;
-	}
 
 	public static void PauseAll(float fadeOut = 0f)
 	{

@@ -51,7 +51,6 @@ public class UIInput : MonoBehaviour
 	public static UIInput current;
 
 	public List<EventDelegate> onChange = new List<EventDelegate>();
-	public List<EventDelegate> onSubmit = new List<EventDelegate>();
 	string mValue = "";
 
 	public string value
@@ -66,7 +65,6 @@ public class UIInput : MonoBehaviour
 		}
 	}
 
-	public void Submit() { Run(onSubmit); }
 
 	void Run(List<EventDelegate> dels)
 	{

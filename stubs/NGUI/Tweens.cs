@@ -46,9 +46,7 @@ public abstract class UITweener : MonoBehaviour
 		Sample(mFactor);
 	}
 
-	public void AddOnFinished(EventDelegate.Callback del) { EventDelegate.Add(onFinished, del); }
 
-	public void SetOnFinished(EventDelegate.Callback del) { EventDelegate.Set(onFinished, del); }
 
 	protected void Update()
 	{

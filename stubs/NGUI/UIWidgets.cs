@@ -14,7 +14,6 @@ public abstract class UIRect : MonoBehaviour
 
 	public abstract float alpha { get; set; }
 	public GameObject cachedGameObject { get { return gameObject; } }
-	public Transform cachedTransform { get { return transform; } }
 }
 
 public class UIWidget : UIRect

@@ -23,7 +23,6 @@ namespace UnityEngine
 			}
 		}
 		public static RuntimePlatform platform { get { return RuntimePlatform.Android; } }
-		public static bool isEditor { get { return false; } }
 		// Env GAME_LANG names a SystemLanguage (e.g. English); default Japanese.
 		public static SystemLanguage systemLanguage
 		{

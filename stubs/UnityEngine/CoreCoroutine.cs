@@ -47,7 +47,6 @@ namespace UnityEngine
 		internal Action on_activate;
 		public bool isDone { get { return done; } }
 		public float progress { get { return done ? 1f : 0.9f; } }
-		public int priority { get; set; }
 		bool allow = true;
 		public bool allowSceneActivation { get { return allow; } set { allow = value; if (value) PlayerLoop.WakeActivation(this); } }
 		public event Action<AsyncOperation> completed;
@@ -124,12 +123,9 @@ namespace UnityEngine
 	{
 		public static float time { get; internal set; }
 		public static float deltaTime { get; internal set; }
-		public static float unscaledTime { get { return realtimeSinceStartup; } }
-		public static float unscaledDeltaTime { get { return PlayerLoop.FrameTime; } }
 		public static float timeScale { get; set; } = 1f;
 		public static int frameCount { get; internal set; }
 		public static float realtimeSinceStartup { get; internal set; }
-		public static float fixedDeltaTime { get; set; } = 0.02f;
 		public static float timeSinceLevelLoad { get { return time - level_load_time; } }
 		internal static float level_load_time;
 	}

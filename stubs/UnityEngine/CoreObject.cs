@@ -124,7 +124,6 @@ namespace UnityEngine
 		public bool activeSelf { get { return active_self; } }
 		public bool activeInHierarchy { get { return active_self && !destroyed && (transform.parent == null || transform.parent.gameObject.activeInHierarchy); } }
 		public Scene scene { get { return transform.root.gameObject.scene_in; } }
-		public bool isStatic { get; set; }
 
 		internal void SetScene(Scene scene) { scene_in = scene; }
 
@@ -242,7 +241,6 @@ namespace UnityEngine
 			return null;
 		}
 		public static GameObject FindWithTag(string tag) { return FindGameObjectsWithTag(tag).FirstOrDefault(); }
-		public static GameObject FindGameObjectWithTag(string tag) { return FindWithTag(tag); }
 		public static GameObject[] FindGameObjectsWithTag(string tag) { return all.Where(g => g.activeInHierarchy && g.tag == tag).ToArray(); }
 
 		// 複製: 階層ごと作り直し、階層内を指す参照は複製側へ付け替える (Unity の Instantiate と同じ)
@@ -390,10 +388,8 @@ namespace UnityEngine
 		public void StopCoroutine(Coroutine routine) { if (routine != null) routine.Stop(); }
 		public void StopCoroutine(IEnumerator routine) { foreach (var co in coroutines.ToArray()) if (co.root == routine) co.Stop(); }
 		public void StopCoroutine(string methodName) { foreach (var co in coroutines.ToArray()) if (co.method_name == methodName) co.Stop(); }
-		public void StopAllCoroutines() { foreach (var co in coroutines.ToArray()) co.Stop(); }
 
 		public void Invoke(string methodName, float time) { invocations.Add(new PlayerLoop.Invocation { method = methodName, at = Time.time + time, repeat = -1 }); }
-		public void InvokeRepeating(string methodName, float time, float repeatRate) { invocations.Add(new PlayerLoop.Invocation { method = methodName, at = Time.time + time, repeat = repeatRate }); }
 		public void CancelInvoke() { invocations.Clear(); }
 		public void CancelInvoke(string methodName) { invocations.RemoveAll(i => i.method == methodName); }
 		public bool IsInvoking() { return invocations.Count > 0; }

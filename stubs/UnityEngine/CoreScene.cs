@@ -16,8 +16,6 @@ namespace UnityEngine.SceneManagement
 		public string path { get { return "Assets/Scenes/" + name + ".unity"; } }
 		public int buildIndex { get { return PlayerLoop.SceneNames.IndexOf(name); } }
 		public bool isLoaded { get { return SceneManager.loaded.Contains(handle); } }
-		public int rootCount { get { return GetRootGameObjects().Length; } }
-		public bool IsValid() { return handle != 0; }
 		public GameObject[] GetRootGameObjects()
 		{
 			int h = handle;
@@ -94,13 +92,6 @@ namespace UnityEngine.SceneManagement
 			if (active_handle == scene.handle && loaded.Count > 0) active_handle = loaded[0];
 			if (sceneUnloaded != null) sceneUnloaded(scene);
 			return true;
-		}
-		public static AsyncOperation UnloadSceneAsync(string sceneName)
-		{
-			var op = new AsyncOperation();
-			UnloadScene(sceneName);
-			op.SetDone();
-			return op;
 		}
 
 		// 予約された読み込みを行う (フレームの頭で呼ばれる)

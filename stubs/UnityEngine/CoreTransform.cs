@@ -52,7 +52,6 @@ namespace UnityEngine
 		static float Div(float a, float b) { return b == 0f ? a : a / b; }
 
 		public Transform root { get { var t = this; while (t.parent_transform != null) t = t.parent_transform; return t; } }
-		public int childCount { get { return children.Count; } }
 		public Transform GetChild(int index) { return children[index]; }
 		public IEnumerator GetEnumerator() { return children.ToArray().GetEnumerator(); }
 		public Transform Find(string n)
@@ -69,17 +68,6 @@ namespace UnityEngine
 		}
 		public Transform FindChild(string n) { return Find(n); }
 		public bool IsChildOf(Transform p) { for (var t = this; t != null; t = t.parent_transform) if (t == p) return true; return false; }
-		public void DetachChildren() { foreach (var c in children.ToArray()) c.SetParent(null); }
-		public int GetSiblingIndex() { return parent_transform == null ? 0 : parent_transform.children.IndexOf(this); }
-		public void SetSiblingIndex(int index)
-		{
-			if (parent_transform == null) return;
-			var list = parent_transform.children;
-			list.Remove(this);
-			list.Insert(Math.Max(0, Math.Min(index, list.Count)), this);
-		}
-		public void SetAsFirstSibling() { SetSiblingIndex(0); }
-		public void SetAsLastSibling() { SetSiblingIndex(int.MaxValue); }
 
 		public Vector3 localPosition { get { return local_position; } set { local_position = value; } }
 		public Quaternion localRotation { get { return local_rotation; } set { local_rotation = value; } }
@@ -114,8 +102,6 @@ namespace UnityEngine
 			Vector3 v = Inverse(rotation) * (p - position), s = lossyScale;
 			return new Vector3(Div(v.x, s.x), Div(v.y, s.y), Div(v.z, s.z));
 		}
-		public Vector3 TransformDirection(Vector3 d) { return rotation * d; }
-		public Vector3 InverseTransformDirection(Vector3 d) { return Inverse(rotation) * d; }
 
 		public void Translate(Vector3 t) { Translate(t, Space.Self); }
 		public void Translate(float x, float y, float z) { Translate(new Vector3(x, y, z), Space.Self); }
@@ -145,11 +131,7 @@ namespace UnityEngine
 			set { localPosition = new Vector3(value.x, value.y, localPosition.z); }
 		}
 		public Vector2 sizeDelta { get; set; }
-		public Vector2 anchorMin { get; set; }
-		public Vector2 anchorMax { get; set; }
 		public Vector2 pivot { get; set; } = new Vector2(0.5f, 0.5f);
-		public Vector2 offsetMin { get; set; }
-		public Vector2 offsetMax { get; set; }
 		public Rect rect { get { return new Rect(-sizeDelta.x * pivot.x, -sizeDelta.y * pivot.y, sizeDelta.x, sizeDelta.y); } }
 	}
 }

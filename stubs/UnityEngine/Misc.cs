@@ -23,14 +23,12 @@ namespace UnityEngine
 			names.Add(layerName);
 			return names.Count - 1;
 		}
-		public static string LayerToName(int layer) { return layer >= 0 && layer < names.Count ? names[layer] : ""; }
 	}
 
 	// Unity's semantics: int Range excludes max, float Range includes it.
 	public static class Random
 	{
 		static System.Random rng = new System.Random();
-		public static void InitState(int seed) { rng = new System.Random(seed); }
 		public static float value { get { return (float)rng.NextDouble(); } }
 		public static int Range(int min, int max) { return max > min ? rng.Next(min, max) : min; }
 		public static float Range(float min, float max) { return min + (max - min) * (float)rng.NextDouble(); }

@@ -107,39 +107,6 @@ namespace UnityEngine
 
 namespace UnityEngine.Networking
 {
-	public class DownloadHandler
-	{
-		internal byte[] bytes = new byte[0];
-		public byte[] data { get { return bytes; } }
-		public string text { get { return Encoding.UTF8.GetString(bytes); } }
-	}
-
-	public class UnityWebRequestAsyncOperation : AsyncOperation
-	{
-		public UnityWebRequest webRequest { get; internal set; }
-	}
-
-	public class UnityWebRequest : IDisposable
-	{
-		readonly byte[] postData;
-		public string url { get; set; }
-		public string error { get; private set; }
-		public long responseCode { get; private set; }
-		public bool isNetworkError { get; private set; }
-		public bool isHttpError { get { return responseCode >= 400; } }
-		public bool isDone { get; private set; }
-		public DownloadHandler downloadHandler { get; private set; }
-		UnityWebRequest(string url, byte[] postData) { this.url = url; this.postData = postData; downloadHandler = new DownloadHandler(); }
-		public static UnityWebRequest Get(string url) { return new UnityWebRequest(url, null); }
-		public static UnityWebRequest Post(string url, WWWForm form) { return new UnityWebRequest(url, form.data); }
-		public UnityWebRequestAsyncOperation SendWebRequest()
-		{
-			var r = HttpResult.Send(url, postData);
-			error = r.error; responseCode = r.code; isNetworkError = r.networkError; downloadHandler.bytes = r.bytes; isDone = true;
-			var op = new UnityWebRequestAsyncOperation { webRequest = this };
-			op.SetDone();
-			return op;
-		}
-		public void Dispose() { }
-	}
+	// src/ only names this namespace (using UnityEngine.Networking); nothing in it is called.
+	public class UnityWebRequest { }
 }

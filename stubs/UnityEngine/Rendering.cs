@@ -106,7 +106,6 @@ namespace UnityEngine
 		T Get<T>(string n, T fallback) { object v; return props.TryGetValue(n, out v) ? (T)v : fallback; }
 		public Color color { get { return GetColor("_Color"); } set { SetColor("_Color", value); } }
 		public Texture mainTexture { get { return GetTexture("_MainTex"); } set { SetTexture("_MainTex", value); } }
-		public Vector2 mainTextureOffset { get { return GetTextureOffset("_MainTex"); } set { SetTextureOffset("_MainTex", value); } }
 		public void SetFloat(string n, float v) { props[n] = v; }
 		public float GetFloat(string n) { return Get(n, 0f); }
 		public void SetColor(string n, Color v) { props[n] = v; }
@@ -121,7 +120,6 @@ namespace UnityEngine
 	{
 		Material mat;
 		public bool enabled { get; set; } = true;
-		public Material sharedMaterial { get { return mat; } set { mat = value; } }
 		// As in Unity, the first read gives this renderer its own copy.
 		bool own;
 		public Material material
@@ -143,7 +141,6 @@ namespace UnityEngine
 	{
 		readonly List<Vector3> points = new List<Vector3> { Vector3.zero, Vector3.zero };
 		public void SetPosition(int index, Vector3 position) { while (points.Count <= index) points.Add(Vector3.zero); points[index] = position; }
-		public Vector3 GetPosition(int index) { return points[index]; }
 	}
 
 	public static class Graphics
