@@ -8,8 +8,10 @@ public class FlowTests : Play
 	public void TitleOpensTheOpeningOnceThenTheTapsAndSelectLeadIntoTheStages()
 	{
 		Load("Title");
-		Commands.Execute("OnStartBtn");
-		PlayerLoop.Run(3f);
+		Commands.Execute("OnStartBtn");	// a second passes; the fade-out, two coroutines down, waits two
+		PlayerLoop.Run(0.9f);
+		Assert.Equal("Title", Active);
+		PlayerLoop.Run(0.2f);
 		Assert.Equal("Opening", Active);
 		for (int i = 0; i < 3; i++) { PlayerLoop.Run(4f); Commands.Execute("OnTapBtn"); }
 		PlayerLoop.Run(5f);

@@ -1,4 +1,3 @@
-using System.Collections;
 using System.IO;
 using UnityEngine;
 using Xunit;
@@ -35,14 +34,6 @@ public class SavingTests : Play
 		Assert.Equal("player", MyPlayerPrefs.GetString("name"));
 	}
 
-	[Fact]
-	public void PlayerPrefsGivesTheDefaultForAKeyOfAnotherType()
-	{
-		PlayerPrefs.SetFloat("tool_top", 100f);
-		Assert.Equal(-1, PlayerPrefs.GetInt("tool_top", -1));
-		Assert.Equal(100f, PlayerPrefs.GetFloat("tool_top"));
-	}
-
 	enum Door { Open, Locked, Broken, Max }
 
 	[Fact]
@@ -65,23 +56,5 @@ public class SavingTests : Play
 		DataFile.DataLoad();
 		DataFile.Create();
 		Assert.Equal("score=40&stage=3", File.ReadAllText(path));
-	}
-
-	class Waiter : MonoBehaviour
-	{
-		public float resumed = -1f;
-		public IEnumerator Outer() { yield return Inner(); resumed = Time.time; }
-		IEnumerator Inner() { yield return new WaitForSeconds(1f); yield return null; }
-	}
-
-	[Fact]
-	public void CoroutineResumesAfterItsNestedWait()
-	{
-		var waiter = new GameObject("w").AddComponent<Waiter>();
-		waiter.StartCoroutine(waiter.Outer());
-		PlayerLoop.Run(0.9f);
-		Assert.Equal(-1f, waiter.resumed);
-		PlayerLoop.Run(0.2f);
-		Assert.InRange(waiter.resumed, 1f, 1.05f);
 	}
 }

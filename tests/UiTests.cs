@@ -47,4 +47,15 @@ public class UiTests : Play
 		PlayerLoop.Run(1.1f);
 		Assert.Equal(1f, sprite.color.a);
 	}
+
+	[Fact]
+	public void ToolbarTakesTheOffsetsTheSettingsStore()
+	{
+		PlayerPrefs.SetFloat("tool_top", 40f);
+		PlayerPrefs.SetFloat("tool_bottom", 60f);
+		Load("Stage03");
+		var tool = Object.FindObjectOfType<UI_Toolbar>();
+		Assert.Equal(-40, tool.top.obj.GetComponent<UI2DSprite>().topAnchor.absolute);
+		Assert.Equal(60, tool.bottom.obj.GetComponent<UI2DSprite>().bottomAnchor.absolute);
+	}
 }
