@@ -1,3 +1,4 @@
+using System;
 using System.IO;
 using UnityEngine;
 using Xunit;
@@ -47,14 +48,20 @@ public class SavingTests : Play
 	}
 
 	[Fact]
-	public void DataFileWritesAndReadsStageData()
+	public void DataFileDownloadsStageDataWhereItLoadsAndSavesIt()
 	{
-		var path = Path.Combine(data, "StageData", "StageData.txt");
+		var server = new GameServerStub.GameServer();
+		int port = GameServerStub.GameServer.FreePort();
+		server.Start(port);
+		Environment.SetEnvironmentVariable("GAME_SERVER", "http://127.0.0.1:" + port);
+		var loader = new GameObject("data").AddComponent<DataFile>();
+		loader.StartCoroutine(DataFile.StageDownLoad("https://game-server.example/trick/StageData.txt"));
+		PlayerLoop.Run(0.1f);
+		server.Stop();
 		DataFile.DataLoad();
-		Assert.True(File.Exists(path));
-		File.WriteAllText(path, "stage=3&score=40");
-		DataFile.DataLoad();
+		Assert.Equal("1", DataFile.GetData("stage"));
+		DataFile.SetData("stage", "3");
 		DataFile.Create();
-		Assert.Equal("score=40&stage=3", File.ReadAllText(path));
+		Assert.Equal("score=0&stage=3", File.ReadAllText(Path.Combine(data, "StageData", "StageData.txt")));
 	}
 }
