@@ -217,7 +217,8 @@ public class EventManager : MonoBehaviour
 			// advance.
 			StartCoroutine(TextRun(text_event, game.text_pointer, "skip"));
 		}
-		// Stores the line reached, so that UpscreenBack resumes the dialogue there.
+		// Stores the dialogue and the line reached, so that UpscreenBack resumes the dialogue there.
+		game.up_text[game.up_text.Count - 1].text_event = text_event;
 		game.up_text[game.up_text.Count - 1].text_num = game.text_pointer;
 	}
 	public void TextClose()
@@ -574,7 +575,8 @@ public class EventManager : MonoBehaviour
 		// スキップ（スクロール）処理・ログ
 		if(mode == "scroll")
 		{
-			ui.text.TextSkipShow(label, text_event, text_num);
+			StartCoroutine(ui.text.TextScrollShow(label, text_event, text_num));
+			TextLog(text_event, text_num);
 		}
 		else if(mode == "skip")
 		{
