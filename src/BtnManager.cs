@@ -101,7 +101,7 @@ public class BtnManager : MonoBehaviour {
 		{
 			events.ClearSave ();
 			
-			StartCoroutine(events.ShowJoint());
+			events.StageClear();
 			StartCoroutine(ButtonLimiter());
 		}
 

@@ -136,7 +136,7 @@ public class StagePlayTests : Play
 	}
 
 	// Jobs 7b and 10: the tap on a stage whose clear flag is raised shows the clear panel; after the clear the
-	// joint panel shows the stage's number and its Retry, Select and Title load their scenes.
+	// clear button and banners go, the joint panel shows the stage's number and its Retry, Select and Title load their scenes.
 	[Fact]
 	public void TheTapShowsTheClearPanelOnTheClearFlagAndTheJointPanelLeadsToRetrySelectAndTitle()
 	{
@@ -150,6 +150,7 @@ public class StagePlayTests : Play
 			Tap("BtnClear");
 			var joint = Ui.joint;
 			Assert.True(joint.obj.activeInHierarchy);
+			Assert.False(Ui.clear.btn_clear.activeSelf || Shown("NendTopBanner00"));
 			Assert.Equal("menu_no_01 menu_no_02", joint.st_num_10.spriteName + " " + joint.st_num_01.spriteName);
 			Tap(step.Split(' ')[0], "wait 3");
 			Assert.Equal(step.Split(' ')[1], Active);
