@@ -9,7 +9,9 @@ namespace NendUnityPlugin.Common
 	[Flags]
 	public enum Gravity
 	{
-		TOP_CENTER = 1
+		TOP_CENTER = 1,
+		// 64 and above: the game places the slot in its own AdRectBase area (AdManager reads GetBitGravity >= 64)
+		RECT = 64
 	}
 
 	public class NendAdErrorEventArgs : EventArgs
