@@ -2,7 +2,7 @@ using UnityEngine;
 using System.Collections;
 
 /// <summary>
-/// Stage04のマネージャー。入力が正解するとドアが開き、DoorAnimaEndでクリアへ。
+/// Stage04のマネージャー(Stage02、Stage20も同じ)。入力が正解するとドアが開き、DoorAnimaEndでクリアへ。
 /// </summary>
 public class Manager04 : GameManager
 {
@@ -17,7 +17,7 @@ public class Manager04 : GameManager
 		ui.ui_blocker.SetActive(false);
 	}
 
-	// InputSt04が正解の後にSendMessageで呼ぶ
+	// InputSt02、InputSt04が正解の後にSendMessageで呼ぶ
 	public void InputAfter()
 	{
 		events.UpscreenClose();

@@ -2,34 +2,13 @@ using UnityEngine;
 using System.Collections;
 
 /// <summary>
-/// Stage20のマネージャー。入力が正解するとドアが開き、DoorAnimaEndでクリアへ。
+/// Stage20のマネージャー。Stage04と同じく入力が正解するとドアが開き、DoorAnimaEndでクリアへ。
 /// </summary>
-public class Manager20 : GameManager
+public class Manager20 : Manager04
 {
-	public Animator door;
-
-	protected override IEnumerator Start()
-	{
-		yield return StartCoroutine(base.Start());
-		ui.tool.action.obj.SetActive(true);
-		ui.tool.move.obj.SetActive(true);
-		yield return new WaitForSeconds(0.01f);
-		ui.ui_blocker.SetActive(false);
-	}
-
 	// BoxInputSt20が正解の後に呼ぶ
 	public void BoxInputAfter()
 	{
-		events.UpscreenClose();
-		ui.tool.top.obj.SetActive(false);
-		ui.tool.move.obj.SetActive(false);
-		door.Play("move");
-		AudioController.Play("door");
-	}
-
-	// ドアのAnimationEventで呼ばれる
-	public void DoorAnimaEnd()
-	{
-		StartCoroutine(events.PreStageClear());
+		InputAfter();
 	}
 }
