@@ -69,7 +69,7 @@ public class ServiceTests : Play
 	static void ServerDown() { Environment.SetEnvironmentVariable("GAME_SERVER", "http://127.0.0.1:" + GameServer.FreePort()); }
 
 	// The host's scene; the server and install checks make their host objects on first use, as in a new process.
-	static void Load(string scene, float seconds = 2f)
+	static new void Load(string scene, float seconds = 2f)
 	{
 		Scenes.Register();
 		PlayerLoop.SceneBuilder = name =>

@@ -44,7 +44,6 @@ namespace UnityEngine
 	public class AsyncOperation : YieldInstruction
 	{
 		bool done;
-		internal Action on_activate;
 		public bool isDone { get { return done; } }
 		public float progress { get { return done ? 1f : 0.9f; } }
 		bool allow = true;
