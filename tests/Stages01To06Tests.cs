@@ -7,7 +7,7 @@ public class Stages01To06Tests : Play
 {
 	static GameManager PlayStage(string stage, string taps)
 	{
-		if (stage != null) Load(stage);
+		Load(stage);
 		Tap(taps);
 		return Object.FindObjectOfType<GameManager>();
 	}
@@ -32,7 +32,7 @@ public class Stages01To06Tests : Play
 	{
 		var game = PlayStage("Stage02", "BtnItemSelect ItemBox0\nHandGlassMove.OnTap");
 		Assert.True(GameObject.Find("glass") != null);
-		PlayStage(null, "HandGlassMove.OnRelease\nOnKey 6\nOnKey 5\nOnKey 4\nOnKey 1\nwait 1");
+		Tap("HandGlassMove.OnRelease", "OnKey 6", "OnKey 5", "OnKey 4", "OnKey 1", "wait 1");
 		ClipEndsInClear((Animator)game.GetType().GetField("door").GetValue(game));
 		Assert.Empty(PlayerLoop.Exceptions);
 	}
@@ -75,7 +75,7 @@ public class Stages01To06Tests : Play
 		PlayerLoop.Run(1f);
 		Assert.False(input.nglamp.activeSelf);
 		Assert.False(((Manager04)game).door.GetCurrentAnimatorStateInfo(0).IsName("move"));
-		foreach (var tap in new[] { "OnKey 1", "OnKey 5", "OnKey 8", "OnKey 1", "wait 1" }) Commands.Execute(tap);
+		Tap("OnKey 1", "OnKey 5", "OnKey 8", "OnKey 1", "wait 1");
 		ClipEndsInClear((Animator)game.GetType().GetField("door").GetValue(game));
 		Assert.Empty(PlayerLoop.Exceptions);
 	}

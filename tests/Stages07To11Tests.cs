@@ -42,7 +42,7 @@ public class Stages07To11Tests : Play
 		var game = Play<Manager08>("Stage08", "UpInput_02", "BtnSt08Tenkey Tenkey_04", "BtnSt08Tenkey Tenkey_03", "BtnSt08Tenkey Tenkey_02", "BtnSt08Tenkey Tenkey_01", "wait 0.5");
 		Assert.True(game.st08_tenkey_lamp[1].activeSelf);
 		Assert.False(game.st08_tenkey_lamp[0].activeSelf);
-		foreach (var tap in new[] { "wait 2", "BtnSt08Tenkey Tenkey_01", "BtnSt08Tenkey Tenkey_02", "BtnSt08Tenkey Tenkey_03", "BtnSt08Tenkey Tenkey_04" }) Commands.Execute(tap);
+		Tap("wait 2", "BtnSt08Tenkey Tenkey_01", "BtnSt08Tenkey Tenkey_02", "BtnSt08Tenkey Tenkey_03", "BtnSt08Tenkey Tenkey_04");
 		Assert.True(game.st08_tenkey_lamp[0].activeSelf && !game.st08_tenkey_lamp[1].activeSelf);
 		Assert.Empty(PlayerLoop.Exceptions);
 	}
@@ -52,8 +52,8 @@ public class Stages07To11Tests : Play
 	{
 		var game = Play<Manager09>("Stage09", "BtnMoveLeft", "tilt -0.5");
 		Assert.Equal(new Vector3(-2f, 0f, 0f), game.leftball00.GetComponent<Rigidbody>().velocity);
-		foreach (var tap in new[] { "Collision00", "Collision01", "BtnMoveRight", "tilt 0.5", "ColCenter00", "ColCenter01", "tilt 0 0 -1",
-			"OnInput", "touch 01 03", "touch 03 05", "wait 2", "OnDoorBack", "wait 2" }) Commands.Execute(tap);
+		Tap("Collision00", "Collision01", "BtnMoveRight", "tilt 0.5", "ColCenter00", "ColCenter01", "tilt 0 0 -1",
+			"OnInput", "touch 01 03", "touch 03 05", "wait 2", "OnDoorBack", "wait 2");
 		Assert.True(game.artafter.activeSelf && game.doorbackafter.activeSelf);
 		Assert.True(ClearShown);
 		Assert.Empty(PlayerLoop.Exceptions);
