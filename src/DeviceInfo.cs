@@ -167,8 +167,7 @@ public class DeviceInfo
 
     /// <summary>
     /// DpiRatio is 160/dpi and WebDpiRatio is dpi/160. For example, 480 gives 0.333 and 3.
-    /// Densities that are not listed, such as 213 or 400, get 1 and 1 instead of a proportional
-    /// value.
+    /// An unknown density (0) gets 1 and 1.
     /// </summary>
     private static void GetAndroidRatio(int densitydpi)
     {
@@ -204,8 +203,8 @@ public class DeviceInfo
                 break;
 
             default:
-                DpiRatio = 1f;
-                WebDpiRatio = 1f;
+                DpiRatio = densitydpi > 0 ? 160f / densitydpi : 1f;
+                WebDpiRatio = densitydpi > 0 ? densitydpi / 160f : 1f;
                 break;
         }
     }

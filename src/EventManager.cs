@@ -315,10 +315,9 @@ public class EventManager : MonoBehaviour
 	}
 	public void MenuClose()
 	{
-		// The close-up banner is not restored here.
 		Singleton<AdManager>.Instance.RectangleHide(string.Empty);
 		Singleton<AdManager>.Instance.BannerShow("上段バナー");
-		Singleton<AdManager>.Instance.BannerShow("下段バナー");
+		Singleton<AdManager>.Instance.BannerShow(up_screen.isUp ? "下段バナーUP" : "下段バナー");
 		screen.blocker.SetActive(false);
 		ui.menu.MenuChange(false);
 	}
@@ -345,7 +344,7 @@ public class EventManager : MonoBehaviour
 	public void HintSelectClose()
 	{
 		Singleton<AdManager>.Instance.BannerShow("上段バナー");
-		Singleton<AdManager>.Instance.BannerShow("下段バナー");
+		Singleton<AdManager>.Instance.BannerShow(up_screen.isUp ? "下段バナーUP" : "下段バナー");
 		screen.blocker.SetActive(false);
 		ui.hint.obj.SetActive(false);
 	}

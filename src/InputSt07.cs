@@ -16,6 +16,7 @@ public class InputSt07 : MonoBehaviour {
 	private int key02cnt;
 	private int key03cnt;
 	public GameObject clearafter;
+	private bool tenkeyafter;
 
 	public void OnKey01(){
 		AudioController.Play("inputbutton");
@@ -43,9 +44,8 @@ public class InputSt07 : MonoBehaviour {
 		}
 
 	void KeyCheck(){
-		// Checked after every press and never latched, so passing through 4/1/5 again replays the
-		// correct sound and resends TenkeyAfter.
-		if(key01cnt ==4 && key02cnt==1 && key03cnt==5){
+		if(key01cnt ==4 && key02cnt==1 && key03cnt==5 && !tenkeyafter){
+			tenkeyafter = true;
 			AudioController.Play("correct");
 			oklamp.SetActive(true);
 			clearafter.SetActive(true);

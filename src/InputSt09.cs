@@ -15,7 +15,7 @@ public class InputSt09 : MonoBehaviour {
 
 	/// <summary>
 	/// Clears only when exactly two touches are down and both raycasts hit an object named "03" or
-	/// "05". Two fingers on the same one also count, since each hit adds 1.
+	/// "05", one on each.
 	/// </summary>
 	void MultiTouch(){
 		if(Input.touchCount == 2){
@@ -28,14 +28,14 @@ public class InputSt09 : MonoBehaviour {
 			if (Physics.Raycast(ray, out hit,Mathf.Infinity)) {
 				Debug.Log(hit.transform.name);
 				if(hit.transform.name=="03"){
-					btncnt++;
+					btncnt |= 1;
 				}else if(hit.transform.name=="05"){
-					btncnt++;
+					btncnt |= 2;
 				}
 			}
 		}
 		
-		if(btncnt == 2 && !clearflg){
+		if(btncnt == 3 && !clearflg){
 			AudioController.Play("correct");
 			clearflg=true;
 			oklamp.SetActive(true);

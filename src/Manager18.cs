@@ -470,25 +470,24 @@ public class Manager18 : GameManager {
     }
   }
   public void KeyReset(){
-    // Skipped once solved, so the finished pin stays shown. Only the first four entries of each
-    // array are reset.
+    // Skipped once solved, so the finished pin stays shown.
     if(input_pin != "2130"){
       input_pin = string.Empty;
       for(int i = 0;i < 4; i++){
         Pins[i].SetActive(true);
         Pin_01[i].SetActive(false);
         Pin_01_dummy[i].SetActive(false);
-        Pin_01_stand[i].SetActive(false);
         Pin_02[i].SetActive(false);
         Pin_02_dummy[i].SetActive(false);
-        Pin_02_stand[i].SetActive(false);
         Pin_03[i].SetActive(false);
         Pin_03_dummy[i].SetActive(false);
-        Pin_03_stand[i].SetActive(false);
         Pin_04[i].SetActive(false);
         Pin_04_dummy[i].SetActive(false);
-        Pin_04_stand[i].SetActive(false);
       }
+      for(int i = 0;i < Pin_01_stand.Length; i++) Pin_01_stand[i].SetActive(false);
+      for(int i = 0;i < Pin_02_stand.Length; i++) Pin_02_stand[i].SetActive(false);
+      for(int i = 0;i < Pin_03_stand.Length; i++) Pin_03_stand[i].SetActive(false);
+      for(int i = 0;i < Pin_04_stand.Length; i++) Pin_04_stand[i].SetActive(false);
     }
 
   }

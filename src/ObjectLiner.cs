@@ -24,18 +24,22 @@ public class ObjectLiner : MonoBehaviour
     void OnEnable()
     {
         this_obj = transform;
+        if (completed_event == null)
+        {
+            completed_event = GetComponent<AddEventDelegate>();
+        }
 
-        // A time of zero or less snaps to the target and disables without firing completed_event.
+        // A time of zero or less snaps to the target, fires completed_event and disables.
         // It also keeps Update from dividing by zero.
         if (time <= 0.0f)
         {
             this_obj.position = target_obj.position;
+            if (completed_event != null)
+            {
+                completed_event.StartEvent();
+            }
             enabled = false;
             return;
-        }
-        if (completed_event == null)
-        {
-            completed_event = GetComponent<AddEventDelegate>();
         }
 
         // Start point and clock are captured on each enable, so re-enabling restarts from the

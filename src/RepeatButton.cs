@@ -12,8 +12,7 @@ public class RepeatButton : MonoBehaviour
 	{
 		get
 		{
-			// With no lock_button the button counts as locked, so no repeats happen.
-			var result = true;
+			var result = false;
 			if(lock_button != null)
 				result = lock_button.activeSelf;
 			return result;

@@ -76,6 +76,15 @@ public class ComponentTests : Play
 		Assert.Equal(1f, mask.material.GetFloat("_Range"));
 		Assert.Equal(0f, label.color.a);
 		Assert.False(CameraFade.IsActive);
+		// an Out fade held by the lock longer than its time still fades after the lock
+		CameraFade.IsFadeLock = true;
+		CameraFade.Start(CameraFade.Mode.Out, 0.25f);
+		PlayerLoop.Run(0.5f);
+		CameraFade.IsFadeLock = false;
+		PlayerLoop.Step();
+		Assert.InRange(mask.material.GetFloat("_Range"), 0f, 0.5f);
+		PlayerLoop.Run(0.5f);
+		Assert.False(CameraFade.IsActive);
 		CameraFade.Trans(0.25f, "Stage03");
 		PlayerLoop.Run(0.5f);
 		Assert.Equal("Stage03", SceneManager.GetActiveScene().name);
@@ -266,6 +275,12 @@ public class ComponentTests : Play
 		Assert.Equal(target.transform.position, mover.transform.position);
 		Assert.Equal(new[] { 1, 0 }, new[] { fired, removed });
 		Assert.False(liner.enabled);
+		// with no time it snaps to its target and still fires its event
+		var snapper = new GameObject("snapper");
+		snapper.AddComponent<AddEventDelegate>().AddEvent(() => fired++);
+		Place<ObjectLiner>(snapper, "target_obj", target.transform);
+		Assert.Equal(target.transform.position, snapper.transform.position);
+		Assert.Equal(2, fired);
 	}
 
 	class Receiver : MonoBehaviour
@@ -299,20 +314,19 @@ public class ComponentTests : Play
 		int presses = 0;
 		var button = new GameObject("up");
 		EventDelegate.Add(button.AddComponent<UIEventTrigger>().onPress, () => presses++);
-		var repeat = button.AddComponent<RepeatButton>();
-		repeat.lock_button = new GameObject("lock");
-		repeat.lock_button.SetActive(false);
+		button.AddComponent<RepeatButton>();
 		button.SendMessage("OnPress", true);
 		PlayerLoop.Run(0.9f);
 		Assert.Equal(4, presses);
 		button.SendMessage("OnPress", false);
 		PlayerLoop.Run(1f);
 		Assert.Equal(4, presses);
+		var lock_button = new GameObject("lock");
 		var toggler = button.AddComponent<UIButtonActive>();
-		toggler.InActive(repeat.lock_button);
-		Assert.False(repeat.lock_button.activeSelf);
-		toggler.Active(repeat.lock_button);
-		Assert.True(repeat.lock_button.activeSelf);
+		toggler.InActive(lock_button);
+		Assert.False(lock_button.activeSelf);
+		toggler.Active(lock_button);
+		Assert.True(lock_button.activeSelf);
 	}
 
 	[Fact]

@@ -379,15 +379,15 @@ public class ServiceTests : Play
 		AndroidJavaObject.SetAnswer("com.nra.unityplugin.InstallCheck", "isInstalled", true);
 		Assert.True(new GameObject("plugin").AddComponent<InstallCheckPlugin>().isInstalled("com.example.escape"));
 
-		AndroidJavaObject.SetAnswer("jp.dorlero.androidextension.lib.AndroidExtension", "GetDPI", 480);
+		AndroidJavaObject.SetAnswer("jp.dorlero.androidextension.lib.AndroidExtension", "GetDPI", 420);
 		AndroidJavaObject.SetAnswer("jp.dorlero.androidextension.lib.AndroidExtension", "GetAPILevel", 28);
 		typeof(DeviceInfo).GetProperty("DpiRatio").GetSetMethod(true).Invoke(null, new object[] { 0f });
 		typeof(DeviceInfo).TypeInitializer.Invoke(null, null);
-		Assert.Equal(480, DeviceInfo.Dpi);
-		Assert.Equal(0.333f, DeviceInfo.DpiRatio);
-		Assert.Equal(3f, DeviceInfo.WebDpiRatio);
+		Assert.Equal(420, DeviceInfo.Dpi);
+		Assert.Equal(160f / 420, DeviceInfo.DpiRatio);
+		Assert.Equal(2.625f, DeviceInfo.WebDpiRatio);
 		Assert.Equal(28, DeviceInfo.GetAndroidAPILevel);
-		Assert.Equal(3f, PlayerPrefs.GetFloat("WebDpiRatio"));
+		Assert.Equal(2.625f, PlayerPrefs.GetFloat("WebDpiRatio"));
 
 		AndroidJavaObject.SetAnswer("jp.actkey.screenbrightness.lib.ScreenBrightness", "getBrightness", 0.8f);
 		Assert.Equal(0.8f, ScreenBrightness.GetBrightness());

@@ -118,8 +118,9 @@ public class StagePlayTests : Play
 		Assert.Empty(PlayerLoop.Exceptions);
 	}
 
+	// The menu and the hint-select panel give back the bottom banner of the screen under them.
 	[Fact]
-	public void HintSelectPanelAndBackLogOpenAndClose()
+	public void HintSelectPanelMenuAndBackLogOpenAndClose()
 	{
 		Load("Stage03");
 		Tap("BtnHintSelectShow");
@@ -128,6 +129,10 @@ public class StagePlayTests : Play
 		Tap("BtnHintSelectClose");
 		Assert.False(Ui.hint.obj.activeInHierarchy);
 		Assert.True(Shown("NendBottomBanner00"));
+		Tap("OnTable", "BtnMenuShow", "BtnMenuClose");
+		Assert.True(!Shown("NendBottomBanner00") && Shown("NendBottomBanner01"));
+		Tap("BtnHintSelectShow", "BtnHintSelectClose");
+		Assert.True(!Shown("NendBottomBanner00") && Shown("NendBottomBanner01"));
 		Tap("BtnBackLogShow");
 		Assert.True(Ui.log.obj.activeInHierarchy);
 		Tap("BtnBackLogClose");

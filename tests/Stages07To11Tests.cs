@@ -16,9 +16,10 @@ public class Stages07To11Tests : Play
 	{
 		var game = Play<Manager07>("Stage07", "OnItemRod", "BtnClose", "OnInput",
 			"OnKey01", "OnKey01", "OnKey01", "OnKey01", "OnKey02", "OnKey03", "OnKey03", "OnKey03", "OnKey03", "OnKey03", "wait 2",
-			"OnUpFirePlace", "BtnClose", "OnFire_Left", "OnFire_Right", "wait 1", "DoorAnimaEnd", "wait 2");
+			"OnUpFirePlace", "BtnClose", "OnFire_Left", "OnFire_Right", "wait 1", "DoorAnimaEnd", "wait 2", "OnKey01 x10");
 		Assert.True(game.up_fireplacefire.activeSelf && game.leftfire.activeSelf && game.rightfire.activeSelf);
 		Assert.True(ClearShown);
+		Assert.Single(AudioController.Instance.playing, "correct");
 		Assert.Empty(PlayerLoop.Exceptions);
 	}
 
@@ -53,7 +54,9 @@ public class Stages07To11Tests : Play
 		var game = Play<Manager09>("Stage09", "BtnMoveLeft", "tilt -0.5");
 		Assert.Equal(new Vector3(-2f, 0f, 0f), game.leftball00.GetComponent<Rigidbody>().velocity);
 		Tap("Collision00", "Collision01", "BtnMoveRight", "tilt 0.5", "ColCenter00", "ColCenter01", "tilt 0 0 -1",
-			"OnInput", "touch 01 03", "touch 03 05", "wait 2", "OnDoorBack", "wait 2");
+			"OnInput", "touch 01 03", "touch 03 03");
+		Assert.False(Object.FindObjectOfType<InputSt09>().oklamp.activeSelf);
+		Tap("touch 03 05", "wait 2", "OnDoorBack", "wait 2");
 		Assert.True(game.artafter.activeSelf && game.doorbackafter.activeSelf);
 		Assert.True(ClearShown);
 		Assert.Empty(PlayerLoop.Exceptions);

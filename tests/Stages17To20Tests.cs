@@ -49,9 +49,12 @@ public class Stages17To20Tests : Play
 		Tap("OnPedestal", "OnItemDriver_Minus", "BtnClose", "BtnItemSelect ItemBox0", "OnShelf", "OnUpShelfScrew", "OnUpShelf true",
 			"OnBox", "BtnClose", "BtnItemSelect ItemBox0", "BtnItemSelect ItemBox0", "OnPlus_Driver", "BtnClose",
 			"BtnItemSelect ItemBox4", "OnDriver_Handle", "BtnClose", "BtnItemSelect ItemBox4", "OnPedestal", "OnUpStandScrew", "BtnClose",
-			"OnShelf", "BtnItemSelect ItemBox5", "SetShelfBox", "KeySet 2", "KeySet 1", "KeySet 3", "KeySet 0", "BtnClose",
+			"OnShelf", "BtnItemSelect ItemBox5", "SetShelfBox", "KeySet 0", "KeySet 1", "KeySet 2", "KeySet 3", "BtnClose", "OnShelf");
+		var game = UnityEngine.Object.FindObjectOfType<Manager18>();
+		Assert.DoesNotContain(game.Pin_01_stand.Concat(game.Pin_02_stand).Concat(game.Pin_03_stand).Concat(game.Pin_04_stand), pin => pin.activeSelf);
+		Tap("KeySet 2", "KeySet 1", "KeySet 3", "KeySet 0", "BtnClose",
 			"BtnItemSelect ItemBox5", "OnPedestal", "SetStandBox", "wait 2", "DoorAnimaEnd", "wait 2");
-		Assert.False(UnityEngine.Object.FindObjectOfType<Manager18>().shelfdriver.activeSelf);	// the shelf's screw took the plus tip
+		Assert.False(game.shelfdriver.activeSelf);	// the shelf's screw took the plus tip
 		Assert.True(ClearShown);
 		Assert.Empty(PlayerLoop.Exceptions);
 	}

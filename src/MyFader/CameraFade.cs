@@ -314,6 +314,7 @@ public class CameraFade : Singleton<CameraFade>
 		{
 			//イベント待ちのためのロック処理
 			yield return new WaitWhile(() => IsFadeLock);
+			starttime = Time.timeSinceLevelLoad;
 		}
 
 		// interval時間になるまで透明度指定のLerpを実行
