@@ -1,4 +1,5 @@
 using UnityEngine;
+using System.Collections.Generic;
 
 using NendUnityPlugin.AD;
 using Ad.Imobile;
@@ -25,6 +26,10 @@ public class AdInterstitial : Singleton<AdInterstitial>
 	[SerializeField]
 	private AdInterstitialType interstitialtype = AdInterstitialType.Nend;
 
+	/// <summary>Fiveの設定(レクタングルの枠)</summary>
+	[SerializeField]
+	private AdSettings.Five.AdFiveSettings five;
+
 	/// <summary>広告が有効であればtrue(PlayerPrefsのadenableが"adon"、無ければ有効)</summary>
 	public static bool IsAd { get; private set; }
 
@@ -46,6 +51,7 @@ public class AdInterstitial : Singleton<AdInterstitial>
 	private ImobileAdFullScreen imobile_normal;
 	private ImobileAdFullScreen imobile_text;
 	private ZucksAdInterstitial zucks;
+	private List<FiveAdRectangle> five_rectans;
 
 	/// <summary>
 	/// 出すASP。除外中のFullScreenAdShowの後は何も持たない
@@ -149,14 +155,32 @@ public class AdInterstitial : Singleton<AdInterstitial>
 		UnityAdsShow();
 	}
 
-	/// <summary>Fiveのレクタングル(FiveのSDKはこのビルドに無いので何も出さない)</summary>
+	/// <summary>Fiveのレクタングル: adtagの枠(空なら全部)を出す。枠ごとの広告は初めて出す時にその位置で作る</summary>
 	public void FiveRectanShow(string adtag)
 	{
 		DebugEx.AdLog("AdInterstitial->FiveRectanShow " + adtag);
+		List<AdSettings.Five.AdFiveSettings.RectanInfo> infos = five.GetRectansInfo;
+		if (five_rectans == null)
+		{
+			five_rectans = new List<FiveAdRectangle>();
+			for (int i = 0; i < infos.Count; i++)
+			{
+				FiveAdRectangle rectan = new GameObject("FiveAdRectangle" + i.ToString("d2")).AddComponent<FiveAdRectangle>();
+				rectan.transform.parent = transform;
+				rectan.Init(infos[i].GetData.GetSlotID, (int)infos[i].GetPoint);
+				five_rectans.Add(rectan);
+			}
+		}
+		for (int i = 0; i < five_rectans.Count; i++)
+		{
+			if (infos[i].GetTag == adtag || string.IsNullOrEmpty(adtag)) five_rectans[i].Show();
+		}
 	}
 
 	public void FiveRectanHide()
 	{
 		DebugEx.AdLog("AdInterstitial->FiveRectanHide");
+		if (five_rectans == null) return;
+		foreach (FiveAdRectangle rectan in five_rectans) rectan.Hide();
 	}
 }

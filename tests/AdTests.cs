@@ -76,6 +76,7 @@ public class AdTests : Play
 	static bool OnScreen(string name)
 	{
 		var ad = GameObject.Find(name);
+		if (ad.GetComponent<FiveAdRectangle>() != null) return ad.GetComponent<FiveAdRectangle>().IsShown;
 		if (ad.GetComponent<WebViewObject>() != null) return ad.GetComponent<WebViewObject>().IsVisible;
 		if (ad.GetComponent<ZucksAdNetworkBanner>() != null) return ad.GetComponent<ZucksAdNetworkBanner>().IsShown;
 		if (ad.GetComponent<Ad.Admob.AdmobBanner>() != null) return ad.GetComponent<Ad.Admob.AdmobBanner>().Self.IsShown;
@@ -104,6 +105,15 @@ public class AdTests : Play
 			ads.RectangleHide("");
 			Assert.False(OnScreen(net[1] + "00") || OnScreen(net[2] + "01") || OnScreen(net[3] + "00"));
 		}
+		// Five has rectangles only, which AdInterstitial makes on the first show
+		PlayerPrefs.SetString("rectanglemode", "five");
+		Load("Select");
+		Singleton<AdManager>.Instance.RectangleShow("上段バナー");
+		Assert.False(OnScreen("FiveAdRectangle00"));
+		Singleton<AdManager>.Instance.RectangleShow("レクタングル");
+		Assert.True(OnScreen("FiveAdRectangle00"));
+		Singleton<AdManager>.Instance.RectangleHide("");
+		Assert.False(OnScreen("FiveAdRectangle00"));
 		Assert.Empty(PlayerLoop.Exceptions);
 	}
 
