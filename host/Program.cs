@@ -145,6 +145,10 @@ public static class Commands
 				.ThenByDescending(g => g.GetComponent<Collider>() != null || g.GetComponent<Collider2D>() != null)
 				.FirstOrDefault() ?? GameObject.Find(arg);
 			if (go == null) return "no active object named " + arg;
+			// Unity delivers no tap to an object whose collider is off (an empty item box)
+			var collider = go.GetComponent<Collider>();
+			var collider2D = go.GetComponent<Collider2D>();
+			if (collider != null && !collider.enabled || collider2D != null && !collider2D.enabled) return arg + " cannot be tapped: its collider is off";
 			value = type == typeof(GameObject) ? (object)go : go.GetComponent(type);
 			return value == null ? arg + " has no " + type.Name : null;
 		}

@@ -354,14 +354,9 @@ public class ServiceTests : Play
 		Assert.Contains("share: share text  " + ScreenShot.FilePath + "\n", Printed);
 
 		int mark = Printed.Length;
-		var review = new GameObject("Review").AddComponent<Review>();
-		PlayerLoop.Step();
-		review.PreReview();
+		Tap("Review.PreReview");
 		Assert.Equal(1, PlayerPrefs.GetInt("ReviewFin"));
-		review.PreReview();
-		review.PreAsobi();
-		review.PreReport();
-		Commands.Execute("OnPrivacy");
+		Tap("Review.PreReview", "Review.PreAsobi", "Review.PreReport", "OnPrivacy");
 		var urls = Printed.Substring(mark).Split('\n').Where(l => l.StartsWith("url: ")).ToArray();
 		Assert.Equal(new[]
 		{

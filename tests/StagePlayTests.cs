@@ -45,20 +45,15 @@ public class StagePlayTests : Play
 		Assert.True(Shown("NendBottomBanner00") && !Shown("NendBottomBanner01"));
 		Assert.False(Ui.text.textbase.activeSelf);
 
-		// 415 lights the fire: the fireplace is shown without a dialogue, then its line 6; the player says line 7
-		var lines = Object.FindObjectOfType<Manager07>().serifs[1];
-		lines.event_name = "Log";
-		var line = lines.parameters[7];
-		line.character = SelectCharacter.Player;
-		line.situation = SelectSituation.Single_Left;
+		// 415 lights the fire: the fireplace is shown without a dialogue, then its line 6, the player's; a tap shows line 7
 		Tap("OnInput", "OnKey01 x4", "OnKey02", "OnKey03 x5", "wait 2");
 		Assert.Equal("UpFirePlace", Up);
 		Assert.Equal("serifs[1][6]", Line);
-		Tap("BtnTap");
-		Assert.Equal("serifs[1][7]", Line);
 		Assert.Equal("Player", Ui.tool.bottom.name_labels.text);
 		Assert.True(Ui.chara.setting.First(c => c.tag == SelectCharacter.Player).left.enabled);
-		Assert.EndsWith("Player:\nserifs[1][7]\n\n", Ui.log.label_log.text);
+		Tap("BtnTap");
+		Assert.Equal("serifs[1][7]", Line);
+		Assert.Contains("Player:\nserifs[1][6]\n\n", Ui.log.label_log.text);
 
 		Tap("OnUpFirePlace");
 		Assert.Equal("item_7_rod_02", Up);
@@ -101,14 +96,9 @@ public class StagePlayTests : Play
 		Assert.Equal("btn_keyitem", bottom.btn_keyitem.GetComponent<UISprite>().spriteName);
 		Assert.Equal(0f, bottom.subitem.tweenFactor);
 
-		// a bag a stage could place: its icon opens the bag's base and slides its items out, then back
-		var bag = new GameObject("ItemBag").AddComponent<ItemBag>();
-		bag.bagbase = new GameObject("bagbase");
-		bag.bagbase.SetActive(false);
-		bag.bagicon = bag.gameObject.AddComponent<UI2DSprite>();
-		bag.bagiconcol = bag.gameObject.AddComponent<BoxCollider2D>();
-		bag.items.Add(new GameObject("bagitem").AddComponent<TweenPosition>());
-		bag.items[0].enabled = false;
+		// the stage's bag: its icon opens the bag's base and slides its items out, then back
+		var bag = Object.FindObjectOfType<ItemBag>();
+		Assert.False(bag.bagbase.activeSelf);
 		Tap("OnBag", "wait 0.5");
 		Assert.True(bag.bagbase.activeSelf && !bag.bagicon.enabled && bag.bagiconcol.enabled);
 		Assert.Equal(1f, bag.items[0].tweenFactor);

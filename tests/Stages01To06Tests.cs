@@ -13,9 +13,11 @@ public class Stages01To06Tests : Play
 	}
 
 	[Fact]
-	public void Stage01MovesBetweenItsScreensAndOpensAndClosesACloseUp()
+	public void Stage01StartsWithItsBarsUnblockedMovesBetweenItsScreensAndOpensAndClosesACloseUp()
 	{
 		var game = PlayStage("Stage01", "BtnMoveRight");
+		Assert.True(game.ui.tool.move.obj.activeSelf && game.ui.tool.action.obj.activeSelf);
+		Assert.False(game.ui.ui_blocker.activeSelf);
 		Assert.Equal(1, game.screen.now_staget);
 		Commands.Execute("BtnMoveLeft");
 		Commands.Execute("BtnMoveLeft");

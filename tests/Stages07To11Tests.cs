@@ -27,7 +27,7 @@ public class Stages07To11Tests : Play
 	public void Stage08ShakesTheBooksOpensTheWallInputAndTheCymbalSendsTheOwlBeforeTheKeypadOpensTheDoor()
 	{
 		var game = Play<Manager08>("Stage08", "BooksShake", "BooksShake", "BooksShake", "BooksBackHint", "BtnClose", "UpInput_01",
-			"BtnSt08Input01 St08_Input_00", "BtnSt08Input01 St08_Input_01", "BtnSt08Input01 St08_Input_01", "BtnSt08Input01 St08_Input_00", "wait 2",
+			"BtnSt08Input01 St08_Input_00", "BtnSt08Input01 St08_Input_01", "wait 0.5", "BtnSt08Input01 St08_Input_01", "BtnSt08Input01 St08_Input_00", "wait 2",
 			"BtnMoveRight", "OnCymbal", "BtnClose", "UseCymbal", "wait 3", "BtnClose",
 			"UpInput_02", "BtnSt08Tenkey Tenkey_01", "BtnSt08Tenkey Tenkey_02", "BtnSt08Tenkey Tenkey_03", "BtnSt08Tenkey Tenkey_04", "wait 4",
 			"DoorAnimaEnd", "wait 2");
