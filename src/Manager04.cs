@@ -4,18 +4,9 @@ using System.Collections;
 /// <summary>
 /// Stage04のマネージャー(Stage02、Stage20も同じ)。入力が正解するとドアが開き、DoorAnimaEndでクリアへ。
 /// </summary>
-public class Manager04 : GameManager
+public class Manager04 : Manager01
 {
 	public Animator door;
-
-	protected override IEnumerator Start()
-	{
-		yield return StartCoroutine(base.Start());
-		ui.tool.action.obj.SetActive(true);
-		ui.tool.move.obj.SetActive(true);
-		yield return new WaitForSeconds(0.01f);
-		ui.ui_blocker.SetActive(false);
-	}
 
 	// InputSt02、InputSt04が正解の後にSendMessageで呼ぶ
 	public void InputAfter()
