@@ -3,7 +3,7 @@ using Ad.WebView;
 using AdSettings.WebView;
 
 /// <summary>
-/// タイトルの脱出ゲームバナー: IconTrapモードのAdWebViewIcon。Startで読み込み、自動表示なら表示する
+/// タイトルの脱出ゲームバナー: IconTrapモードのAdWebViewIcon。Startで読み込む(自動表示はAdWebViewIconが行う)
 /// </summary>
 public class AdEscapeBaner : AdWebViewIcon
 {
@@ -13,6 +13,5 @@ public class AdEscapeBaner : AdWebViewIcon
 	private void Start()
 	{
 		Init(info);
-		if (info.automaticDisplay) Show();
 	}
 }

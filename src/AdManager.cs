@@ -1080,9 +1080,8 @@ public class AdManager : Singleton<AdManager>
 	}
 
 	/// <summary>
-	/// Creates on demand only the WebView banners whose name equals adtag; both top and bottom
-	/// objects get "webview_bottom" names. If the name is already registered, the new object is
-	/// built but not tracked.
+	/// Creates on demand only the WebView banners whose name equals adtag, named "webview_top" or
+	/// "webview_bottom". If the name is already registered, the new object is built but not tracked.
 	/// </summary>
 	public void WebviewCreate(string adtag)
 	{
@@ -1095,7 +1094,7 @@ public class AdManager : Singleton<AdManager>
 				if (banner.name == adtag)
 				{
 					GameObject obj = new GameObject();
-					obj.name = AdExtensions.StringBuild("webview_bottom", i.ToString("d2"));
+					obj.name = AdExtensions.StringBuild("webview_top", i.ToString("d2"));
 					obj.transform.parent = transform;
 					obj.transform.position = Vector3.zero;
 					AdWebViewBanner webbanner = obj.AddComponent<AdWebViewBanner>();

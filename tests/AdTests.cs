@@ -35,6 +35,10 @@ public class AdTests : Play
 		ads.BannerHide("");
 		Assert.False(Shown("NendAdRectangle00"));
 		Assert.False(Shown("NendBottomBanner01"));
+		// a WebView banner whose settings ask for automatic display shows itself once loaded
+		var auto = new GameObject("auto").AddComponent<Ad.WebView.AdWebViewBanner>();
+		auto.BannerInit(new AdSettings.WebView.AdWebViewSettings.BannerInfo { automaticDisplay = true });
+		Assert.True(auto.GetComponent<WebViewObject>().IsVisible);
 		Assert.Empty(PlayerLoop.Exceptions);
 	}
 

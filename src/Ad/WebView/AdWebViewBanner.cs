@@ -112,9 +112,10 @@ namespace Ad.WebView {
                 webviewobj.SetMargins(margin.Left, margin.Top, margin.Right, margin.Bottom);
                 try {
                     // isinit is set only when LoadURLWithData returns without throwing, and that
-                    // is what gates IsWebView.
+                    // is what gates IsWebView; the auto-show setting then sets the visibility.
                     webviewobj.LoadURLWithData(url);
                     isinit = true;
+                    IsWebView = isautoshow;
                 } catch (System.Exception e) {
                     isinit = false;
                     AdDebug.LogWarning(e);

@@ -78,6 +78,7 @@ namespace Ad.WebView {
                 try {
                     webviewobj.LoadURLWithData(url);
                     isinit = true;
+                    IsWebView = isautoshow;
                 } catch (System.Exception e) {
                     isinit = false;
                     AdDebug.LogWarning(e);

@@ -43,10 +43,13 @@ namespace AdSettings.AdColony
 			/// <value>The get identifier.</value>
 			public AdColonyID GetID
 			{
-				// Returns the android app/zone pair only.
 				get
 				{
+#if UNITY_IOS
+					return this.ios;
+#else
 					return this.android;
+#endif
 				}
 			}
 		}

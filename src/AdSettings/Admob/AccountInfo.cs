@@ -26,10 +26,13 @@ namespace AdSettings.Admob
 		/// <value>The get identifier.</value>
 		public string GetID
 		{
-			// Only the android ID is returned. The ios field is stored but never read here.
 			get
 			{
+#if UNITY_IOS
+				return this.ios;
+#else
 				return this.android;
+#endif
 			}
 		}
 	}

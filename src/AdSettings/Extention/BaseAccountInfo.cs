@@ -28,8 +28,12 @@ namespace AdSettings.Extention
         {
             get
             {
-                // Returns the android ID. Subclasses may override this.
+                // Subclasses may override this.
+#if UNITY_IOS
+                return ios;
+#else
                 return android;
+#endif
             }
         }
     }

@@ -43,10 +43,13 @@ namespace AdSettings.Five
             /// <value>The get ID.</value>
 			public string GetSlotID
 			{
-				// Returns the android slot ID only.
 				get
 				{
+#if UNITY_IOS
+					return ios;
+#else
 					return android;
+#endif
 				}
 			}
             /// <summary>
@@ -110,10 +113,13 @@ namespace AdSettings.Five
             /// <value>The identifier.</value>
 			public string ID
 			{
-				// Returns the android application ID only.
 				get
 				{
+#if UNITY_IOS
+					return ios;
+#else
 					return android;
+#endif
 				}
 			}
 

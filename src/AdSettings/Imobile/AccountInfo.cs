@@ -26,10 +26,13 @@ namespace AdSettings.Imobile
 		/// <value>The get identifier.</value>
 		public string GetID
 		{
-			// Returns the android ID only.
 			get
 			{
+#if UNITY_IOS
+				return this.ios;
+#else
 				return this.android;
+#endif
 			}
 		}
 	}

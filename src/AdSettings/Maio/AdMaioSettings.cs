@@ -163,13 +163,13 @@ namespace AdSettings.Maio
 			}
 		}
 
-		static public void Replace(string str)
+		static public void Replace(ref string str)
 		{
-			str.Replace (" ", string.Empty);
-			str.Replace ("\n", string.Empty);
-			str.Replace ("\t", string.Empty);
-			str.Replace (",", string.Empty);
-			str.Replace (".", string.Empty);
+			str = str.Replace (" ", string.Empty);
+			str = str.Replace ("\n", string.Empty);
+			str = str.Replace ("\t", string.Empty);
+			str = str.Replace (",", string.Empty);
+			str = str.Replace (".", string.Empty);
 		}
 	}
 }

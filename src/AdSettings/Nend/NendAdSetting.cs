@@ -114,8 +114,11 @@ namespace AdSettings.Nend
 			{
 				get
 				{
-					// Returns the android info only.
+#if UNITY_IOS
+					return this.ios;
+#else
 					return this.android;
+#endif
 				}
 			}
 		}
