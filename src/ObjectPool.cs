@@ -80,6 +80,7 @@ public class ObjectPool : Singleton<ObjectPool> {
 	/// </summary>
 	void RemoveOnject(int max) {
 		foreach (int key in pooledGameObjects.Keys) {
+			pooledGameObjects[key].RemoveAll(obj => obj == null);
 			if (pooledGameObjects[key].Count > max) {
 				int removecount = pooledGameObjects[key].Count - max;
 				// Iterates over a copy because entries are removed from the list during the loop.

@@ -154,7 +154,7 @@ public class SceneMerge : Singleton<SceneMerge>
 		int scenecount = SceneManager.sceneCount;
 
 		//エディット時のシーンのアンロード
-		for(int i = 0;i < scenecount;i++)
+		for(int i = scenecount - 1;i >= 0;i--)
 		{
 			// Scenes in loadscenes that are already open are unloaded first, so the additive loads
 			// below don't open a second copy.

@@ -1,4 +1,5 @@
 using System.Collections.Generic;
+using System.Linq;
 using System.Reflection;
 using System.Threading;
 using GameExtention;
@@ -399,8 +400,14 @@ public class ComponentTests : Play
 		foreach (var name in new[] { "Title", "Stage03", "Stage04" }) data.SceneInfos.Add(new SceneData.SceneInfo(name, true));
 		var merge = Place<SceneMerge>(new GameObject("merge"), "scenedata", data);
 		merge.loadscenes.AddRange(new[] { "Title", "Stage03" });
+		// Title already open before another scene: it is unloaded and loaded once
+		SceneManager.LoadScene("Title", LoadSceneMode.Additive);
+		SceneManager.LoadScene("Stage05", LoadSceneMode.Additive);
+		PlayerLoop.Step();
 		SceneMerge.LoadScenes();
 		PlayerLoop.Run(0.5f);
+		Assert.Empty(PlayerLoop.Exceptions);
+		Assert.Equal(1, Enumerable.Range(0, SceneManager.sceneCount).Count(i => SceneManager.GetSceneAt(i).name == "Title"));
 		Assert.Equal("Title", SceneMerge.GetScene("Title").name);
 		Assert.Equal("Stage03", SceneMerge.GetSceneRootObject("Stage03")[0].name);
 		Assert.Equal(2, SceneMerge.StageSceneCount());
