@@ -3,6 +3,7 @@ using System.Collections.Generic;
 using System;
 using System.Linq;
 using System.Xml;
+using System.Globalization;
 
 public static class MyExtention {
 
@@ -440,7 +441,7 @@ public static class MyExtention {
 		// spaces are removed before parsing, and text that fails to parse yields 0.
 		string temp = XMLReplace(_this.SelectNodes(tag)[0].InnerText);
 		decimal value = new decimal(0);
-		decimal.TryParse(temp, out value);
+		decimal.TryParse(temp, NumberStyles.Number, CultureInfo.InvariantCulture, out value);
 		XMLParamDebug(tag, temp);
 		return value;
 	}
@@ -448,7 +449,7 @@ public static class MyExtention {
 	public static float SingleParse(this XmlDocument _this, string tag) {
 		string temp = XMLReplace(_this.SelectNodes(tag)[0].InnerText);
 		float value = 0f;
-		float.TryParse(temp, out value);
+		float.TryParse(temp, NumberStyles.Float | NumberStyles.AllowThousands, CultureInfo.InvariantCulture, out value);
 		XMLParamDebug(tag, temp);
 		return value;
 	}
@@ -467,7 +468,7 @@ public static class MyExtention {
 	public static float FroatParse(this XmlDocument _this, string tag) {
 		string temp = XMLReplace(_this.SelectNodes(tag)[0].InnerText);
 		float value = 0f;
-		float.TryParse(temp, out value);
+		float.TryParse(temp, NumberStyles.Float | NumberStyles.AllowThousands, CultureInfo.InvariantCulture, out value);
 		return value;
 	}
 	
@@ -486,7 +487,7 @@ public static class MyExtention {
 		decimal[] value = new decimal[text.Length];
 		
 		for (int i = 0; i < text.Length; i++) {
-			decimal.TryParse(text[i], out value[i]);
+			decimal.TryParse(text[i], NumberStyles.Number, CultureInfo.InvariantCulture, out value[i]);
 		}
 		
 		XMLParamDebug(tag, text);
@@ -500,7 +501,7 @@ public static class MyExtention {
 		float[] value = new float[text.Length];
 		
 		for (int i = 0; i < text.Length; i++) {
-			float.TryParse(text[i], out value[i]);
+			float.TryParse(text[i], NumberStyles.Float | NumberStyles.AllowThousands, CultureInfo.InvariantCulture, out value[i]);
 		}
 		
 		XMLParamDebug(tag, text);

@@ -46,7 +46,7 @@ public class PublicMethod {
 				sprite.SetColor (aplpha);
 				yield return null;
 			}
-			sprite.gameObject.SetActive (false);
+			sprite.gameObject.SetActive (addalpha);
 		}
 		
 		public static IEnumerator AlphaLerp (UISprite sprite, float interval, bool addalpha) {
@@ -67,7 +67,7 @@ public class PublicMethod {
 				sprite.SetColor ( aplpha );
 				yield return null;
 			}
-			sprite.SetActive ( false );
+			sprite.SetActive ( addalpha );
 		}
 
 	// stringを結合させる<param.Length
@@ -272,10 +272,10 @@ public class PublicMethod {
 	/// <param name="arg_str"></param>
 	/// <param name="arg_enco"></param>
 	public static string ConvertEncoding (string arg_str, Encoding arg_enco) {
-		// ASCII turns every non-ASCII character into '?' before the conversion, so only ASCII text
-		// comes through unchanged.
-		byte[] arg_code = Encoding.ASCII.GetBytes(arg_str);
-		byte[] tempCode = Encoding.Convert(Encoding.ASCII, arg_enco, arg_code);         // ここでバイトが再形成される
+		// The string's own UTF-16 bytes are converted, so only characters arg_enco cannot hold
+		// become '?'.
+		byte[] arg_code = Encoding.Unicode.GetBytes(arg_str);
+		byte[] tempCode = Encoding.Convert(Encoding.Unicode, arg_enco, arg_code);         // ここでバイトが再形成される
 		string resultStr = arg_enco.GetString(tempCode);
 		return resultStr;
 	}

@@ -450,5 +450,26 @@ public class ComponentTests : Play
 		var c = Color.white;
 		c.SetColor(0.25f);
 		Assert.Equal(0.25f, c.a);
+		c.SetColor(Color.red);
+		Assert.Equal(Color.red, c);
+		// a fade-in ends shown, a fade-out hidden
+		var sprite = new GameObject("sprite").AddComponent<SpriteRenderer>();
+		var widget = new GameObject("widget").AddComponent<UISprite>();
+		label.StartCoroutine(PublicMethod.AlphaLerp(sprite, 0.25f, true));
+		label.StartCoroutine(PublicMethod.AlphaLerp(widget, 0.25f, true));
+		PlayerLoop.Run(0.5f);
+		Assert.True(sprite.gameObject.activeSelf && widget.gameObject.activeSelf);
+		Assert.Equal(1f, sprite.color.a);
+		label.StartCoroutine(PublicMethod.AlphaLerp(sprite, 0.25f, false));
+		PlayerLoop.Run(0.5f);
+		Assert.False(sprite.gameObject.activeSelf);
+		Assert.Equal("謎解き脱出", PublicMethod.ConvertEncoding("謎解き脱出", System.Text.Encoding.UTF8));
+		// a dot-decimal setting on a device whose locale writes a comma
+		var xml = new System.Xml.XmlDocument();
+		xml.LoadXml("<settings><tool_top>1.5</tool_top></settings>");
+		var culture = Thread.CurrentThread.CurrentCulture;
+		Thread.CurrentThread.CurrentCulture = new System.Globalization.CultureInfo("de-DE");
+		try { Assert.Equal(1.5f, xml.SingleParse("settings/tool_top")); }
+		finally { Thread.CurrentThread.CurrentCulture = culture; }
 	}
 }
