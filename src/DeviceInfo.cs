@@ -28,14 +28,16 @@ public class DeviceInfo
     private static AndroidJavaObject androidJavaObject;
 
     /// <summary>
-    /// The Java object must exist before GetSystemInfo and GetDispInfo run, because both call its
-    /// static methods.
+    /// On an Android device the Java object is made before GetSystemInfo and GetDispInfo run,
+    /// because both call its static methods; elsewhere it stays null and they skip it.
     /// </summary>
     static DeviceInfo()
     {
 
 
+#if UNITY_ANDROID && !UNITY_EDITOR
         androidJavaObject = new AndroidJavaObject("jp.dorlero.androidextension.lib.AndroidExtension");
+#endif
 
         GetAndroidAPILevel = 0;
         GetiPhoneType = "iPhone4S";
