@@ -6,7 +6,10 @@ using System.Collections.Generic;
 public class ScreenShot {
 	public static IEnumerator ICaptureScreenshot (System.Action action = null){
 		yield return new WaitForEndOfFrame();
+		// The capture is written later, so the old file goes first and the callback waits for the new one.
+		File.Delete(FilePath);
 		Application.CaptureScreenshot(FileName);
+		yield return new WaitUntil(() => File.Exists(FilePath));
 		Debug.Log("ScreenshotPath---->" + FilePath);
 		if( action != null ){	action();	}
 	}
@@ -22,6 +25,7 @@ public class ScreenShot {
 		shot.Apply();
 		yield return new WaitForEndOfFrame();
 		byte[] bytes = shot.EncodeToPNG ();
+		Object.Destroy (shot);
 		using (FileStream file = new FileStream (FilePath, FileMode.Create)) {
 			try {
 				BinaryWriter binaryWriter = new BinaryWriter (file);

@@ -348,6 +348,11 @@ public class ServiceTests : Play
 		Assert.True(shot);
 		Assert.Equal(Path.Combine(data, "Screenshot.png"), Path.GetFullPath(ScreenShot.FilePath));
 		Assert.Equal(500, ScreenShot.LoadScreenShot().height);
+		// the capture's callback sees the new file, not the one before
+		int captured = 0;
+		social.StartCoroutine(ScreenShot.ICaptureScreenshot(() => captured = ScreenShot.LoadScreenShot().height));
+		PlayerLoop.Run(0.1f);
+		Assert.Equal(Screen.height, captured);
 		social.type = Social.SNSType.All;
 		social.OnSNS();
 		PlayerLoop.Run(0.1f);

@@ -34,11 +34,17 @@ namespace UnityEngine
 			}
 		}
 		public static void OpenURL(string url) { Console.WriteLine("url: " + url); }
-		// Unity writes a relative file name under persistentDataPath on a phone; here the frame is blank.
+		// Unity writes a relative file name under persistentDataPath on a phone, once the frame has ended
+		// (PlayerLoop writes it after the end-of-frame coroutines); here the frame is blank.
+		internal static string screenshot;
 		public static void CaptureScreenshot(string filename)
 		{
-			string path = Path.IsPathRooted(filename) ? filename : Path.Combine(persistentDataPath, filename);
-			File.WriteAllBytes(path, new Texture2D(Screen.width, Screen.height).EncodeToPNG());
+			screenshot = Path.IsPathRooted(filename) ? filename : Path.Combine(persistentDataPath, filename);
+		}
+		internal static void WriteScreenshot()
+		{
+			if (screenshot != null) File.WriteAllBytes(screenshot, new Texture2D(Screen.width, Screen.height).EncodeToPNG());
+			screenshot = null;
 		}
 		public static void LoadLevel(string name) { SceneManagement.SceneManager.LoadScene(name); }
 	}

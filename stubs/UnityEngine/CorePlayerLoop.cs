@@ -53,6 +53,7 @@ namespace UnityEngine
 			foreach (var mb in Live()) foreach (var co in mb.coroutines.ToArray()) co.Tick(false);
 			Each("LateUpdate");
 			foreach (var mb in Live()) foreach (var co in mb.coroutines.ToArray()) co.Tick(true);
+			Application.WriteScreenshot();
 			FlushDestroys();
 		}
 
@@ -78,6 +79,7 @@ namespace UnityEngine
 			Time.frameCount = 0;
 			Time.timeScale = 1f;
 			SceneBuilder = null;
+			Application.screenshot = null;
 			SceneNames.Clear();
 			SceneManager.ResetScenes();
 			PlayerPrefs.Reload();
