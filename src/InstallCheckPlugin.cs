@@ -14,6 +14,7 @@ public class InstallCheckPlugin : MonoBehaviour
         // Creates a new Java object on every call. The url argument is a package name.
         AndroidJavaObject plugin = new AndroidJavaObject("com.nra.unityplugin.InstallCheck");
         ret = plugin.Call<bool>("isInstalled", new object[] { url });
+        plugin.Dispose();
 
         Debug.Log("isInstalledisInstalledisInstalledisInstalledisInstalled    bbbb=" + ret);
         return ret;
