@@ -7,7 +7,11 @@ public class ScreenBrightness
 {
 
   // プラグインのクラスへの参照
+#if UNITY_ANDROID && !UNITY_EDITOR
   private static AndroidJavaObject androidJavaObject = new AndroidJavaObject("jp.actkey.screenbrightness.lib.ScreenBrightness");
+#else
+  private static AndroidJavaObject androidJavaObject = null;
+#endif
 
   /**
    * 画面の明るさを指定する.
