@@ -75,10 +75,11 @@ public class Manager09 : GameManager {
 						ui.tool.move.btn_right.SetActive (false);
 						// Only the viewed side tilts: on Screen the right balls roll, on Right the
 						// left ones. accsright is indexed by accsleft.Count, so it must be at
-						// least as long.
+						// least as long. A ball pinned in ColCenter00/01 has no Rigidbody left and stays
+						// still.
 						for (int j = 0; j < accsleft.Count; j++) {
 								accsleft [j].enabled = false;
-								accsright [j].enabled = true;
+								accsright [j].enabled = accsright [j].ball.GetComponent<Rigidbody> () != null;
 						}
 						break;
 				case Screen_num.Right:
@@ -106,7 +107,7 @@ public class Manager09 : GameManager {
 
 		public void OnArt(){
 				events.UpscreenShow ("Up_Art",null,0);
-				// Text 0 before the art swap in ColCenter01, text 2 after.
+				// Text 0 before the art swap with the second pinned ball, text 2 after.
 				if (!artchange) {
 						events.TextShow (serifs [1], 0);
 				} else {
@@ -141,13 +142,21 @@ public class Manager09 : GameManager {
 				Destroy (rightball00.GetComponent<Rigidbody> ());
 				accsright[0].enabled = false;
 				switchcnt++;
+				if (switchcnt == 2) {
+						artbefore.GetComponent<TweenAlpha> ().PlayForward ();
+						artafter.SetActive (true);
+						artafter.GetComponent<TweenAlpha> ().PlayForward ();
+						up_artbefore.SetActive (false);
+						up_artafter.SetActive (true);
+						artchange = true;
+				}
 		}
 		public void ColCenter01(){
 				Destroy (rightball01.GetComponent<Rigidbody> ());
 				accsright[1].enabled = false;
 				switchcnt++;
-				// With two balls pinned, the art crossfades and the close-up art is swapped, so
-				// OnArt then shows text 2.
+				// With two balls pinned, in either order, the art crossfades and the close-up art is
+				// swapped, so OnArt then shows text 2.
 				if (switchcnt == 2) {
 						artbefore.GetComponent<TweenAlpha> ().PlayForward ();
 						artafter.SetActive (true);

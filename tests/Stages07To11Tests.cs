@@ -53,8 +53,8 @@ public class Stages07To11Tests : Play
 	{
 		var game = Play<Manager09>("Stage09", "BtnMoveLeft", "tilt -0.5");
 		Assert.Equal(new Vector3(-2f, 0f, 0f), game.leftball00.GetComponent<Rigidbody>().velocity);
-		Tap("Collision00", "Collision01", "BtnMoveRight", "tilt 0.5", "ColCenter00", "ColCenter01", "tilt 0 0 -1",
-			"OnInput", "touch 01 03", "touch 03 03");
+		Tap("Collision00", "Collision01", "BtnMoveRight", "tilt 0.5", "ColCenter01", "ColCenter00",
+			"BtnMoveLeft", "BtnMoveRight", "tilt 0 0 -1", "OnInput", "touch 01 03", "touch 03 03");
 		Assert.False(Object.FindObjectOfType<InputSt09>().oklamp.activeSelf);
 		Tap("touch 03 05", "wait 2", "OnDoorBack", "wait 2");
 		Assert.True(game.artafter.activeSelf && game.doorbackafter.activeSelf);
