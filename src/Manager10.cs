@@ -122,8 +122,11 @@ public class Manager10 : GameManager {
 			var wallhandletween = wall_handle.GetComponent<TweenRotation> ();
 			var chaintween = chain.GetComponent<TweenPosition> ();
 			var chainpos = chain.transform.localPosition;
-			// chaincol is hidden for the turn, and ChainUp shows it again.
-			chaincol.SetActive (false);
+			// chaincol is hidden for a turn that runs, and ChainUp shows it again. The second turn
+			// runs only once the carpet is moved.
+			if (chaincnt != 1 || carpetdouge) {
+				chaincol.SetActive (false);
+			}
 
 				
 			// chaincnt steps 0, 1, 2, 3. Case 3 then sets it back to 2, so later turns alternate
