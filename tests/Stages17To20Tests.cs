@@ -48,9 +48,12 @@ public class Stages17To20Tests : Play
 		// gives the plus tip (0) and the handle (6); the minus driver goes to 4 and the opened box (39) to 5.
 		Tap("OnPedestal", "OnItemDriver_Minus", "BtnClose", "BtnItemSelect ItemBox0", "OnShelf", "OnUpShelfScrew", "OnUpShelf true",
 			"OnBox", "BtnClose", "BtnItemSelect ItemBox0", "BtnItemSelect ItemBox0", "OnPlus_Driver", "BtnClose",
-			"BtnItemSelect ItemBox4", "OnDriver_Handle", "BtnClose", "BtnItemSelect ItemBox4", "OnPedestal", "OnUpStandScrew", "BtnClose",
-			"OnShelf", "BtnItemSelect ItemBox5", "SetShelfBox", "KeySet 0", "KeySet 1", "KeySet 2", "KeySet 3", "BtnClose", "OnShelf");
+			"BtnItemSelect ItemBox4", "OnDriver_Handle", "BtnClose",
+			"OnShelf", "BtnItemSelect ItemBox5", "SetShelfBox", "KeySet 0", "KeySet 1", "KeySet 2", "KeySet 3", "BtnClose",
+			"BtnItemSelect ItemBox5", "OnPedestal", "SetStandBox");
 		var game = UnityEngine.Object.FindObjectOfType<Manager18>();
+		Assert.False(game.stand_box_lock.activeSelf);	// the stand's screw is still in
+		Tap("BtnClose", "BtnItemSelect ItemBox4", "OnPedestal", "OnUpStandScrew", "BtnClose", "OnShelf");
 		Assert.DoesNotContain(game.Pin_01_stand.Concat(game.Pin_02_stand).Concat(game.Pin_03_stand).Concat(game.Pin_04_stand), pin => pin.activeSelf);
 		Tap("KeySet 2", "KeySet 1", "KeySet 3", "KeySet 0", "BtnClose",
 			"BtnItemSelect ItemBox5", "OnPedestal", "SetStandBox", "wait 2", "DoorAnimaEnd", "wait 2");
