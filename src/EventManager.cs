@@ -279,10 +279,10 @@ public class EventManager : MonoBehaviour
 		if(item.item_state.Contains("_up"))
 		{
 			string item_name = item.dummy.GetAtlasSprite().name;
-			// An item close-up already on screen is stepped back before the new one opens.
+			// An item close-up already on screen gives up its history entry to the new one.
 			if(up_screen.now_up.Contains("item"))
 			{
-				UpscreenBack();
+				game.up_text.RemoveAt(game.up_text.Count - 1);
 				UpscreenShow(item_name);
 			}
 			else 

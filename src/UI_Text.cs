@@ -171,10 +171,10 @@ public class UI_Text : MonoBehaviour
             if (!text_completed)
             {
                 //ignore tag
-                if (scroll_text[i] == '[') //tagの始まり
+                if (scroll_text[i] == '[' && scroll_text.IndexOf(']', i) != -1) //tagの始まり
                 {
-                    // A '[' must have a closing ']' later in the same line. The whole tag is then
-                    // read as one unit.
+                    // A '[' with a closing ']' later in the same line is read as one tag. A '['
+                    // without one is shown as a character.
                     string temp_tag = scroll_text.Remove(0, i);
                     string chara_tag = temp_tag.Substring(0, temp_tag.IndexOf("]") + 1);
                     // This steps to the tag's ']', so the loop's i++ lands on the character after

@@ -105,6 +105,14 @@ public class StagePlayTests : Play
 		Tap("OnBag", "wait 0.5");
 		Assert.True(!bag.bagbase.activeSelf && bag.bagicon.enabled && bag.bagiconcol.enabled);
 		Assert.Equal(0f, bag.items[0].tweenFactor);
+
+		// the selected item's button over its own close-up (on the fireplace's): the item's close-up with its text, back to the fireplace
+		Tap("BtnUseItemSelece");
+		Assert.Equal("item_7_rod_02", Up);
+		Assert.Equal("item_setting.data[20].text", Line);
+		Tap("BtnBack");
+		Assert.Equal("UpFirePlace", Up);
+		Assert.Equal("serifs[1][2]", Line);
 		Assert.Empty(PlayerLoop.Exceptions);
 	}
 

@@ -25,6 +25,11 @@ public class UiTests : Play
 
 		text.TextSkipShow(label, ev, 0);
 		Assert.Equal("open the [ff0000]door[-] now", label.text);
+
+		// a '[' with no ']' after it on its line is shown as it is (a run of a second at most)
+		text.StartCoroutine(text.TextScrollShow(label, new TextEvent { parameters = new List<TextParameter> { new TextParameter { text = "5 [x\n]" } } }, 0));
+		Assert.True(System.Threading.Tasks.Task.Run(() => PlayerLoop.Run(1f)).Wait(10000));
+		Assert.Equal("5 [x\n]", label.text);
 	}
 
 	[Fact]
