@@ -67,8 +67,12 @@ public class BoxInputSt20 : MonoBehaviour {
 				AudioController.Play("decorrect");
 				nglamp.SetActive(true);
 				pushes.Clear();
-				// A miss clears the entry, and NgBack re-enables every button after 0.5 s.
+				// A miss clears the entry and turns every button off until NgBack re-enables them
+				// 0.5 s later.
 				pushcnt = 0;
+				for(int i = 0; i < btns.Count; i++){
+					btns[i].GetComponent<Collider>().enabled = false;
+				}
 				StartCoroutine(NgBack());
 			}
 		}

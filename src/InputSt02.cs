@@ -19,8 +19,8 @@ public class InputSt02 : MonoBehaviour {
 
 	public void OnKey(GameObject obj){
 		AudioController.Play ("inputbutton");
-		// pushcnt indexes confirms, so more presses than confirm lamps before a reset run past the
-		// list.
+		// pushcnt indexes confirms. The keys go off at the fourth press, right or wrong, so it stays
+		// within the lamps.
 		confirms [pushcnt].SetActive (true);
 		pushcnt++;
 		PushedKey (obj.name);
@@ -45,13 +45,16 @@ public class InputSt02 : MonoBehaviour {
 		keys [i].SetActive (true);
 	}
 	void KeyCheck(){
-		// Checked only once four digits are in; success leaves keys active, so later presses keep
-		// adding.
+		// Checked only once four digits are in; success turns the keys off for good.
 		if (pushes.Count >= 4) 
 		{
 			if (MyExtention.ListEqual<int> (pushes, answer)) 
 			{
 				AudioController.Play ("correct");
+				for (int i = 0; i < keys.Count; i++) 
+				{
+					keys [i].GetComponent<Collider> ().enabled = false;
+				}
 				clearafter.SetActive (true);
 				oklamp.SetActive (true);
 				StartCoroutine ( OkBtn () );

@@ -19,7 +19,8 @@ public class InputSt03 : MonoBehaviour {
 	public void OnPush01(){
 
 		AudioController.Play ("inputbutton");
-		confirms [pushcnt].SetActive (true);
+		// A press past the five lamps lights none and is still kept, so KeyOk fails it.
+		if (pushcnt < confirms.Count) confirms [pushcnt].SetActive (true);
 		pushcnt++;
 		
 		// Collider is off for the 0.3 s press animation, 0.15 s forward and 0.15 s back, so a
@@ -46,7 +47,7 @@ public class InputSt03 : MonoBehaviour {
 	public void OnPush02(){
 
 		AudioController.Play ("inputbutton");
-		confirms [pushcnt].SetActive (true);
+		if (pushcnt < confirms.Count) confirms [pushcnt].SetActive (true);
 		pushcnt++;
 		
 		btn02.GetComponent<Collider>().enabled=false;

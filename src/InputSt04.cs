@@ -52,6 +52,14 @@ public class InputSt04 : MonoBehaviour
 		{
 			pushes.Add(result);
 		}
+		// From the fourth digit the keys are off: until NgBack after a miss, for good after a pass.
+		if (pushes.Count >= 4)
+		{
+			for (int i = 0; i < keys.Count; i++)
+			{
+				keys[i].GetComponent<Collider>().enabled = false;
+			}
+		}
 		keys[result].PlayForward();
 		StartCoroutine(KeyChange(name));
 	}

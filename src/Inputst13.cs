@@ -28,9 +28,9 @@ public class InputSt13 : MonoBehaviour{
 
     public void OnKey(GameObject obj){
         AudioController.Play("inputbutton");
-        // One confirm light goes on per press, in press order. pushcnt is reset only by a wrong
-        // answer.
-        confirms[pushcnt].SetActive(true);
+        // One confirm light goes on per press, in press order, while lights are left; a longer entry
+        // fails at OK. pushcnt is reset only by a wrong answer.
+        if(pushcnt < confirms.Count) confirms[pushcnt].SetActive(true);
         pushcnt++;
         PushedKey(obj.name);
     }

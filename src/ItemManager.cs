@@ -212,8 +212,9 @@ public class ItemManager : MonoBehaviour
 			//使用効果範囲オブジェクトを有効に
 			System.Text.RegularExpressions.Regex rep = new System.Text.RegularExpressions.Regex(@"[^0-9]");
 			int item_num = -100;
-			// For example "Item5_use" -> 5. Only the first box holding that id is highlighted.
-			int.TryParse(rep.Replace(item_state, ""), out item_num);
+			// For example "Item5_use" -> 5. Only the first box holding that id is highlighted; with no
+			// item selected there is no digit and none is.
+			if(!int.TryParse(rep.Replace(item_state, ""), out item_num)) item_num = -100;
 			for(int i = 0; i < box_state.Count; i++)
 			{
 				if(box_state[i] == item_num)

@@ -53,8 +53,8 @@ public class UpscreenManager : MonoBehaviour
 
     void UpscreenEnable(string screen_name)
     {
-        var pos_x = this.gameObject.transform.localPosition.x;
-        var pos_y = this.gameObject.transform.localPosition.y;
+        var pos_x = this.gameObject.transform.position.x;
+        var pos_y = this.gameObject.transform.position.y;
 
         for (int i = 0; i < objects.Count; i++)
         {
