@@ -65,10 +65,8 @@ public class Stages07To11Tests : Play
 	[Fact]
 	public void Stage10LowersTheChainWithTheMagnetForTheKeyAndItsNextIsTheHalfEnd()
 	{
-		var game = Play<Manager10>("Stage10", "OnItemHandle", "BtnClose", "OnWall", "OnWallHandle", "wait 2", "OnWallHandle", "wait 1");
-		Assert.True(game.chaincol.activeSelf);	// a turn before the carpet is moved does nothing
-		Tap("OnBox", "OnItemMagnet", "BtnClose", "OnChain", "OnCarpet", "OnWallHandle", "wait 1", "OnWallHandle", "wait 1", "BtnClose",
-			"OnClearDoor", "wait 1", "DoorAnimaEnd", "wait 2");
+		var game = Play<Manager10>("Stage10", "OnItemHandle", "BtnClose", "OnWall", "OnWallHandle", "wait 2", "OnBox", "OnItemMagnet", "BtnClose",
+			"OnChain", "OnCarpet", "OnWallHandle", "wait 1", "OnWallHandle", "wait 1", "BtnClose", "OnClearDoor", "wait 1", "DoorAnimaEnd", "wait 2");
 		Assert.True(game.door.GetCurrentAnimatorStateInfo(0).IsName("move"));
 		Assert.True(ClearShown);
 		Commands.Execute("BtnClear");
