@@ -226,9 +226,9 @@ public class ServiceTests : Play
 	}
 
 	[Fact]
-	public void HintTextSkipsCommentsAndAnswersNoneForAMissingStage()
+	public void HintTextSkipsBlankLinesAndCommentsAndAnswersNoneForAMissingStage()
 	{
-		Serve("trick/hint/hint.txt", "// hints\nhint_01＝first0x0Aline\nhint_02＝second");
+		Serve("trick/hint/hint.txt", "// hints\n\nhint_01＝first0x0Aline\n\nhint_02＝second\n");
 		Load("Stage01");
 		var hints = UnityEngine.Object.FindObjectOfType<UI_Menu>().text_dl;
 		Assert.Equal("first\nline", hints.GetData("hint"));

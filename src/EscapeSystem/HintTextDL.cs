@@ -104,7 +104,7 @@ namespace EscapeSystem
 
             for (int i = 0; i < splitdatas.Length; ++i)
             {
-                if (splitdatas[i][0] == '/' && splitdatas[i][1] == '/')
+                if (splitdatas[i].Length < 2 || splitdatas[i][0] == '/' && splitdatas[i][1] == '/')
                 {
                     continue;
                 }
