@@ -262,10 +262,11 @@ public class ServiceTests : Play
 		Commands.Execute("AppliQuestionnaire.OnAnswer");
 		Assert.Equal("question 1 (check box)", Question(survey));
 		Commands.Execute("answer2.OnClick");
+		Commands.Execute("answer0.OnClick");
 		Commands.Execute("AppliQuestionnaire.OnPageButton Next");
 		Assert.Equal("question 2 (radio button)", Question(survey));
-		Commands.Execute("answer0.OnClick");
 		Commands.Execute("answer1.OnClick");
+		Commands.Execute("answer0.OnClick");
 		Commands.Execute("AppliQuestionnaire.OnPageButton Back");
 		Assert.Equal("question 1 (check box)", Question(survey));
 		Commands.Execute("AppliQuestionnaire.OnPageButton Next");
@@ -274,7 +275,7 @@ public class ServiceTests : Play
 		Type(survey, "fine\n");
 		Assert.True(survey.IsTransmissionActive);
 		Commands.Execute("AppliQuestionnaire.OnTransmission");
-		Assert.Contains("Data--->1&0,1&fine", Printed);
+		Assert.Contains("Data--->1,0,1,0&1,0,0,0&fine", Printed);
 		Assert.Equal("thanks title", survey.TitleLabel);
 		Assert.Equal("thanks subtitle", survey.LastWordingLabel);
 		Assert.Equal(1, PlayerPrefs.GetInt("アンケート"));
@@ -314,6 +315,18 @@ public class ServiceTests : Play
 		Assert.True(survey.IsTransmissionActive);
 		Commands.Execute("answer1.OnClick");
 		Assert.False(survey.IsTransmissionActive);
+
+		// A first answer emptied after going back keeps its empty field.
+		Serve("fighter/questionnaire.txt", "アンケート/オン\nタイトル/t\n入力スペース/q1\nラジオボタン/q2/yes,no\nラスト/e\n");
+		survey = Survey();
+		Commands.Execute("AppliQuestionnaire.OnAnswer");
+		Type(survey, "ok");
+		Commands.Execute("AppliQuestionnaire.OnPageButton Next");
+		Commands.Execute("answer1.OnClick");
+		Commands.Execute("AppliQuestionnaire.OnPageButton Back");
+		Type(survey, "");
+		Commands.Execute("AppliQuestionnaire.OnTransmission");
+		Assert.Contains("Data--->&0,1,0,0", Printed);
 	}
 
 	[Fact]

@@ -73,10 +73,11 @@ namespace UIQuestionnaire
 			var builder = new StringBuilder();
 
 			//回答の取得
-			foreach(var toggle in datas){
-				// Values come in the order toggles were first clicked, not label order. For
-				// example, clicking the third box then the first gives "1,1" for those two.
-				builder.Append(toggle.Value);
+			foreach(var label in answer_labels){
+				// One value per answer in label order, "0" for a box never clicked. For example,
+				// clicking the third box then the first of four gives "1,0,1,0".
+				string value;
+				builder.Append(datas.TryGetValue(label.GetComponentInParent<UIToggle>().name, out value) ? value : "0");
 				builder.Append(",");
 			}
 

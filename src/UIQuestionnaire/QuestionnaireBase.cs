@@ -596,8 +596,9 @@ namespace UIQuestionnaire
 			}
 
 			// Pages without answers add empty fields, so a checkbox, free text and checkbox
-			// sequence gives "1,0&abc&0,1".
-			var data = builder.ToString().TrimStart('&').TrimEnd('&');
+			// sequence gives "1,0&abc&0,1", or "1,0&&0,1" with the free text left empty. Only the
+			// fields of the first page and the last two (sending, thank-you) are dropped.
+			var data = builder.ToString(1, builder.Length - 4);
 
 			TransmissionNow();
 

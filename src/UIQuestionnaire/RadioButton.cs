@@ -65,8 +65,10 @@ namespace UIQuestionnaire
 			var builder = new StringBuilder();
 
 			//回答の取得
-			foreach(var toggle in datas){
-				builder.Append(toggle.Value);
+			foreach(var label in answer_labels){
+				// One value per answer in label order, "0" for a button never touched.
+				string value;
+				builder.Append(datas.TryGetValue(label.GetComponentInParent<UIToggle>().name, out value) ? value : "0");
 				builder.Append(",");
 			}
 
