@@ -1,8 +1,10 @@
 using System;
 using System.Collections.Generic;
+using System.Globalization;
 using System.IO;
 using System.Linq;
 using System.Reflection;
+using System.Threading;
 using GameServerStub;
 using PririVan;
 using UIQuestionnaire;
@@ -148,6 +150,18 @@ public class ServiceTests : Play
 		Assert.Equal("zucks", PlayerPrefs.GetString("top_bannermode"));
 		Assert.Equal(0, PlayerPrefs.GetInt("actadRate", -1));
 		Assert.Equal(100f, PlayerPrefs.GetFloat("tool_bottom"));
+
+		// A device whose locale writes decimals with a comma reads the XML's dot decimals as they are.
+		var culture = Thread.CurrentThread.CurrentCulture;
+		Thread.CurrentThread.CurrentCulture = new CultureInfo("de-DE");
+		try
+		{
+			PlayerLoop.Reset();
+			Serve("trick/init_and.php", File.ReadAllText(Path.Combine(GameServer.FindWww(), "trick", "init_and.php")).Replace(">100</tool_top>", ">99.5</tool_top>"));
+			Load("Boot");
+			Assert.Equal(99.5f, PlayerPrefs.GetFloat("tool_top"));
+		}
+		finally { Thread.CurrentThread.CurrentCulture = culture; }
 	}
 
 	[Fact]

@@ -1,4 +1,5 @@
 using System;
+using System.Globalization;
 using System.Xml;
 using System.Text;
 using UnityEngine;
@@ -25,7 +26,7 @@ namespace XML.Extensions
             //拡張メソッドがかけないせいでここで
             decimal cache = new decimal(0);
             // A failed parse leaves the result at 0, so bad text reads the same as a real zero.
-            decimal.TryParse(text, out cache);
+            decimal.TryParse(text, NumberStyles.Number, CultureInfo.InvariantCulture, out cache);
             XMLParamDebug(tag, text);
             return cache;
         }
@@ -38,12 +39,12 @@ namespace XML.Extensions
         /// <param name="tag">タグ名.</param>
         public static float SingleParse(this XmlDocument _this, string tag)
         {
-            // Parsing uses the current culture, so decimal separators depend on the device locale.
+            // The XML's numbers have a dot decimal, whatever the device locale.
             var text = _this.SelectNodes(tag)[0].InnerText.XMLReplace();
 
             //拡張メソッドがかけないせいでここで
             var cache = 0.0f;
-            float.TryParse(text, out cache);
+            float.TryParse(text, NumberStyles.Float | NumberStyles.AllowThousands, CultureInfo.InvariantCulture, out cache);
             XMLParamDebug(tag, text);
             return cache;
         }
@@ -95,7 +96,7 @@ namespace XML.Extensions
             for (int i = 0; i < array.Length; i++)
             {
                 //拡張メソッドがかけないせいでここで
-                decimal.TryParse(texts[i], out array[i]);
+                decimal.TryParse(texts[i], NumberStyles.Number, CultureInfo.InvariantCulture, out array[i]);
             }
 
             // The array is passed as an object, so the log shows the array type name rather than
@@ -118,7 +119,7 @@ namespace XML.Extensions
             for (int i = 0; i < array.Length; i++)
             {
                 //拡張メソッドがかけないせいでここで
-                float.TryParse(texts[i], out array[i]);
+                float.TryParse(texts[i], NumberStyles.Float | NumberStyles.AllowThousands, CultureInfo.InvariantCulture, out array[i]);
             }
 
             XMLParamDebug(tag, texts);
