@@ -15,6 +15,8 @@ public static class MyPlayerPrefs {
 		Float = "_f";
 		Boolean = "_b";
 		String = "_s";
+		Double = "_d";
+		Long = "_l";
 		string keysInfoString = PlayerPrefs.GetString ("KeysInfo", string.Empty);
 		if (keysInfoString != string.Empty) {
 			string[] keysInfo = keysInfoString.Split (',');
@@ -24,7 +26,7 @@ public static class MyPlayerPrefs {
 				// A key containing a comma would split into wrong entries here.
 				string typeKey = keyInfo.Substring(keyInfo.Length - 2);
 				string key = keyInfo.Substring(0, keyInfo.Length - 2);
-				// An entry whose suffix matches none of the four types is skipped, so its key is
+				// An entry whose suffix matches none of the types is skipped, so its key is
 				// absent until set again.
 				if (typeKey == Integer) {
 					string value = PlayerPrefs.GetString (key, "0");
@@ -45,6 +47,10 @@ public static class MyPlayerPrefs {
 				} else if (typeKey == String) {
 					string value = PlayerPrefs.GetString (key, string.Empty);
 					playerPrefsHashtable.Add (key, value);
+				} else if (typeKey == Double) {
+					playerPrefsHashtable.Add (key, System.Convert.ToDouble (PlayerPrefs.GetString (key, "0.0")));
+				} else if (typeKey == Long) {
+					playerPrefsHashtable.Add (key, System.Convert.ToInt64 (PlayerPrefs.GetString (key, "0")));
 				}
 			}
 		}
@@ -209,6 +215,7 @@ public static class MyPlayerPrefs {
 		// Flush rewrites the list.
 		playerPrefsHashtable.Remove (key);
 		PlayerPrefs.DeleteKey (key);
+		hashTableChanged = true;
 	}
 	// ALLKEYの削除
 	public static void DeleteAll () {
@@ -225,19 +232,27 @@ public static class MyPlayerPrefs {
 			foreach (object key in playerPrefsHashtable.Keys) {
 				string typeKey = string.Empty;
 				object value = playerPrefsHashtable [key];
-				// Anything not an int, float or bool, including values stored through SetValue, is
-				// saved as its ToString text with the string suffix and reloads as a string.
+				// Anything not an int, float, bool, double or long, including other values stored through
+				// SetValue, is saved as its ToString text with the string suffix and reloads as a string.
 				if (value.GetType() == typeof(int)) {
 					PlayerPrefs.SetString (key.ToString(), value.ToString());
 					typeKey = Integer;
 				}
 				else if(value.GetType() == typeof(float)){
-					PlayerPrefs.SetString (key.ToString(), value.ToString());
+					PlayerPrefs.SetString (key.ToString(), ((float)value).ToString("R"));
 					typeKey = Float;
 				}
 				else if(value.GetType() == typeof(bool)){
 					PlayerPrefs.SetString (key.ToString(), value.ToString());
 					typeKey = Boolean;
+				}
+				else if(value.GetType() == typeof(double)){
+					PlayerPrefs.SetString (key.ToString(), ((double)value).ToString("R"));
+					typeKey = Double;
+				}
+				else if(value.GetType() == typeof(long)){
+					PlayerPrefs.SetString (key.ToString(), value.ToString());
+					typeKey = Long;
 				}
 				else{
 					PlayerPrefs.SetString (key.ToString(), value.ToString());
@@ -269,4 +284,6 @@ public static class MyPlayerPrefs {
 	static string Float;
 	static string Boolean;
 	static string String;
+	static string Double;
+	static string Long;
 }

@@ -26,6 +26,8 @@ public class SavingTests : Play
 		MyPlayerPrefs.SetFloat("volume", 0.5f);
 		MyPlayerPrefs.SetBoolean("sound", true);
 		MyPlayerPrefs.SetString("name", "player");
+		MyPlayerPrefs.SetValue("coins", 5000000000L);
+		MyPlayerPrefs.SetValue("ratio", 0.25);
 		MyPlayerPrefs.Flush();
 		PlayerLoop.Reset();
 		typeof(MyPlayerPrefs).TypeInitializer.Invoke(null, null);
@@ -33,6 +35,15 @@ public class SavingTests : Play
 		Assert.Equal(0.5f, MyPlayerPrefs.GetFloat("volume"));
 		Assert.True(MyPlayerPrefs.GetBoolean("sound"));
 		Assert.Equal("player", MyPlayerPrefs.GetString("name"));
+		Assert.Equal(5000000000L, MyPlayerPrefs.GetValue<long>("coins"));
+		Assert.Equal(0.25, MyPlayerPrefs.GetValue<double>("ratio"));
+
+		// A key deleted in a later session stays gone.
+		MyPlayerPrefs.DeleteKey("name");
+		MyPlayerPrefs.Flush();
+		PlayerLoop.Reset();
+		typeof(MyPlayerPrefs).TypeInitializer.Invoke(null, null);
+		Assert.False(MyPlayerPrefs.HasKey("name"));
 	}
 
 	enum Door { Open, Locked, Broken, Max }
