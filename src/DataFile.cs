@@ -180,7 +180,7 @@ public class DataFile : MonoBehaviour
             Directory.CreateDirectory(dir);
         }
         // Removes the final "&" so loading does not meet an empty entry.
-        File.WriteAllText(filePass, sb.ToString().TrimEnd('&', ' ', '\n', ','), encoding);
+        File.WriteAllText(filePass, sb.ToString().TrimEnd('&'), encoding);
     }
     /// <summary>
     /// コマンドを表示

@@ -97,7 +97,8 @@ public class HintWebView : MonoBehaviour {
 						this.webviewobj.SetMargins(0, 100, 0, 0);
 					} catch (Exception) {
 					}
-				} catch (Exception) {
+				} catch (Exception e) {
+					Debug.LogException(e);
 				}
 			}
 		}
@@ -117,7 +118,8 @@ public class HintWebView : MonoBehaviour {
 					this.webviewobj.SetMargins(0, 100, 0, 0);
 				} catch (Exception) {
 				}
-			} catch (Exception) {
+			} catch (Exception e) {
+				Debug.LogException(e);
 			}
 		}
 	}

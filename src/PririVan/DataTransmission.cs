@@ -280,7 +280,7 @@ namespace PririVan
             {
                 yield return www;
 
-                if (www.isDone)
+                if (string.IsNullOrEmpty(www.error))
                 {
                     Debug.Log("成功 : " + www.text);
                 }
@@ -305,7 +305,7 @@ namespace PririVan
             {
                 yield return www;
 
-                if (www.isDone)
+                if (string.IsNullOrEmpty(www.error))
                 {
                     Debug.Log("成功 : " + www.text);
                 }

@@ -22,7 +22,7 @@ public class LoadXml : MonoBehaviour
         System.DateTime now = System.DateTime.Now;
 
         //更新チェック時間取得
-        System.DateTime getTime = System.DateTime.Parse(PlayerPrefs.GetString("getSettingXmlTime", "01/01/2000 00:00:00"));
+        System.DateTime getTime = System.DateTime.Parse(PlayerPrefs.GetString("getSettingXmlTime", "01/01/2000 00:00:00"), System.Globalization.CultureInfo.InvariantCulture);
         //経過時間取得
         int compare = System.DateTime.Compare(System.DateTime.Now.AddMinutes(updateRag), getTime);
 
@@ -36,7 +36,7 @@ public class LoadXml : MonoBehaviour
             XMLDebug.Log("LoadXml:start update");
 
             //更新チェック時間を書き換える
-            PlayerPrefs.SetString("getSettingXmlTime", now.ToString());
+            PlayerPrefs.SetString("getSettingXmlTime", now.ToString(System.Globalization.CultureInfo.InvariantCulture));
         }
 
         LoadXmlUtility.OnSetAppliSettings     += SetAppliSettings;
