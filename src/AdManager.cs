@@ -287,30 +287,30 @@ public class AdManager : Singleton<AdManager>
 	{
 		// Unknown or empty strings fall back to Nend, so a mistyped preference still yields a Nend
 		// banner.
-		AdType.AdBannerType path = AdType.AdBannerType.Nend;
+		AdType.AdBannerType bannertype = AdType.AdBannerType.Nend;
 		switch (bannermode)
 		{
 			case "nend":
-				path = AdType.AdBannerType.Nend;
+				bannertype = AdType.AdBannerType.Nend;
 				break;
 			case "webview":
-				path = AdType.AdBannerType.WebView;
+				bannertype = AdType.AdBannerType.WebView;
 				break;
 			case "imobile":
-				path = AdType.AdBannerType.Imobile;
+				bannertype = AdType.AdBannerType.Imobile;
 				break;
 			case "zucks":
-				path = AdType.AdBannerType.Zucks;
+				bannertype = AdType.AdBannerType.Zucks;
 				break;
 			case "admob":
-				path = AdType.AdBannerType.Admob;
+				bannertype = AdType.AdBannerType.Admob;
 				break;
 			default:
-				path = AdType.AdBannerType.Nend;
+				bannertype = AdType.AdBannerType.Nend;
 				break;
 		}
 
-		return path;
+		return bannertype;
 	}
 
 	/// <summary>広告の種類がなにかをチェック</summary>
@@ -657,24 +657,24 @@ public class AdManager : Singleton<AdManager>
 
 		// ToList takes a snapshot before Destroy; Destroy is deferred to the end of the frame, so
 		// Clear right after does not wait for removal.
-		var list = ntbanners.ToList();
-		for (int i = 0; i < list.Count; i++)
+		var topbanners = ntbanners.ToList();
+		for (int i = 0; i < topbanners.Count; i++)
 		{
-			Destroy(list[i].Value.gameObject);
+			Destroy(topbanners[i].Value.gameObject);
 		}
 		ntbanners.Clear();
 
-		var list2 = nbbanners.ToList();
-		for (int i = 0; i < list2.Count; i++)
+		var bottombanners = nbbanners.ToList();
+		for (int i = 0; i < bottombanners.Count; i++)
 		{
-			Destroy(list2[i].Value.gameObject);
+			Destroy(bottombanners[i].Value.gameObject);
 		}
 		nbbanners.Clear();
 
-		var list3 = nend_rectangles.ToList();
-		for (int i = 0; i < list3.Count; i++)
+		var rectangles = nend_rectangles.ToList();
+		for (int i = 0; i < rectangles.Count; i++)
 		{
-			Destroy(list3[i].Value.gameObject);
+			Destroy(rectangles[i].Value.gameObject);
 		}
 		nend_rectangles.Clear();
 
@@ -1045,22 +1045,22 @@ public class AdManager : Singleton<AdManager>
 	/// <summary>WebViewバナー削除処理</summary>
 	private void WebviewBannerDestroy()
 	{
-		var list = wtbanners.ToList();
-		for (int i = 0; i < list.Count; i++)
+		var topbanners = wtbanners.ToList();
+		for (int i = 0; i < topbanners.Count; i++)
 		{
-			Destroy(list[i].Value.gameObject);
+			Destroy(topbanners[i].Value.gameObject);
 		}
 		wtbanners.Clear();
-		var list2 = wbbanners.ToList();
-		for (int i = 0; i < list2.Count; i++)
+		var bottombanners = wbbanners.ToList();
+		for (int i = 0; i < bottombanners.Count; i++)
 		{
-			Destroy(list2[i].Value.gameObject);
+			Destroy(bottombanners[i].Value.gameObject);
 		}
 		wbbanners.Clear();
-		var list3 = webview_rectangles.ToList();
-		for (int i = 0; i < list3.Count; i++)
+		var rectangles = webview_rectangles.ToList();
+		for (int i = 0; i < rectangles.Count; i++)
 		{
-			Destroy(list3[i].Value.gameObject);
+			Destroy(rectangles[i].Value.gameObject);
 		}
 		webview_rectangles.Clear();
 	}
@@ -1384,22 +1384,22 @@ public class AdManager : Singleton<AdManager>
 	/// <summary>Zucksバナー削除処理</summary>
 	private void ZucksBannerDestroy()
 	{
-		var list = ztbanners.ToList();
-		for (int i = 0; i < list.Count; i++)
+		var topbanners = ztbanners.ToList();
+		for (int i = 0; i < topbanners.Count; i++)
 		{
-			Destroy(list[i].Value.gameObject);
+			Destroy(topbanners[i].Value.gameObject);
 		}
 		ztbanners.Clear();
-		var list2 = zbbanners.ToList();
-		for (int i = 0; i < list2.Count; i++)
+		var bottombanners = zbbanners.ToList();
+		for (int i = 0; i < bottombanners.Count; i++)
 		{
-			Destroy(list2[i].Value.gameObject);
+			Destroy(bottombanners[i].Value.gameObject);
 		}
 		zbbanners.Clear();
-		var list3 = zucks_rectangles.ToList();
-		for (int i = 0; i < list3.Count; i++)
+		var rectangles = zucks_rectangles.ToList();
+		for (int i = 0; i < rectangles.Count; i++)
 		{
-			Destroy(list3[i].Value.gameObject);
+			Destroy(rectangles[i].Value.gameObject);
 		}
 		zucks_rectangles.Clear();
 	}
@@ -1523,22 +1523,22 @@ public class AdManager : Singleton<AdManager>
 	/// <summary>Imobileバナー削除処理</summary>
 	private void ImobileBannerDestroy()
 	{
-		var list = itbanners.ToList();
-		for (int i = 0; i < list.Count; i++)
+		var topbanners = itbanners.ToList();
+		for (int i = 0; i < topbanners.Count; i++)
 		{
-			Destroy(list[i].Value.gameObject);
+			Destroy(topbanners[i].Value.gameObject);
 		}
 		itbanners.Clear();
-		var list2 = ibbanners.ToList();
-		for (int i = 0; i < list2.Count; i++)
+		var bottombanners = ibbanners.ToList();
+		for (int i = 0; i < bottombanners.Count; i++)
 		{
-			Destroy(list2[i].Value.gameObject);
+			Destroy(bottombanners[i].Value.gameObject);
 		}
 		ibbanners.Clear();
-		var list3 = imobile_rectangles.ToList();
-		for (int i = 0; i < list3.Count; i++)
+		var rectangles = imobile_rectangles.ToList();
+		for (int i = 0; i < rectangles.Count; i++)
 		{
-			Destroy(list3[i].Value.gameObject);
+			Destroy(rectangles[i].Value.gameObject);
 		}
 		imobile_rectangles.Clear();
 	}
@@ -1679,24 +1679,24 @@ public class AdManager : Singleton<AdManager>
 	private void AdmobBannerDestroy()
 	{
 		// Destroy a BannerView.
-		var list = admob_tbanners.ToList();
-		for (int i = 0; i < list.Count; i++)
+		var topbanners = admob_tbanners.ToList();
+		for (int i = 0; i < topbanners.Count; i++)
 		{
-			Destroy(list[i].Value.gameObject);
+			Destroy(topbanners[i].Value.gameObject);
 		}
 		admob_tbanners.Clear();
 
-		var list2 = admob_bbanners.ToList();
-		for (int i = 0; i < list2.Count; i++)
+		var bottombanners = admob_bbanners.ToList();
+		for (int i = 0; i < bottombanners.Count; i++)
 		{
-			Destroy(list2[i].Value.gameObject);
+			Destroy(bottombanners[i].Value.gameObject);
 		}
 		admob_bbanners.Clear();
 
-		var list3 = admob_rectans.ToList();
-		for (int i = 0; i < list3.Count; i++)
+		var rectangles = admob_rectans.ToList();
+		for (int i = 0; i < rectangles.Count; i++)
 		{
-			Destroy(list3[i].Value.gameObject);
+			Destroy(rectangles[i].Value.gameObject);
 		}
 		admob_rectans.Clear();
 	}
