@@ -45,8 +45,8 @@ namespace AdSettings.Admob
 			get {
 				// Null and empty entries are dropped, so blank inspector rows never reach
 				// AddTestDevice. Example: {"a", "", null} gives {"a"}.
-				var get = from temp in テスト端末ID where string.IsNullOrEmpty (temp) == false select temp;
-				return get.ToArray ();
+				var ids = from id in テスト端末ID where string.IsNullOrEmpty (id) == false select id;
+				return ids.ToArray ();
 			}
 		}
 

@@ -32,10 +32,7 @@ namespace AdSettings.Admob
 		{
 			get
 			{
-				// The starting value is always overwritten by the account ID on the next line.
-				string str = "unexpected_platform";
-				str = アカウント.GetID;
-				return str;
+				return アカウント.GetID;
 			}
 		}
 

@@ -241,12 +241,12 @@ namespace AdSettings.Five
 			{
 				get
 				{
-					FiveAdFormat order = FiveAdFormat.INTERSTITIAL_PORTRAIT;
+					FiveAdFormat format = FiveAdFormat.INTERSTITIAL_PORTRAIT;
 					if(orientation == Orientation.LANDSCAPE)
 					{
-						order = FiveAdFormat.INTERSTITIAL_LANDSCAPE;
+						format = FiveAdFormat.INTERSTITIAL_LANDSCAPE;
 					}
-					return order;
+					return format;
 				}
 			}
 		}
