@@ -45,9 +45,9 @@ public class BannerAnchor : MonoBehaviour
     {
         // 基準Ratio
         float ratio = DeviceInfo.WebDpiRatio;
-        float point = (ratio <= 0.5f) ? 100.0f : (50.0f * ratio);
+        float height = (ratio <= 0.5f) ? 100.0f : (50.0f * ratio);
 
-        banner_point.y = (float)point + PlayerPrefs.GetInt("ToolPos", 0);
+        banner_point.y = height + PlayerPrefs.GetInt("ToolPos", 0);
     }
 
     // ポジションの更新
@@ -96,22 +96,22 @@ public class BannerAnchor : MonoBehaviour
         }
 
         // 配置オブジェクト
-        Vector3 pp = this.transform.position;
+        Vector3 object_pos = this.transform.position;
 
         if (type == Type.NGUI)
         {
             // NGUI配置ようにバナーのスクリーン座標位置を取得
             Vector3 scrpos = main_camera.WorldToScreenPoint(pos);
             // NGUIにバナーのスクリーン座標系 yを渡す
-            pp.y = ui_camera.ScreenToWorldPoint(scrpos).y;
+            object_pos.y = ui_camera.ScreenToWorldPoint(scrpos).y;
         }
         else
         {
-            pp.y = pos.y;
+            object_pos.y = pos.y;
         }
 
         // 配置                
-        this.transform.position = pp;
+        this.transform.position = object_pos;
     }
 
     // メインカメラの処理 もしかしたら、MonoBehaviourのUpdateより先に呼び出されるかもしれないので、一応LateUpddateにしときます。2015.04.08
