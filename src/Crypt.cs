@@ -69,7 +69,6 @@ class Crypt: MonoBehaviour {
 		
 	//	暗号化
 	public static string Encrypt(string prm_text_to_encrypt){
-		string sEncrypted = prm_text_to_encrypt;
 
 		RijndaelManaged aes = new RijndaelManaged ();
 		aes.Padding = PaddingMode.PKCS7;
@@ -94,7 +93,7 @@ class Crypt: MonoBehaviour {
 
 		MemoryStream ms = new MemoryStream ();
 		CryptoStream cs = new CryptoStream (ms, encryptor, CryptoStreamMode.Write); 
-		src = System.Text.Encoding.UTF8.GetBytes (sEncrypted);
+		src = System.Text.Encoding.UTF8.GetBytes (prm_text_to_encrypt);
 		cs.Write (src, 0, src.Length); 
 		cs.FlushFinalBlock ();
 		encrypted = ms.ToArray (); 
@@ -103,7 +102,6 @@ class Crypt: MonoBehaviour {
 		
 	//	復号化
 	public static string Decrypt(string prm_text_to_decrypt ){ 
-		string sDecrypted = prm_text_to_decrypt;
 		RijndaelManaged aes = new RijndaelManaged ();
 
 		aes.Padding = PaddingMode.PKCS7;
@@ -120,7 +118,7 @@ class Crypt: MonoBehaviour {
 
 		ICryptoTransform decryptor = aes.CreateDecryptor (key, IV);
 
-		byte[] encrypted = System.Convert.FromBase64String(sDecrypted);
+		byte[] encrypted = System.Convert.FromBase64String(prm_text_to_decrypt);
 		// The buffer is sized to the ciphertext, which is at least as long as the plaintext;
 		// unused bytes stay zero and are trimmed below.
 		byte[] decrypted =  new byte[encrypted.Length]; 
