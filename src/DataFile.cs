@@ -99,16 +99,16 @@ public class DataFile : MonoBehaviour
         mapinfo.Clear();
         var loadTextObj = Resources.Load("StageData") as TextAsset;
         // Resources.Load returns null if the asset is missing, which throws here.
-        var text = loadTextObj.text.Split('&');                 //&で文字列を分割する
+        var entries = loadTextObj.text.Split('&');                 //&で文字列を分割する
 
-        for (int i = 0; i < text.Length; i++)
+        for (int i = 0; i < entries.Length; i++)
         {
-            string commandData = text[i].Split('=')[0];                 //commandData = login
+            string command = entries[i].Split('=')[0];                 //command = login
             // An entry without "=", such as an empty piece after a trailing "&", throws
             // IndexOutOfRange; a duplicate key throws in Add.
-            string commandData2 = text[i].Split('=')[1];                //commandData2 = apple
-            mapinfo.Add(commandData, commandData2);
-            Debug.Log("Load C = " + commandData + " : D = " + commandData2);
+            string data = entries[i].Split('=')[1];                //data = apple
+            mapinfo.Add(command, data);
+            Debug.Log("Load C = " + command + " : D = " + data);
         }
     }
 
@@ -134,16 +134,16 @@ public class DataFile : MonoBehaviour
                     //text変数に１行目のlogin=xxを格納する
                     var loadText = sr.ReadLine();           //一行目login=apple
                     Debug.Log(" ロード ");
-                    var text = loadText.Split('&');                 //&で文字列を分割する
+                    var entries = loadText.Split('&');                 //&で文字列を分割する
 
-                    for (int i = 0; i < text.Length; i++)
+                    for (int i = 0; i < entries.Length; i++)
                     {
-                        string commandData = text[i].Split('=')[0];                 //commandData = login
+                        string command = entries[i].Split('=')[0];                 //command = login
                         // Only the first "=" splits key from value, and anything after a second
                         // "=" is dropped.
-                        string commandData2 = text[i].Split('=')[1];                //commandData2 = apple
-                        mapinfo.Add(commandData, commandData2);
-                        Debug.Log("Load C = " + commandData + " : D = " + commandData2);
+                        string data = entries[i].Split('=')[1];                //data = apple
+                        mapinfo.Add(command, data);
+                        Debug.Log("Load C = " + command + " : D = " + data);
                     }
                     #endregion
                 }
