@@ -11,7 +11,7 @@ public class Flag<T> where T : IConvertible
 	/// </summary>
 	private UInt32 flag;
 	private uint BASE_FLAG = 0x1;
-	private T temp;
+	private T flag_max;
 	
 	/// <summary>
 	/// The type of arg_flag_max selects the enum to iterate, and its integer value becomes the
@@ -19,7 +19,7 @@ public class Flag<T> where T : IConvertible
 	/// </summary>
 	public Flag(T arg_flag_max)
 	{
-		this.temp = arg_flag_max;
+		this.flag_max = arg_flag_max;
 	}
 	
 	/// <summary>
@@ -101,8 +101,8 @@ public class Flag<T> where T : IConvertible
 	
 	public void SetFlag(bool arg_flag)
 	{
-        string[] enumarray = Enum.GetNames(temp.GetType());
-        Array valuesArray = Enum.GetValues(temp.GetType());
+        string[] enumarray = Enum.GetNames(flag_max.GetType());
+        Array valuesArray = Enum.GetValues(flag_max.GetType());
 
 		//フラグを全て初期化
 		for(int i = 0; i < (enumarray.Length - 1); i++)
@@ -138,10 +138,10 @@ public class Flag<T> where T : IConvertible
 	/// <returns>フラグ達</returns>
 	public bool[] GetFlags()
 	{
-        bool[] flaglist = new bool[temp.ToInt32(null)];
+        bool[] flaglist = new bool[flag_max.ToInt32(null)];
 
 		//Tの要素数を配列の長さにする
-        Array valuesArray = Enum.GetValues(temp.GetType());
+        Array valuesArray = Enum.GetValues(flag_max.GetType());
 
 		//フラグを全て取得して、返す
 		for(int i = 0; i < flaglist.Length; i++)
@@ -165,12 +165,12 @@ public class Flag<T> where T : IConvertible
 	/// </summary>
 	public void ShowAllFlag()
 	{
-        string[] enumarray = Enum.GetNames(temp.GetType());
-        Array valuesArray = Enum.GetValues(temp.GetType());
+        string[] enumarray = Enum.GetNames(flag_max.GetType());
+        Array valuesArray = Enum.GetValues(flag_max.GetType());
 		
 		for(int i = 0; i < (enumarray.Length - 1); i++)
 		{
-			UnityEngine.Debug.Log(temp.GetType().Name + "."+ enumarray[i] +": " + GetFlag((T)valuesArray.GetValue(i)));
+			UnityEngine.Debug.Log(flag_max.GetType().Name + "."+ enumarray[i] +": " + GetFlag((T)valuesArray.GetValue(i)));
 		}
 	}
 }
