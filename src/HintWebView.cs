@@ -48,7 +48,7 @@ public class HintWebView : MonoBehaviour {
 		this.webviewobj = this.gameObject.GetComponent<WebViewObject>();
 
 		// The callback only logs messages the page sends from JavaScript.
-		if (this.webviewobj != (WebViewObject)null) {
+		if (this.webviewobj != null) {
 			this.webviewobj.Init (
 				(msg) => {
 					Debug.Log(string.Format("CallFromJS[{0}]", msg));
@@ -57,7 +57,7 @@ public class HintWebView : MonoBehaviour {
 		}
 
 		// 非表示にしておく
-		if (this.frame != (GameObject)null) {
+		if (this.frame != null) {
 			this.frame.SetActive(false);
 		}
 	}
@@ -70,17 +70,17 @@ public class HintWebView : MonoBehaviour {
 		Camera cmr = GameObject.FindWithTag("UICamera").GetComponent<Camera>();
 
 		// Y座標を求める
-		Vector3 _v = cmr.WorldToScreenPoint(this.transform.position);
+		Vector3 screenpos = cmr.WorldToScreenPoint(this.transform.position);
 		// Screen y counts from the bottom, so this is the distance from the top, rounded up:
 		// height 1920 and y 1499.5 give 421.
-		this.top = Mathf.CeilToInt(Screen.height - _v.y);
+		this.top = Mathf.CeilToInt(Screen.height - screenpos.y);
 	}
 
 	/// <summary>
 	/// - HintのURLを設定する.
 	/// </summary>
 	public void Init(int id) {
-		if (this.webviewobj != (WebViewObject)null) {
+		if (this.webviewobj != null) {
 			// 初期化前か？
 			if (!this.isinit) {
 				try	{
@@ -108,7 +108,7 @@ public class HintWebView : MonoBehaviour {
 	/// - HintのURLを設定する.
 	/// </summary>
 	public void Reload(int id) {
-		if (this.webviewobj != (WebViewObject)null) {
+		if (this.webviewobj != null) {
 			try	{
 				var urlstr = PublicMethod.StringBuild(new object[] {ServerExamination.BaseURL, "hint.php", "?os=", "android", "&stage=", id});
 				this.__url = urlstr;
@@ -134,7 +134,7 @@ public class HintWebView : MonoBehaviour {
 		set {
 			HintWebView.IsView = value;
 			// 表示か？
-			if (this.webviewobj != (WebViewObject)null) {
+			if (this.webviewobj != null) {
 				this.webviewobj.SetVisibility(value);
 			} else {
 				// IsView is static and shared by all instances; with no WebViewObject it is forced
@@ -143,7 +143,7 @@ public class HintWebView : MonoBehaviour {
 			}
 
 			// イメージも表示する
-			if (frame != (GameObject)null) {
+			if (frame != null) {
 				this.frame.SetActive(HintWebView.IsView);
 			}
 		}
