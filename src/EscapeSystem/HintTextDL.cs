@@ -118,12 +118,12 @@ namespace EscapeSystem
                 string key = sb.ToString(), val = "None";
                 // Splits on the full-width "＝" only. An ASCII "=" does not separate, and text
                 // after a second "＝" is dropped.
-                var tmpData = splitdatas[i].Split('＝');
+                var pair = splitdatas[i].Split('＝');
 
-                if (tmpData != null && tmpData.Length >= 2)
+                if (pair != null && pair.Length >= 2)
                 {
-                    key = tmpData[0].Replace("\r", string.Empty).Replace("\n", string.Empty);
-                    val = tmpData[1].TrimEnd('\n');
+                    key = pair[0].Replace("\r", string.Empty).Replace("\n", string.Empty);
+                    val = pair[1].TrimEnd('\n');
                     // The literal text "0x0A" in a value becomes a line break.
                     val = val.Replace("0x0A", "\n");
                 }
