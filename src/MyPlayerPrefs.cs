@@ -273,8 +273,8 @@ public static class MyPlayerPrefs {
 	// TESTコード
 	public static void ShowTable()
 	{
-		foreach( object a in playerPrefsHashtable.Keys){
-			Debug.Log( a + " -> " + playerPrefsHashtable[a]);
+		foreach( object key in playerPrefsHashtable.Keys){
+			Debug.Log( key + " -> " + playerPrefsHashtable[key]);
 		}
 	}
 	
