@@ -20,11 +20,11 @@ public static class SystemTime {
 	/// </summary>
 	public static double time {
 		get {
-			double ticks;
+			double seconds;
 			long tick = DateTime.Now.Ticks;
 			// DateTime ticks are 100 ns each, so 25,000,000 ticks become 2.5 seconds.
-			ticks = tick * 1.0e-7;
-			return ticks;
+			seconds = tick * 1.0e-7;
+			return seconds;
 		}
 	}
 	
