@@ -24,11 +24,11 @@ namespace XML.Extensions
             var text = _this.SelectNodes(tag)[0].InnerText.XMLReplace();
 
             //拡張メソッドがかけないせいでここで
-            decimal cache = new decimal(0);
+            decimal result = new decimal(0);
             // A failed parse leaves the result at 0, so bad text reads the same as a real zero.
-            decimal.TryParse(text, NumberStyles.Number, CultureInfo.InvariantCulture, out cache);
+            decimal.TryParse(text, NumberStyles.Number, CultureInfo.InvariantCulture, out result);
             XMLParamDebug(tag, text);
-            return cache;
+            return result;
         }
 
         /// <summary>
@@ -43,10 +43,10 @@ namespace XML.Extensions
             var text = _this.SelectNodes(tag)[0].InnerText.XMLReplace();
 
             //拡張メソッドがかけないせいでここで
-            var cache = 0.0f;
-            float.TryParse(text, NumberStyles.Float | NumberStyles.AllowThousands, CultureInfo.InvariantCulture, out cache);
+            var result = 0.0f;
+            float.TryParse(text, NumberStyles.Float | NumberStyles.AllowThousands, CultureInfo.InvariantCulture, out result);
             XMLParamDebug(tag, text);
-            return cache;
+            return result;
         }
 
         /// <summary>
@@ -60,11 +60,11 @@ namespace XML.Extensions
             var text = _this.SelectNodes(tag)[0].InnerText.XMLReplace();
 
             //拡張メソッドがかけないせいでここで
-            var cache = 0;
+            var result = 0;
             // Bad or overflowing text yields 0 with no error.
-            int.TryParse(text, out cache);
+            int.TryParse(text, out result);
             XMLParamDebug(tag, text);
-            return cache;
+            return result;
         }
 
         /// <summary>
@@ -92,18 +92,18 @@ namespace XML.Extensions
             // Spaces are removed before splitting, so "1, 2" gives {1,2}. An empty element gives
             // an empty entry that parses to 0.
             var texts = _this.SelectNodes(tag)[0].InnerText.XMLReplace().Split(',');
-            var array = new decimal[texts.Length];
-            for (int i = 0; i < array.Length; i++)
+            var values = new decimal[texts.Length];
+            for (int i = 0; i < values.Length; i++)
             {
                 //拡張メソッドがかけないせいでここで
-                decimal.TryParse(texts[i], NumberStyles.Number, CultureInfo.InvariantCulture, out array[i]);
+                decimal.TryParse(texts[i], NumberStyles.Number, CultureInfo.InvariantCulture, out values[i]);
             }
 
             // The array is passed as an object, so the log shows the array type name rather than
             // the values.
             XMLParamDebug(tag, texts);
 
-            return array;
+            return values;
         }
 
         /// <summary>
@@ -115,16 +115,16 @@ namespace XML.Extensions
         public static float[] SingleParses(this XmlDocument _this, string tag)
         {
             var texts = _this.SelectNodes(tag)[0].InnerText.XMLReplace().Split(',');
-            var array = new float[texts.Length];
-            for (int i = 0; i < array.Length; i++)
+            var values = new float[texts.Length];
+            for (int i = 0; i < values.Length; i++)
             {
                 //拡張メソッドがかけないせいでここで
-                float.TryParse(texts[i], NumberStyles.Float | NumberStyles.AllowThousands, CultureInfo.InvariantCulture, out array[i]);
+                float.TryParse(texts[i], NumberStyles.Float | NumberStyles.AllowThousands, CultureInfo.InvariantCulture, out values[i]);
             }
 
             XMLParamDebug(tag, texts);
 
-            return array;
+            return values;
         }
 
         /// <summary>
@@ -136,16 +136,16 @@ namespace XML.Extensions
         public static int[] IntParses(this XmlDocument _this, string tag)
         {
             var texts = _this.SelectNodes(tag)[0].InnerText.XMLReplace().Split(',');
-            var array = new int[texts.Length];
-            for (int i = 0; i < array.Length; i++)
+            var values = new int[texts.Length];
+            for (int i = 0; i < values.Length; i++)
             {
                 //拡張メソッドがかけないせいでここで
-                int.TryParse(texts[i], out array[i]);
+                int.TryParse(texts[i], out values[i]);
             }
 
             XMLParamDebug(tag, texts);
 
-            return array;
+            return values;
         }
 
         /// <summary>
