@@ -204,7 +204,7 @@ namespace GameExtention
 
 		private void WebViewCreate()
 		{
-			string GetURL = GetAccessURL();
+			string url = GetAccessURL();
 
 			// Created only once. Later Init calls keep the first URL and margins.
 			if(webviewobj == null)
@@ -219,9 +219,9 @@ namespace GameExtention
 				// If the URL is empty or loading throws, isinit stays false and Show and Hide have
 				// no effect.
 				try{
-				if(!string.IsNullOrEmpty(GetURL))
+				if(!string.IsNullOrEmpty(url))
 				{
-					webviewobj.LoadURLWithData(GetURL);
+					webviewobj.LoadURLWithData(url);
 					isinit = true;
 				}
 				else
