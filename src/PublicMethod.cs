@@ -14,18 +14,18 @@ public class PublicMethod {
 		startTime = DateTime.Now;
 		System.Diagnostics.StackTrace stack = new System.Diagnostics.StackTrace(true);
 		System.Diagnostics.StackFrame frame = stack.GetFrame(1);
-		int num = frame.GetFileLineNumber();
-		string text = frame.GetFileName ();
-		UnityEngine.Debug.Log(StringBuild(text,"->(",num.ToString(),")"," PublicMethod:TimerStart"));
+		int line = frame.GetFileLineNumber();
+		string file = frame.GetFileName ();
+		UnityEngine.Debug.Log(StringBuild(file,"->(",line.ToString(),")"," PublicMethod:TimerStart"));
 	}
 
 	public static void TimerStop(){
 		System.Diagnostics.StackTrace stack = new System.Diagnostics.StackTrace(true);
 		System.Diagnostics.StackFrame frame = stack.GetFrame(1);
-		int num = frame.GetFileLineNumber();
-		string text = frame.GetFileName ();
+		int line = frame.GetFileLineNumber();
+		string file = frame.GetFileName ();
 		double	timer = ( DateTime.Now - startTime).TotalSeconds ;
-		UnityEngine.Debug.Log(StringBuild(text,"->(",num.ToString(),")"," TimerStop--> :",timer.ToString()));
+		UnityEngine.Debug.Log(StringBuild(file,"->(",line.ToString(),")"," TimerStop--> :",timer.ToString()));
 	}
 	
 	public static IEnumerator AlphaLerp (SpriteRenderer sprite, float interval, bool addalpha) {
@@ -200,7 +200,7 @@ public class PublicMethod {
 	/// <returns>NameからClone文字を削除し、生成されたプレファブを返す.</returns>
 	/// <param name="arg_prefab">Original.</param>
 	public static GameObject PrefabMake (GameObject arg_prefab) {
-		GameObject GO = UnityEngine.Object.Instantiate (arg_prefab) as GameObject;
+		GameObject GO = UnityEngine.Object.Instantiate (arg_prefab);
 		string cloneStr = "(Clone)";
 		int index = GO.name.IndexOf(cloneStr);
 		if( index >= 0 ){
@@ -215,7 +215,7 @@ public class PublicMethod {
 	/// <param name="arg_prefab">Original.</param>
 	/// <param name="arg_position">Transform.</param>
 	public static GameObject PrefabMake (GameObject arg_prefab, Vector3 arg_position) {
-		GameObject GO = UnityEngine.Object.Instantiate (arg_prefab, arg_position, Quaternion.identity) as GameObject;
+		GameObject GO = UnityEngine.Object.Instantiate (arg_prefab, arg_position, Quaternion.identity);
 		string cloneStr = "(Clone)";
 		int index = GO.name.IndexOf(cloneStr);
 		if( index >= 0 ){
@@ -297,8 +297,6 @@ public class PublicMethod {
 		
 		// Every range shows one decimal after dividing by its unit; 123456 gives "12.3 万" and
 		// 250000000 gives "2.5 億".
-		int len = value.ToString().Length;
-		
 		if(value >= 10000 && value < 100000000){            //1 0000
 			decimal evalue = (decimal)Math.Pow(10, 4);
 			tempValue = value / evalue;
