@@ -19,8 +19,6 @@ public class FadeImage : Graphic, IFade
 
         material.SetFloat("_Range", 1f - range);
 
-        var mask = GetComponent<Mask>();
-
         if (range == 0.0f) enabled = false;
     }
 

@@ -215,7 +215,6 @@ public class FadeManager : Singleton<FadeManager>
         // Hides the loading indicator while the screen is still black, before the fade-in starts.
         _LoadingStop();
         float time = 0;
-        int count = 1;
         while (time <= interval)
         {
             time += Time.deltaTime;
