@@ -51,7 +51,7 @@ public class ObjectPool : Singleton<ObjectPool> {
 		}
 		// No free instance was found, so a new one is created and kept under the pool. MaxCount is
 		// not enforced here.
-		go = (GameObject)GameObject.Instantiate(prefab, position, rotation);
+		go = GameObject.Instantiate(prefab, position, rotation);
 		go.transform.parent = this.transform;
 		poolList.Add(go);
 
