@@ -6,10 +6,10 @@ public class SpriteController : MonoBehaviour {
 	SpriteRenderer unity_sprite;
 	UI2DSprite ngui_sprite;
 	/// <summary>
-	/// Filled in Awake in the same order as sprite, so name[i] belongs to sprite[i]. Changing
+	/// Filled in Awake in the same order as sprite, so sprite_names[i] belongs to sprite[i]. Changing
 	/// sprite after Awake breaks this.
 	/// </summary>
-	List<string> name = new List<string>();
+	List<string> sprite_names = new List<string>();
 
 	void Awake()
 	{
@@ -24,7 +24,7 @@ public class SpriteController : MonoBehaviour {
 
 		for (int i = 0; i < sprite.Count; i++)
 		{
-			name.Add(sprite[i].name);
+			sprite_names.Add(sprite[i].name);
 		}
 	}
 
@@ -36,7 +36,7 @@ public class SpriteController : MonoBehaviour {
 		{
 			for (int i = 0; i < sprite.Count; i++)
 			{
-				if (name[i] == spritename)
+				if (sprite_names[i] == spritename)
 				{
 					unity_sprite.sprite = sprite[i];
 					return;
@@ -47,7 +47,7 @@ public class SpriteController : MonoBehaviour {
 		{
 			for (int i = 0; i < sprite.Count; i++)
 			{
-				if (name[i] == spritename)
+				if (sprite_names[i] == spritename)
 				{
 					ngui_sprite.sprite2D = sprite[i];
 					return;
@@ -95,7 +95,7 @@ public class SpriteController : MonoBehaviour {
 		{
 			for (int i = 0; i < sprite.Count; i++)
 			{
-				if (name[i] == unity_sprite.sprite.name)
+				if (sprite_names[i] == unity_sprite.sprite.name)
 				{
 					return i;
 				}
@@ -105,7 +105,7 @@ public class SpriteController : MonoBehaviour {
 		{
 			for (int i = 0; i < sprite.Count; i++)
 			{
-				if (name[i] == ngui_sprite.sprite2D.name)
+				if (sprite_names[i] == ngui_sprite.sprite2D.name)
 				{
 					return i;
 				}

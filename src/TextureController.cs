@@ -11,11 +11,11 @@ public class TextureController : MonoBehaviour {
 	/// <summary>
 	/// Filled in Awake in the same order as change_textures, so the indexes match.
 	/// </summary>
-	List<string> name = new List<string>();
+	List<string> texture_names = new List<string>();
 
 	void Awake(){
 		for (int i = 0; i < change_textures.Count; i++) {
-			name.Add(change_textures[i].name);
+			texture_names.Add(change_textures[i].name);
 		}
 	}
 
@@ -23,7 +23,7 @@ public class TextureController : MonoBehaviour {
 	{
 		for (int i = 0; i < change_textures.Count; i++) 
 		{
-			if (name[i] == spritename)
+			if (texture_names[i] == spritename)
 			{
 				// This changes the Material itself, so every renderer using it shows the new
 				// texture.
@@ -49,7 +49,7 @@ public class TextureController : MonoBehaviour {
 	{
 		for (int i = 0; i < change_textures.Count; i++)
 		{
-			if (name[i] == myself.mainTexture.name)
+			if (texture_names[i] == myself.mainTexture.name)
 			{
 				return i;
 			}
