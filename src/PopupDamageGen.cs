@@ -34,11 +34,9 @@ public class PopupDamageGen : BaseObject
 	{
 		List<NumberTextScript> texts = new List<NumberTextScript>();
 
-		string value = text;
-		
 		Transform target = null;
 		if (onestr) {
-			for (int i=0; i<value.Length; ++i) {
+			for (int i=0; i<text.Length; ++i) {
 				NumberTextScript obj = ObjectPool.GetGameObject (textobj).GetComponent<NumberTextScript> ();
 				Vector3 point = Vector3.zero;
 				if (i == 0) {
@@ -49,7 +47,7 @@ public class PopupDamageGen : BaseObject
 					// character width to the right, so moving the first moves the whole string.
 					obj.SetTransForm (target, point + (Vector3.right * obj.Width * i));
 				}
-				obj.Text = value [i].ToString ();
+				obj.Text = text [i].ToString ();
 				texts.Add (obj);
 				yield return new WaitForSeconds (0.03f);
 			}
