@@ -482,53 +482,53 @@ public static class MyExtention {
 		// Values are comma separated; whitespace is stripped first, so "1, 2,3" gives three
 		// entries. An empty tag gives one element, parsed as 0, and any entry that fails to parse
 		// stays 0.
-		string[] text = XMLReplace(_this.SelectNodes(tag)[0].InnerText).Split(',');
+		string[] entries = XMLReplace(_this.SelectNodes(tag)[0].InnerText).Split(',');
 		
-		decimal[] value = new decimal[text.Length];
+		decimal[] value = new decimal[entries.Length];
 		
-		for (int i = 0; i < text.Length; i++) {
-			decimal.TryParse(text[i], NumberStyles.Number, CultureInfo.InvariantCulture, out value[i]);
+		for (int i = 0; i < entries.Length; i++) {
+			decimal.TryParse(entries[i], NumberStyles.Number, CultureInfo.InvariantCulture, out value[i]);
 		}
 		
-		XMLParamDebug(tag, text);
+		XMLParamDebug(tag, entries);
 		
 		return value;
 	}
 	
 	public static float[] SingleParses(this XmlDocument _this, string tag) {
-		string[] text = XMLReplace(_this.SelectNodes(tag)[0].InnerText).Split(',');
+		string[] entries = XMLReplace(_this.SelectNodes(tag)[0].InnerText).Split(',');
 		
-		float[] value = new float[text.Length];
+		float[] value = new float[entries.Length];
 		
-		for (int i = 0; i < text.Length; i++) {
-			float.TryParse(text[i], NumberStyles.Float | NumberStyles.AllowThousands, CultureInfo.InvariantCulture, out value[i]);
+		for (int i = 0; i < entries.Length; i++) {
+			float.TryParse(entries[i], NumberStyles.Float | NumberStyles.AllowThousands, CultureInfo.InvariantCulture, out value[i]);
 		}
 		
-		XMLParamDebug(tag, text);
+		XMLParamDebug(tag, entries);
 		
 		return value;
 	}
 
 	public static int[] IntParses(this XmlDocument _this, string tag) {
-		string[] text = XMLReplace(_this.SelectNodes(tag)[0].InnerText).Split(',');
+		string[] entries = XMLReplace(_this.SelectNodes(tag)[0].InnerText).Split(',');
 		
-		int[] value = new int[text.Length];
+		int[] value = new int[entries.Length];
 		
-		for (int i = 0; i < text.Length; i++) {
-			int.TryParse(text[i], out value[i]);
+		for (int i = 0; i < entries.Length; i++) {
+			int.TryParse(entries[i], out value[i]);
 		}
 		
-		XMLParamDebug(tag, text);
+		XMLParamDebug(tag, entries);
 		
 		return value;
 	}
 	
 	public static string[] StringParses(this XmlDocument _this, string tag) {
-		string[] text = XMLReplace(_this.SelectNodes(tag)[0].InnerText).Split(',');
+		string[] entries = XMLReplace(_this.SelectNodes(tag)[0].InnerText).Split(',');
 		
-		XMLParamDebug(tag, text);
+		XMLParamDebug(tag, entries);
 		
-		return text;
+		return entries;
 	}
 	#endregion
 	
