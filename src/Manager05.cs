@@ -56,21 +56,20 @@ public class Manager05 : GameManager
 	protected override void Gimmic(Transform obj3d = null, Transform obj2d = null)
 	{
 		base.Gimmic(obj3d, obj2d);
-		string empty = string.Empty;
-		string empty2 = string.Empty;
+		string obj3d_name = string.Empty;
+		string obj2d_name = string.Empty;
 		if (obj3d != null)
 		{
-			empty = obj3d.name;
+			obj3d_name = obj3d.name;
 		}
 		if (obj2d != null)
 		{
-			empty2 = obj2d.name;
+			obj2d_name = obj2d.name;
 		}
 	}
 
 	public override void LocationEvent(int screen_num)
 	{
-		int num = screen_num;
 	}
 
 	public override void TapBtnAction(string text_gimmic = "")
