@@ -160,10 +160,10 @@ public partial class GameManager : MonoBehaviour
 		if(Input.GetMouseButtonDown(0))
 		{
 		
-			Ray angle = Camera.main.ScreenPointToRay(Input.mousePosition);
+			Ray ray = Camera.main.ScreenPointToRay(Input.mousePosition);
 			RaycastHit hit;
 			//3Dメインカメラから
-			if(Physics.Raycast(angle, out hit, Mathf.Infinity))
+			if(Physics.Raycast(ray, out hit, Mathf.Infinity))
 			{
 				Debug.Log(hit.transform.name);
 				// A single click can hit both a 3D collider and a 2D UI collider, so Gimmic may be
