@@ -541,9 +541,8 @@ public class EventManager : MonoBehaviour
 	private void SetLookData(TextEvent text_event = null, GameManager.UpscreenText up_text = null)
 	{
 		// Reads now_up, so this must run after LookShow has set the close-up.
-		string now_item = up_screen.now_up;
 		GameManager.UpscreenText up_data = new GameManager.UpscreenText();
-		up_data.up_name = now_item;
+		up_data.up_name = up_screen.now_up;
 		up_data.text_event = text_event;
 		up_data.text_num = game.text_pointer;
 		if(text_event == null)

@@ -124,7 +124,6 @@ public class UI_Text : MonoBehaviour
             {
                 var new_end = targets.Insert(0, param.tags[i].tag_code);
                  new_end = new_end.Insert(new_end.Length, "[-]");
-                var new_copy = copies.Replace(targets, new_end);
                 beds.Add(copies);
                 covers.Add(copies.Replace(targets, new_end));
             }
