@@ -5,7 +5,7 @@ public class InputSt09 : MonoBehaviour {
 	public Manager09 mana;
 	private bool onbtn=false;
 	private bool clearflg=false;
-	private int btncnt;
+	private int btnmask;
 	public GameObject clearafter;
 	public GameObject oklamp;
 
@@ -19,7 +19,7 @@ public class InputSt09 : MonoBehaviour {
 	/// </summary>
 	void MultiTouch(){
 		if(Input.touchCount == 2){
-		btncnt = 0;
+		btnmask = 0;
 		for(int i = 0; i < Input.touchCount; ++i){
 			Touch touch = Input.GetTouch(i);
 			Ray ray = Camera.main.ScreenPointToRay(touch.position);
@@ -28,14 +28,14 @@ public class InputSt09 : MonoBehaviour {
 			if (Physics.Raycast(ray, out hit,Mathf.Infinity)) {
 				Debug.Log(hit.transform.name);
 				if(hit.transform.name=="03"){
-					btncnt |= 1;
+					btnmask |= 1;
 				}else if(hit.transform.name=="05"){
-					btncnt |= 2;
+					btnmask |= 2;
 				}
 			}
 		}
 		
-		if(btncnt == 3 && !clearflg){
+		if(btnmask == 3 && !clearflg){
 			AudioController.Play("correct");
 			clearflg=true;
 			oklamp.SetActive(true);
