@@ -118,13 +118,13 @@ public class BtnManager : MonoBehaviour {
 		source_name = item_box.transform.name;
 
 		// Every non-digit is removed, so "ItemBox12" gives 12. If no digit is left, TryParse fails
-		// and num becomes 0, not -1.
+		// and box_num becomes 0, not -1.
 		Regex r = new Regex("[^0-9]");
-		int num = -1;
-		int.TryParse (r.Replace (source_name, ""), out num);
+		int box_num = -1;
+		int.TryParse (r.Replace (source_name, ""), out box_num);
 
 		// The item and sub-item handlers do not check btn_limiter.
-		events.ItemSelect (num);
+		events.ItemSelect (box_num);
 	}
 	
 	/// <summary>

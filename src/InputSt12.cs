@@ -55,10 +55,10 @@ public class InputSt12 : MonoBehaviour {
 				StartCoroutine(KeyChange(numPusched));
 				KeyCheck();
 		}
-		private IEnumerator KeyChange(int num){
+		private IEnumerator KeyChange(int key){
 				// The key is hidden for 0.1 s as press feedback.
 				yield return new WaitForSeconds(0.1f);
-				keys[num].SetActive(true);
+				keys[key].SetActive(true);
 		}
 	// テンキーを入力した時にチェックするメソッド。
 		private void KeyCheck(){

@@ -36,23 +36,23 @@ public class InputSt13 : MonoBehaviour{
     }
 
     void PushedKey(string name){
-        int num = -1;
+        int key = -1;
         // The key's object name must parse as an int. That value is both recorded and used as the
         // index into keys, so an object named "3" records 3 and animates keys[3].
-        int.TryParse(name,out num);
-        if(num>=0){
-            pushes.Add(num);
+        int.TryParse(name,out key);
+        if(key>=0){
+            pushes.Add(key);
         }
         // The key ignores taps for 0.4 s: 0.2 s going down and 0.2 s coming back up.
-        keys[num].GetComponent<Collider>().enabled = false;
-        keys[num].PlayForward();
-        StartCoroutine(IKeyMove(num));
+        keys[key].GetComponent<Collider>().enabled = false;
+        keys[key].PlayForward();
+        StartCoroutine(IKeyMove(key));
     }
-    IEnumerator IKeyMove(int num){
+    IEnumerator IKeyMove(int key){
         yield return new WaitForSeconds(0.2f);
-        keys[num].PlayReverse();
+        keys[key].PlayReverse();
         yield return new WaitForSeconds(0.2f);
-        keys[num].GetComponent<Collider>().enabled = true;
+        keys[key].GetComponent<Collider>().enabled = true;
     }
 
     public void OnOkKey(){

@@ -41,17 +41,17 @@ public class InputSt17 : MonoBehaviour {
 
 	void PushedKey(string name)
 	{
-		int num = -1;
+		int key = -1;
 
-		// A failed parse leaves num at 0. Such a press adds nothing to pushes and animates
+		// A failed parse leaves key at 0. Such a press adds nothing to pushes and animates
 		// keys[0].
-		int.TryParse(name, out num);
-		if (num >= 0)
+		int.TryParse(name, out key);
+		if (key >= 0)
 		{
-			pushes.Add(num);
+			pushes.Add(key);
 		}
 
-		keys[num].PlayForward();
+		keys[key].PlayForward();
 
 		StartCoroutine(KeyChange(name));
 
@@ -60,10 +60,10 @@ public class InputSt17 : MonoBehaviour {
 	IEnumerator KeyChange(string name)
 	{
 		yield return new WaitForSeconds(0.1f);
-		int num = -1;
+		int key = -1;
 
-		int.TryParse(name, out num);
-		keys[num].PlayReverse();
+		int.TryParse(name, out key);
+		keys[key].PlayReverse();
 		KeyCheck();
 	}
 

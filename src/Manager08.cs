@@ -157,7 +157,7 @@ public class Manager08:GameManager{
 		TweenScale btn_tween = obj.GetComponent<TweenScale>();
 		// The button number comes from the object name, so "St08_Input_03" gives 3. Any other name
 		// pattern makes int.Parse throw.
-		int num = int.Parse(obj.transform.name.Replace("St08_Input_0", string.Empty));
+		int digit = int.Parse(obj.transform.name.Replace("St08_Input_0", string.Empty));
 		// The lamp is indexed by the input count before this press is passed on, so it lights slot
 		// 0 for the first digit.
 		st08_confirm_lamp[st08_input.input_cnt].SetActive(true);
@@ -168,7 +168,7 @@ public class Manager08:GameManager{
 		btn_tween.PlayForward();
 		yield return new WaitForSeconds(btn_tween.duration);
 		obj.GetComponent<Collider>().enabled = true;
-		st08_input.TenkeyInput(num);
+		st08_input.TenkeyInput(digit);
 	}
 
 	public void St08Input01Ng(){
@@ -290,13 +290,13 @@ public class Manager08:GameManager{
 	IEnumerator St08TenkeyAnimation(GameObject obj){
 		AudioController.Play("inputbutton");
 		// "Tenkey_03" parses to 3; the digit comes from the object name.
-		int num = int.Parse(obj.transform.name.Replace("Tenkey_0", string.Empty));
+		int digit = int.Parse(obj.transform.name.Replace("Tenkey_0", string.Empty));
 		st08_tenkeyconfirm_lamp[st08_tenkey.input_cnt].SetActive(true);
 		// Hiding the key for 0.2 s gives press feedback and blocks repeat taps until it reappears.
 		obj.SetActive(false);
 		yield return new WaitForSeconds(0.2f);
 		obj.SetActive(true);
-		st08_tenkey.TenkeyInput(num);
+		st08_tenkey.TenkeyInput(digit);
 	}
 	
 	public void St08TenkeyNg(){
