@@ -107,10 +107,10 @@ public class InputSt11 : MonoBehaviour {
 				// These items are granted before base.Start runs, so the stage opens with them
 				// held.
 				events.ItemGet (34, "on");
-				events.ItemGet (18,"on");
-				events.ItemGet (29,"on");
-				events.ItemGet (10,"on");
-				events.ItemGet (24,"on");
+				events.ItemGet ((int)ItemIndex.ドライバー,"on");
+				events.ItemGet ((int)ItemIndex.杖,"on");
+				events.ItemGet ((int)ItemIndex.祈りのロザリオ_丸,"on");
+				events.ItemGet ((int)ItemIndex.ジグソーＡ,"on");
 				yield return StartCoroutine (base.Start ());
 				ui.tool.action.obj.SetActive(true);
 				ui.tool.move.obj.SetActive(true);

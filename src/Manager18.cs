@@ -38,10 +38,10 @@ public class Manager18 : GameManager {
 		base.Awake();
 	}
 	protected override IEnumerator Start(){
-		events.ItemGet(18, "on");
-		events.ItemGet(29, "on");
-		events.ItemGet(0, "on");
-		events.ItemGet(24, "on");
+		events.ItemGet((int)ItemIndex.ドライバー, "on");
+		events.ItemGet((int)ItemIndex.杖, "on");
+		events.ItemGet((int)ItemIndex.にせ彫金彫刻国家資格認定証, "on");
+		events.ItemGet((int)ItemIndex.ジグソーＡ, "on");
 
 		yield return StartCoroutine(base.Start());
 
@@ -106,9 +106,9 @@ public class Manager18 : GameManager {
 	/********************************************************/
 	public void OnUpCane(){
     // Splits the cane: Item29 is consumed and its two parts, Item27 and Item28, are granted.
-    events.ItemUse(29);
-    events.ItemGet(27, "on");
-    events.ItemGet(28, "on");
+    events.ItemUse((int)ItemIndex.杖);
+    events.ItemGet((int)ItemIndex.剣, "on");
+    events.ItemGet((int)ItemIndex.折れてない杖, "on");
     events.UpscreenClose();
     events.UpscreenShow("Up_Cane",serifu[2], 16);
 	}
@@ -120,9 +120,9 @@ public class Manager18 : GameManager {
 		// Either part can be used on the other. Both handlers consume 27 and 28 and give back
 		// Item29. Nothing happens unless item_state names the other part and carries "_u".
 		if(item.item_state.Contains("Item28") && item.item_state.Contains("_u")){
-      events.ItemUse(27);
-      events.ItemUse(28);
-      events.ItemGet(29, "on");
+      events.ItemUse((int)ItemIndex.剣);
+      events.ItemUse((int)ItemIndex.折れてない杖);
+      events.ItemGet((int)ItemIndex.杖, "on");
       events.UpscreenClose();
       events.UpscreenShow("item_cane_03",serifu[2], 18);
 		}
@@ -133,9 +133,9 @@ public class Manager18 : GameManager {
 	/********************************************************/
 	public void OnUpCane_Sheath(){
 		if(item.item_state.Contains("Item27") && item.item_state.Contains("_u")){
-      events.ItemUse(27);
-      events.ItemUse(28);
-      events.ItemGet(29, "on");
+      events.ItemUse((int)ItemIndex.剣);
+      events.ItemUse((int)ItemIndex.折れてない杖);
+      events.ItemGet((int)ItemIndex.杖, "on");
       events.UpscreenClose();
       events.UpscreenShow("item_cane_03",serifu[2], 18);
 		}
@@ -187,7 +187,7 @@ public class Manager18 : GameManager {
 		if(item.item_state.Contains("Item21") && item.item_state.Contains("_u")){
 			events.ItemUse(9);
 			events.ItemUse(21);
-			events.ItemGet(18, "on");
+			events.ItemGet((int)ItemIndex.ドライバー, "on");
       driver_top_minus.SetActive(true);
       events.UpscreenClose();
       events.UpscreenShow("item_7_driver",serifu[2], 10);
@@ -201,7 +201,7 @@ public class Manager18 : GameManager {
 		if(item.item_state.Contains("Item21") && item.item_state.Contains("_u")){
 			events.ItemUse(22);
 			events.ItemUse(21);
-			events.ItemGet(18, "on");
+			events.ItemGet((int)ItemIndex.ドライバー, "on");
       driver_top_minus.SetActive(false);
       events.UpscreenClose();
       events.UpscreenShow("item_7_driver",serifu[2], 10);
@@ -217,14 +217,14 @@ public class Manager18 : GameManager {
     if(item.item_state.Contains("Item9") && item.item_state.Contains("_u")){
 			events.ItemUse(9);
 			events.ItemUse(21);
-			events.ItemGet(18, "on");
+			events.ItemGet((int)ItemIndex.ドライバー, "on");
       driver_top_minus.SetActive(true);
       events.UpscreenClose();
       events.UpscreenShow("item_7_driver",serifu[2], 10);
     }else if(item.item_state.Contains("Item22") && item.item_state.Contains("_u")){
 			events.ItemUse(22);
 			events.ItemUse(21);
-			events.ItemGet(18, "on");
+			events.ItemGet((int)ItemIndex.ドライバー, "on");
       driver_top_minus.SetActive(false);
       events.UpscreenClose();
       events.UpscreenShow("item_7_driver",serifu[2], 10);
@@ -237,14 +237,14 @@ public class Manager18 : GameManager {
 	public void OnPlus_Driver(){
     // Taking the driver apart returns the tip the flag says is fitted, plus the handle Item21.
     if(driver_top_minus.activeSelf){
-      events.ItemUse(18);
+      events.ItemUse((int)ItemIndex.ドライバー);
       events.ItemGet(9, "on");
       events.ItemGet(21, "on");
       driver_top_minus.SetActive(true);
       events.UpscreenClose();
       events.UpscreenShow("item_7_screwdriver",serifu[2], 8);
     }else{
-      events.ItemUse(18);
+      events.ItemUse((int)ItemIndex.ドライバー);
       events.ItemGet(22, "on");
       events.ItemGet(21, "on");
       events.UpscreenClose();

@@ -33,10 +33,10 @@ public class Manager19 : GameManager {
 		base.Awake();
 	}
 	protected override IEnumerator Start(){
-		events.ItemGet(18, "on");
-		events.ItemGet(29, "on");
-		events.ItemGet(0, "on");
-		events.ItemGet(24, "on");
+		events.ItemGet((int)ItemIndex.ドライバー, "on");
+		events.ItemGet((int)ItemIndex.杖, "on");
+		events.ItemGet((int)ItemIndex.にせ彫金彫刻国家資格認定証, "on");
+		events.ItemGet((int)ItemIndex.ジグソーＡ, "on");
 
 		yield return StartCoroutine(base.Start());
 
@@ -94,9 +94,9 @@ public class Manager19 : GameManager {
 	/********************************************************/
 	public void OnUpCane(){
     // Splits the cane: Item29 is consumed and its parts, Item27 and Item28, are granted.
-    events.ItemUse(29);
-    events.ItemGet(27, "on");
-    events.ItemGet(28, "on");
+    events.ItemUse((int)ItemIndex.杖);
+    events.ItemGet((int)ItemIndex.剣, "on");
+    events.ItemGet((int)ItemIndex.折れてない杖, "on");
     events.UpscreenClose();
     events.UpscreenShow("Up_Cane",serifu[2], 4);
 	}
@@ -107,9 +107,9 @@ public class Manager19 : GameManager {
 		// Either part can be used on the other. Both handlers consume 27 and 28 and give back
 		// Item29.
 		if(item.item_state.Contains("Item28") && item.item_state.Contains("_u")){
-      events.ItemUse(27);
-      events.ItemUse(28);
-      events.ItemGet(29, "on");
+      events.ItemUse((int)ItemIndex.剣);
+      events.ItemUse((int)ItemIndex.折れてない杖);
+      events.ItemGet((int)ItemIndex.杖, "on");
       events.UpscreenClose();
       events.UpscreenShow("item_cane_03",serifu[2], 6);
 		}
@@ -119,9 +119,9 @@ public class Manager19 : GameManager {
 	/********************************************************/
 	public void OnUpCane_Sheath(){
 		if(item.item_state.Contains("Item27") && item.item_state.Contains("_u")){
-      events.ItemUse(27);
-      events.ItemUse(28);
-      events.ItemGet(29, "on");
+      events.ItemUse((int)ItemIndex.剣);
+      events.ItemUse((int)ItemIndex.折れてない杖);
+      events.ItemGet((int)ItemIndex.杖, "on");
       events.UpscreenClose();
       events.UpscreenShow("item_cane_03",serifu[2], 6);
 		}
@@ -133,7 +133,7 @@ public class Manager19 : GameManager {
 	public void OnUpDriver(){
     // Splits the assembled driver Item18 into Item21 and Item22. Either handler below puts them
     // back together.
-    events.ItemUse(18);
+    events.ItemUse((int)ItemIndex.ドライバー);
 		events.ItemGet(21, "on");
 		events.ItemGet(22, "on");
 		events.UpscreenClose();
@@ -146,7 +146,7 @@ public class Manager19 : GameManager {
 		if(item.item_state.Contains("Item22") && item.item_state.Contains("_u")){
 			events.ItemUse(21);
 			events.ItemUse(22);
-			events.ItemGet(18, "on");
+			events.ItemGet((int)ItemIndex.ドライバー, "on");
       events.UpscreenClose();
       events.UpscreenShow("item_7_driver",serifu[2], 10);
 		}
@@ -158,7 +158,7 @@ public class Manager19 : GameManager {
 		if(item.item_state.Contains("Item21") && item.item_state.Contains("_u")){
 			events.ItemUse(21);
 			events.ItemUse(22);
-			events.ItemGet(18, "on");
+			events.ItemGet((int)ItemIndex.ドライバー, "on");
       events.UpscreenClose();
       events.UpscreenShow("item_7_driver",serifu[2], 10);
 		}
