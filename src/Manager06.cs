@@ -195,7 +195,7 @@ public class Manager06 : GameManager {
 	}
 
 	public void OnItemFlag() {
-		events.ItemGet (15, "on");
+		events.ItemGet ((int)ItemIndex.デカい旗, "on");
 		up_itemflag.SetActive (false);
 		events.UpscreenClose ();
 		events.UpscreenShow ("item_6_flag", serifs [0], 2);

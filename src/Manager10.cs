@@ -213,7 +213,7 @@ public class Manager10 : GameManager {
 						// With the magnet on, raising the chain shows the key, and lowering it
 						// again grants item 31. keyget makes that happen once.
 						if (magnetset && chaindown && !keyget) {
-								events.ItemGet (31,"on");
+								events.ItemGet ((int)ITEM_NAME.KEY,"on");
 								keyget = true;
 								itemkey.SetActive (false);		
 								events.UpscreenClose ();
@@ -232,7 +232,7 @@ public class Manager10 : GameManager {
 		}
 		public void OnClearDoor(){
 				if (item.item_state.Contains ("Item31") && item.item_state.Contains("_u")) {
-						events.ItemUse (31);
+						events.ItemUse ((int)ITEM_NAME.KEY);
 						ui.tool.top.obj.SetActive (false);
 						ui.tool.move.obj.SetActive (false);
 						AudioController.Play ("key");
