@@ -65,14 +65,14 @@ public class ArmorInput : MonoBehaviour
 
 	private void PushedKey(string name)
 	{
-		int result = -1;
-		int.TryParse(name, out result);
-		if (0 <= result)
+		int figure = -1;
+		int.TryParse(name, out figure);
+		if (0 <= figure)
 		{
-			pushed.Add(result);
+			pushed.Add(figure);
 		}
-		befores[result].SetActive(false);
-		afters[result].SetActive(true);
+		befores[figure].SetActive(false);
+		afters[figure].SetActive(true);
 		StartCoroutine(ArmorChange(name));
 		// The check runs at once, so a result lamp can show while the figure is still in its after
 		// pose.
@@ -82,10 +82,10 @@ public class ArmorInput : MonoBehaviour
 	private IEnumerator ArmorChange(string name)
 	{
 		yield return new WaitForSeconds(0.5f);
-		int result = -1;
-		int.TryParse(name, out result);
-		afters[result].SetActive(false);
-		befores[result].SetActive(true);
+		int figure = -1;
+		int.TryParse(name, out figure);
+		afters[figure].SetActive(false);
+		befores[figure].SetActive(true);
 		for (int i = 0; i < pushes.Count; i++)
 		{
 			pushes[i].enabled = true;

@@ -46,11 +46,11 @@ public class InputSt04 : MonoBehaviour
 
 	private void PushedKey(string name)
 	{
-		int result = -1;
-		int.TryParse(name, out result);
-		if (0 <= result)
+		int key = -1;
+		int.TryParse(name, out key);
+		if (0 <= key)
 		{
-			pushes.Add(result);
+			pushes.Add(key);
 		}
 		// From the fourth digit the keys are off: until NgBack after a miss, for good after a pass.
 		if (pushes.Count >= 4)
@@ -60,16 +60,16 @@ public class InputSt04 : MonoBehaviour
 				keys[i].GetComponent<Collider>().enabled = false;
 			}
 		}
-		keys[result].PlayForward();
+		keys[key].PlayForward();
 		StartCoroutine(KeyChange(name));
 	}
 
 	private IEnumerator KeyChange(string name)
 	{
 		yield return new WaitForSeconds(0.1f);
-		int result = -1;
-		int.TryParse(name, out result);
-		keys[result].PlayReverse();
+		int key = -1;
+		int.TryParse(name, out key);
+		keys[key].PlayReverse();
 		// The check runs after the 0.1 s press tween, so the fourth digit is judged 0.1 s after
 		// its tap.
 		KeyCheck();
