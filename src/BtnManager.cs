@@ -255,15 +255,15 @@ public class BtnManager : MonoBehaviour {
 		source_name = obj.transform.name;
 
 		// int.Parse throws if anything other than digits is left after removing Btn_Select.
-		int num = int.Parse(source_name.Replace ("Btn_Select", ""));
+		int select_num = int.Parse(source_name.Replace ("Btn_Select", ""));
 
 		// These are the tens and ones digits. Btn_Select23 gives 2 and 3, so the scene is Stage23.
 		// Only the last two digits count, so 123 also gives Stage23.
-		int stage_num = (num / 10) % 10;
-		int stage_num_r = (num / 1) % 10;
+		int num10 = (select_num / 10) % 10;
+		int num01 = (select_num / 1) % 10;
 
 		// This handler does not check btn_limiter.
-		StartCoroutine(events.SceneMove("Stage" + stage_num + "" + stage_num_r));
+		StartCoroutine(events.SceneMove("Stage" + num10 + "" + num01));
 	}
 
 	/// <summary>
