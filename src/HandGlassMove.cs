@@ -44,7 +44,6 @@ public class HandGlassMove : MonoBehaviour {
 		
 		if (!isdrag) return;
 
-		Vector3 prev = glass.transform.position;
 		Vector3 pos = Input.mousePosition;
 		// Screen input has no useful z, so the glass keeps its original depth.
 		pos.z = pointz.z;
