@@ -85,19 +85,19 @@ public class UpscreenManager : MonoBehaviour
     public void UpscreenSet()
     {
         // Only direct children are collected, and each call appends them again.
-        var list = this.transform.GetChildrenWithoutGrandchildren<Transform>();
-        for(int i = 0 ; i < list.Count ; i++)
+        var children = this.transform.GetChildrenWithoutGrandchildren<Transform>();
+        for(int i = 0 ; i < children.Count ; i++)
         {
-            if(list[i].name == "Blocker")
+            if(children[i].name == "Blocker")
             {
-                this.blocker = list[i].gameObject;
+                this.blocker = children[i].gameObject;
                 continue;
             }
 
             //Blockerはすり抜けられないバリアのようなもの
             //blocker以外を除いたものをListにする
-            objects.Add(list[i].gameObject);
-            positions.Add(list[i].position);
+            objects.Add(children[i].gameObject);
+            positions.Add(children[i].position);
         }
     }
 }
