@@ -427,34 +427,34 @@ public class Manager18 : GameManager {
     StartCoroutine(DoorOpen());
   }
   /// <summary>
-  /// num is the pin button's digit and is appended as text; e.g. presses 2, 1, 3, 0 build "2130".
+  /// digit, the pin button's number, is appended as text; e.g. presses 2, 1, 3, 0 build "2130".
   /// The pressed button hides itself, so each digit can be entered once per attempt.
   /// </summary>
-  public void KeySet(int num){
-    Pins[num].SetActive(false);
+  public void KeySet(int digit){
+    Pins[digit].SetActive(false);
     // The slot comes from how many digits are already in. Stand arrays use a per-slot offset, so a
     // 3 in the fourth slot uses Pin_01_stand[7]. A press after four digits matches no case and
     // adds nothing.
     switch(input_pin.Length){
-    case 0:input_pin = input_pin + num;
-      Pin_01[num].SetActive(true);
-      Pin_01_dummy[num].SetActive(true);
-      Pin_04_stand[num+2].SetActive(true);
+    case 0:input_pin = input_pin + digit;
+      Pin_01[digit].SetActive(true);
+      Pin_01_dummy[digit].SetActive(true);
+      Pin_04_stand[digit+2].SetActive(true);
       break;
-    case 1:input_pin = input_pin + num;
-      Pin_02[num].SetActive(true);
-      Pin_02_dummy[num].SetActive(true);
-      Pin_03_stand[num+3].SetActive(true);
+    case 1:input_pin = input_pin + digit;
+      Pin_02[digit].SetActive(true);
+      Pin_02_dummy[digit].SetActive(true);
+      Pin_03_stand[digit+3].SetActive(true);
       break;
-    case 2:input_pin = input_pin + num;
-      Pin_03[num].SetActive(true);
-      Pin_03_dummy[num].SetActive(true);
-      Pin_02_stand[num+1].SetActive(true);
+    case 2:input_pin = input_pin + digit;
+      Pin_03[digit].SetActive(true);
+      Pin_03_dummy[digit].SetActive(true);
+      Pin_02_stand[digit+1].SetActive(true);
       break;
-    case 3:input_pin = input_pin + num;
-      Pin_04[num].SetActive(true);
-      Pin_04_dummy[num].SetActive(true);
-      Pin_01_stand[num+4].SetActive(true);
+    case 3:input_pin = input_pin + digit;
+      Pin_04[digit].SetActive(true);
+      Pin_04_dummy[digit].SetActive(true);
+      Pin_01_stand[digit+4].SetActive(true);
       break;
     }
     // Solving consumes the box Item35, grants Item39, then hides every pin and the raised box.

@@ -16,9 +16,9 @@ public class Quest_Tenkey : MonoBehaviour
 	public int input_cnt { get; private set; }
 	private List<int> pushes = new List<int>();
 
-	public void TenkeyInput(int num)
+	public void TenkeyInput(int digit)
 	{
-		pushes.Add(num);
+		pushes.Add(digit);
 		input_cnt++;
 		if(input_cnt < answer.Count)
 		{
