@@ -319,20 +319,20 @@ public class Manager19 : GameManager {
   public void OnPuzzleUp(){
       events.UpscreenShow("Up_Puzzle",serifu[1],4);
   }
-  public void TogglePuzzle(int num){
+  public void TogglePuzzle(int tile){
     AudioController.Play("inputbutton");
     // State cycles 0→1→2→3→0, each step 90° about z. E.g. a tile at 3 (270°) goes back to 0° on
     // the next tap.
-    if(puzzle_state[num] == 3){
-      puzzle_state[num] = 0;
+    if(puzzle_state[tile] == 3){
+      puzzle_state[tile] = 0;
     }else{
-      puzzle_state[num] = puzzle_state[num]+1;
+      puzzle_state[tile] = puzzle_state[tile]+1;
     }
-    switch(puzzle_state[num]){
-    case 0: puzzle_obj[num].transform.localEulerAngles = new Vector3(0,0,0);break;
-    case 1: puzzle_obj[num].transform.localEulerAngles = new Vector3(0,0,90);break;
-    case 2: puzzle_obj[num].transform.localEulerAngles = new Vector3(0,0,180);break;
-    case 3: puzzle_obj[num].transform.localEulerAngles = new Vector3(0,0,270);break;
+    switch(puzzle_state[tile]){
+    case 0: puzzle_obj[tile].transform.localEulerAngles = new Vector3(0,0,0);break;
+    case 1: puzzle_obj[tile].transform.localEulerAngles = new Vector3(0,0,90);break;
+    case 2: puzzle_obj[tile].transform.localEulerAngles = new Vector3(0,0,180);break;
+    case 3: puzzle_obj[tile].transform.localEulerAngles = new Vector3(0,0,270);break;
     }
     // Checked after every tap.
     CheckPuzzle();
