@@ -1,6 +1,5 @@
 /// <summary>
-/// アイテム番号(ItemSettingのdataの添字、item_stateの"ItemN")。Stage12～14で使う名前。
-/// Stage11の持ち物(18,29,10,24)とStage18の持ち物(18,29,0,24)と同じ番号。
+/// アイテム番号(ItemSettingのdataの添字、item_stateの"ItemN")。Stage10、Stage12～14で使う名前。番号はItemIndexと同じ表。
 /// </summary>
 public enum ITEM_NAME
 {

@@ -1,5 +1,5 @@
 /// <summary>
-/// アイテム番号(ItemSettingのdataの添字、item_stateの"ItemN")。Stage15～17で使う名前。番号はITEM_NAMEと同じ表。
+/// アイテム番号(ItemSettingのdataの添字、item_stateの"ItemN")。Stage06、Stage11、Stage15～19で使う名前。番号はITEM_NAMEと同じ表。
 /// </summary>
 public enum ItemIndex
 {
