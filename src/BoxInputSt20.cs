@@ -27,37 +27,37 @@ public class BoxInputSt20 : MonoBehaviour {
 		PushedKey(tmpstr);
 	}
 	void PushedKey(string name){
-		int tmpint = -1;
-		int.TryParse(name, out tmpint);
-		if(tmpint >= 0){
-			pushes.Add(tmpint);
+		int btn = -1;
+		int.TryParse(name, out btn);
+		if(btn >= 0){
+			pushes.Add(btn);
 		}
 
 		// A pressed button is greyed and disabled, so the three pushes are distinct and a pass
 		// means exactly {1,7,8}.
-		btns[tmpint].GetComponent<SpriteRenderer>().color = Color.gray;
-		btns[tmpint].GetComponent<Collider>().enabled = false;
+		btns[btn].GetComponent<SpriteRenderer>().color = Color.gray;
+		btns[btn].GetComponent<Collider>().enabled = false;
 		KeyCheck();
 	}
 	void KeyCheck(){
 		if(pushcnt >= 3){
-			bool tmpflg = false;
+			bool found = false;
 			for(int i = 0; i < pushes.Count; i++){
 				for(int j = 0; j < answers.Count; j++){
 					if(pushes[i] == answers[j]){
-						tmpflg = true;
+						found = true;
 						break;
 					}else{
-						tmpflg = false;
+						found = false;
 					}
 				}
 				// Stops at the first push not found in answers.
-				if(!tmpflg){
+				if(!found){
 					break;
 				}
 			}
 
-			if(tmpflg){
+			if(found){
 				AudioController.Play("correct");
                 cleaafter.SetActive(true);
 				oklamp.SetActive(true);

@@ -27,22 +27,22 @@ public class InputSt02 : MonoBehaviour {
 	}
 	void PushedKey(string name){
 		// Key objects must be named by their digit, which indexes keys directly.
-		int i = -1;
-		int.TryParse (name, out i);
-		if (i >= 0) 
+		int key = -1;
+		int.TryParse (name, out key);
+		if (key >= 0) 
 		{
-			pushes.Add (i);
+			pushes.Add (key);
 		}
-		keys [i].SetActive (false);
+		keys [key].SetActive (false);
 		// Key blinks off for 0.1 s as press feedback.
 		StartCoroutine ( KeyChange(name) );
 		KeyCheck ();
 	}
 	IEnumerator KeyChange(string name){
 		yield return new WaitForSeconds (0.1f);
-		int i = -1;
-		int.TryParse (name, out i);
-		keys [i].SetActive (true);
+		int key = -1;
+		int.TryParse (name, out key);
+		keys [key].SetActive (true);
 	}
 	void KeyCheck(){
 		// Checked only once four digits are in; success turns the keys off for good.

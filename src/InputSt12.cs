@@ -46,13 +46,13 @@ public class InputSt12 : MonoBehaviour {
 		/// Each key object must be named by its digit, and keys[n] must be that digit's key.
 		/// </summary>
 		private void PushedKey(string name){
-				int numPusched = -1;
-				int.TryParse(name, out numPusched);
-				if (numPusched >= 0){
-						pushes.Add(numPusched);
+				int key = -1;
+				int.TryParse(name, out key);
+				if (key >= 0){
+						pushes.Add(key);
 				}
-				keys[numPusched].SetActive(false);
-				StartCoroutine(KeyChange(numPusched));
+				keys[key].SetActive(false);
+				StartCoroutine(KeyChange(key));
 				KeyCheck();
 		}
 		private IEnumerator KeyChange(int key){
