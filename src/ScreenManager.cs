@@ -47,8 +47,8 @@ public class ScreenManager : MonoBehaviour
 		}
 		
 		//処理を実行
-		Vector3 now = screen_set[now_staget].transform.localPosition;
-		screen_set[prev_staget].transform.localPosition = now;
+		Vector3 now_pos = screen_set[now_staget].transform.localPosition;
+		screen_set[prev_staget].transform.localPosition = now_pos;
 		screen_set[now_staget].transform.localPosition = center_pos;
 	}
 }

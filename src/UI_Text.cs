@@ -114,11 +114,11 @@ public class UI_Text : MonoBehaviour
                     continue;
                 }
 
-                var wttring = targets.Insert(0, param.tags[i].tag_code);
-                wttring = wttring.Insert(wttring.Length, "[/w]");
+                var wait_target = targets.Insert(0, param.tags[i].tag_code);
+                wait_target = wait_target.Insert(wait_target.Length, "[/w]");
 
                 beds.Add(copies);
-                covers.Add(copies.Replace(targets, wttring));
+                covers.Add(copies.Replace(targets, wait_target));
             }
             else 
             {

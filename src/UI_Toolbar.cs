@@ -157,21 +157,21 @@ public class UI_Toolbar : MonoBehaviour
         {
             // Only one of btn_keyitem and btn_keyitemclose keeps an enabled collider, so a single
             // tap cannot hit both. The tween plays forward to open and in reverse to close.
-            var text_btn_obj = bottom.btn_keyitem.GetComponent<UISprite>();
+            var keyitem_sprite = bottom.btn_keyitem.GetComponent<UISprite>();
 
             bottom.subitem.PlayForward();
 
-            text_btn_obj.spriteName = "btn_keyitemclose";
+            keyitem_sprite.spriteName = "btn_keyitemclose";
             bottom.btn_keyitem.GetComponent<Collider2D>().enabled = false;
             bottom.btn_keyitemclose.GetComponent<Collider2D>().enabled = true;
         }
         else
         {
-            var text_btn_obj = bottom.btn_keyitem.GetComponent<UISprite>(); 
+            var keyitem_sprite = bottom.btn_keyitem.GetComponent<UISprite>(); 
 
             bottom.subitem.PlayReverse();
 
-            text_btn_obj.spriteName = "btn_keyitem";
+            keyitem_sprite.spriteName = "btn_keyitem";
 
             bottom.btn_keyitem.GetComponent<Collider2D>().enabled = true;
             bottom.btn_keyitemclose.GetComponent<Collider2D>().enabled = false;
