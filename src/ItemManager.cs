@@ -19,7 +19,7 @@ public class ItemManager : MonoBehaviour
 	public List<UISprite> item_sprite	{ get; set; }
 	private List<GameObject> item_select	{ get; set; }
 	public List<int> box_state			{ get; set; }
-	private int pre_item_state = -1;
+	private int pre_box_num = -1;
 
 	//初期化
 	public void InitItem()
@@ -128,7 +128,7 @@ public class ItemManager : MonoBehaviour
 		if(state == "none")
 		{
 			item_state = string.Empty;
-			pre_item_state = -1;
+			pre_box_num = -1;
 		}
 
 		//すでに使用されている
@@ -136,7 +136,7 @@ public class ItemManager : MonoBehaviour
 		{
 			item_state = "Item" + box_state[box_num] + "_use";
 			item_select[box_num].SetActive(true);
-			pre_item_state = box_num;
+			pre_box_num = box_num;
 			dummy.spriteName = tar_spr;
 			dummyselect.SetActive(true);
 		}
@@ -146,35 +146,35 @@ public class ItemManager : MonoBehaviour
 		{
 			item_state = "Item" + box_state[box_num] + "_up";
 			item_select[box_num].SetActive(true);
-			pre_item_state = box_num;
+			pre_box_num = box_num;
 			dummyselect.SetActive(false);
 		}
 		
 		//以下は入力時の挙動
 		//前の選択と違うアイテムを選んでいれば
-		else if(pre_item_state != box_num)
+		else if(pre_box_num != box_num)
 		{
 			item_state = "Item" + box_state[box_num] + "_use";
 			item_select[box_num].SetActive(true);
-			pre_item_state = box_num;
+			pre_box_num = box_num;
 			dummy.spriteName = tar_spr;
 			dummyselect.SetActive(true);
 		}
 		//選択中かつイベントが開かれている or 全てのイベントが閉じられていれば
-		else if(pre_item_state == box_num
+		else if(pre_box_num == box_num
 		     && item_state == "Item" + box_state[box_num] + "_up")
 		{
 			item_state = string.Empty;
-			pre_item_state = -1;
+			pre_box_num = -1;
 			dummyselect.SetActive(false);
 		}
 
 		//選択中かつアイテム効果範囲が開かれていれば
-		else if(pre_item_state == box_num)
+		else if(pre_box_num == box_num)
 		{
 			item_state = "Item" + box_state[box_num] + "_up";
 			item_select[box_num].SetActive(true);
-			pre_item_state = box_num;
+			pre_box_num = box_num;
 		}
 	}
 
@@ -182,7 +182,7 @@ public class ItemManager : MonoBehaviour
 	public void ItemAllReset()
 	{
 		item_state = string.Empty;
-		pre_item_state = -1;
+		pre_box_num = -1;
 
 		//予め全ての効果範囲オブジェクトを無効にしておく
 		for(int i = 0; i < item_select.Count; i++)
