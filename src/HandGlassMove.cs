@@ -11,13 +11,13 @@ public class HandGlassMove : MonoBehaviour {
 	[SerializeField]GameObject glass;
 
 	private bool isdrag;
-	private Vector3 pointz, tappoint, offset;
+	private Vector3 restpoint, tappoint, offset;
 	[SerializeField]List<Transform> targets = new List<Transform>();
 
 
 	public void Start(){
 		// Resting position; its z is reused while dragging and it is restored on release.
-		pointz = glass.transform.position;
+		restpoint = glass.transform.position;
 	}
 		
 
@@ -46,7 +46,7 @@ public class HandGlassMove : MonoBehaviour {
 
 		Vector3 pos = Input.mousePosition;
 		// Screen input has no useful z, so the glass keeps its original depth.
-		pos.z = pointz.z;
+		pos.z = restpoint.z;
 
 		// Each axis is clamped to the targets box; a finger beyond a corner lands exactly on that
 		// corner.
@@ -90,7 +90,7 @@ public class HandGlassMove : MonoBehaviour {
 	public void OnRelease(){
 
 		// Reset before hiding so the next tap starts from the resting point.
-		glass.transform.position = pointz;
+		glass.transform.position = restpoint;
 		isdrag = false;
 		glass.SetActive (false);
 	}
